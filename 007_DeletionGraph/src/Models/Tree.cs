@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace DeletionGraph.Models
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class Tree
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using Relativity.Kepler.Services;
+
+namespace Relativity.Services.Folder
+{
+    /// <summary>
+    /// Base for Folder and FolderPath; maps from Folder, while Folder maps its own members from
+    /// ExtendedFolder.
+    /// </summary>
+    [PDVMagic]
+    public class FolderRef
+    {
+        public FolderRef()
+        {
+        }
+
+        public FolderRef(int artifactID)
+        {
+            ArtifactID = artifactID;
+        }
+
+        [DataLocation("Folder", "ArtifactID", "ArtifactID", FieldType.WholeNumber, 9)]
+        public int ArtifactID { get; set; }
+
+        [DataLocation("Folder", "Name", "Name", FieldType.FixedLengthText, 9)]
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using Relativity.Kepler.Services;
+using Relativity.Services.Choice;
+using Relativity.Services.User;
+
+namespace Relativity.Services.ResourceServer
+{
+	/// <summary>
+	/// This is the general server record. It has no constructor, so Status is null until it is
+	/// assigned.
+	/// </summary>
+	[PDVMagic]
+	public class ResourceServer : ResourceServerRef
+	{
+		/// <summary>
+		/// Each DataLocation row with the final "Status" argument feeds one part of the ChoiceRef.
+		/// </summary>
+		[DataLocation("ResourceServer", "Status", "Status", FieldType.WholeNumber, 32, "ArtifactID", "", "", "Status")]
+		[DataLocation("ExtendedResourceServer", "Status", "StatusName", FieldType.FixedLengthText, 32, "Name", "", "", "Status")]
+		[DataLocation("ArtifactGuid", "ArtifactGuid", "StatusGuids", 32, "Guids", "ArtifactID", "ResourceServer", "Status", "", "", "Status")]
+		public ChoiceRef Status { get; set; }
+
+		/// <summary>
+		/// The creator is read as two columns, an ID and a name. Both rows point at
+		/// SystemCreatedBy, so they fill one UserRef.
+		/// </summary>
+		[DataLocation("ExtendedResourceServer", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, 32, "ArtifactID", "", "", "SystemCreatedBy")]
+		[DataLocation("ExtendedResourceServer", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, 32, "Name", "", "", "SystemCreatedBy")]
+		public UserRef SystemCreatedBy { get; set; }
+
+		[DataLocation("ExtendedResourceServer", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, 32, "ArtifactID", "", "", "SystemLastModifiedBy")]
+		[DataLocation("ExtendedResourceServer", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, 32, "Name", "", "", "SystemLastModifiedBy")]
+		public UserRef SystemLastModifiedBy { get; set; }
+
+		[DataLocation("ExtendedResourceServer", "CreatedOn", "SystemCreatedOn", FieldType.Date, 32, "", "", "", "SystemCreatedOn")]
+		public DateTime SystemCreatedOn { get; set; }
+
+		[DataLocation("ExtendedResourceServer", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, 32, "", "", "", "SystemLastModifiedOn")]
+		public DateTime SystemLastModifiedOn { get; set; }
+	}
+}

@@ -1,0 +1,33 @@
+namespace Relativity.Transfer
+{
+	using System;
+	using System.ComponentModel;
+	using System.Diagnostics;
+
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1055.0")]
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public partial class GetRelativityUrlCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+	{
+		private object[] results;
+
+		internal GetRelativityUrlCompletedEventArgs(
+				object[] results,
+				System.Exception exception,
+				bool cancelled,
+				object userState) : 
+				base(exception, cancelled, userState)
+		{
+			this.results = results;
+		}
+
+		public string Result
+		{
+			get
+			{
+				this.RaiseExceptionIfNecessary();
+				return ((string)(this.results[0]));
+			}
+		}
+	}
+}
