@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds the solution and runs every test on Mono (runs the setup first).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+bash scripts/setup.sh
+export MONO_IOMAP=all
+dotnet build Backend.slnx
+dotnet test Backend.slnx --no-build
