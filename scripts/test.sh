@@ -5,4 +5,4 @@ cd "$(dirname "$0")/.."
 bash scripts/setup.sh
 export MONO_IOMAP=all
 dotnet build Backend.slnx
-dotnet test Backend.slnx --no-build
+dotnet test Backend.slnx --no-build -m:1
