@@ -1,4 +1,3 @@
-using Relativity.SDK.Services.Interfaces;
 using Relativity.API;
 
 using System;
@@ -54,7 +53,6 @@ namespace DalteNixMassOperationDelete
 
             this.ChangeStatus("Batch is executing");
 
-            int count = 0;
             foreach (int evidenceartifactid in this.BatchIDs)
             {
                 // The first item that fails ends the batch, with its failure reason as the
@@ -69,9 +67,7 @@ namespace DalteNixMassOperationDelete
                 else
                 {
                     this.ChangeStatus("Finished deleting for artifact id " + evidenceartifactid.ToString());
-                    // The post-increment passes the old value, so the first item sends 0, the
-                    // second 1, and so on.
-                    this.IncrementCount(count++);
+                    this.IncrementCount(1);
                 }
             }
             response.Success = true;

@@ -1,0 +1,43 @@
+// Stands in for the platform's mass-operation handler base class.
+using System;
+using System.Collections.Generic;
+using kCura.EventHandler;
+
+namespace kCura.MassOperationHandlers
+{
+    public abstract class MassOperationHandler
+    {
+        /// <summary>Set by the platform before the first call.</summary>
+        public kCura.EventHandler.Helper Helper { get; set; }
+
+        /// <summary>The artifact ids of the batch DoBatch works on; the platform sets it per batch.</summary>
+        public List<int> BatchIDs { get; set; }
+
+        public string Status { get; private set; }
+
+        /// <summary>Items done so far in the whole operation.</summary>
+        public int Count { get; private set; }
+
+        /// <summary>Raised after each status change and count increment.</summary>
+        public event System.EventHandler Progress;
+
+        public abstract Response ValidateSelection();
+        public abstract Response ValidateLayout();
+        public abstract Response PreMassOperation();
+        public abstract Response DoBatch();
+        public abstract Response PostMassOperation();
+
+        public void ChangeStatus(string status)
+        {
+            Status = status;
+            Progress?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Adds the given number of finished items to the running count.</summary>
+        public void IncrementCount(int count)
+        {
+            Count += count;
+            Progress?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+// Stands in for the platform's mass-operation job: the order in which it calls a handler.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using kCura.EventHandler;
+
+namespace kCura.MassOperationHandlers
+{
+    public static class MassOperationRunner
+    {
+        /// <summary>
+        /// Calls ValidateSelection, ValidateLayout, PreMassOperation, DoBatch once per batch of ids and
+        /// PostMassOperation, stopping at the first response without Success, which it returns.
+        /// </summary>
+        public static Response Run(MassOperationHandler handler, kCura.EventHandler.Helper helper, IList<int> ids, int batchSize, Action<string, Response> stepDone)
+        {
+            handler.Helper = helper;
+            var steps = new List<KeyValuePair<string, Func<Response>>>
+            {
+                new KeyValuePair<string, Func<Response>>("ValidateSelection", handler.ValidateSelection),
+                new KeyValuePair<string, Func<Response>>("ValidateLayout", handler.ValidateLayout),
+                new KeyValuePair<string, Func<Response>>("PreMassOperation", handler.PreMassOperation)
+            };
+            for (int i = 0; i < ids.Count; i += batchSize)
+            {
+                List<int> batch = ids.Skip(i).Take(batchSize).ToList();
+                steps.Add(new KeyValuePair<string, Func<Response>>("DoBatch", () => { handler.BatchIDs = batch; return handler.DoBatch(); }));
+            }
+            steps.Add(new KeyValuePair<string, Func<Response>>("PostMassOperation", handler.PostMassOperation));
+
+            Response response = null;
+            foreach (var step in steps)
+            {
+                response = step.Value();
+                stepDone?.Invoke(step.Key, response);
+                if (!response.Success)
+                    break;
+            }
+            return response;
+        }
+    }
+}
