@@ -77,6 +77,26 @@ namespace Relativity.Services
 		/// <summary>
 		///     The field type is multiple object.
 		/// </summary>
-		MultipleObject = 13
+		MultipleObject = 13,
+
+		/// <summary>
+		///     The field type is single choice (code).
+		/// </summary>
+		Code = SingleChoice,
+
+		/// <summary>
+		///     The field type is multiple choice (multi code).
+		/// </summary>
+		MultiCode = MultipleChoice,
+
+		/// <summary>
+		///     The field type is single object.
+		/// </summary>
+		Object = SingleObject,
+
+		/// <summary>
+		///     The field type is multiple object.
+		/// </summary>
+		MultiObject = MultipleObject
 	}
 }

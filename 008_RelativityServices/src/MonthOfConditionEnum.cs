@@ -6,6 +6,7 @@ namespace Relativity.Services
 	/// </summary>
 	public enum MonthOfConditionEnum
 	{
-		In = 0
+		In = 0,
+		IsNo = 1
 	}
 }

@@ -13,6 +13,7 @@ namespace Relativity.Services
 		GreaterThan = 3,
 		In = 4,
 		GreaterThanEqualTo = 5,
-		LessThanEqualTo = 6
+		LessThanEqualTo = 6,
+		AnyOfThese = In
 	}
 }

@@ -10,6 +10,7 @@ namespace Relativity.Services
 		EqualTo = 0,
 		IsSet = 1,
 		AnyOfThese = 2,
-		AllOfThese = 3
+		AllOfThese = 3,
+		IsNotSet = 4
 	}
 }

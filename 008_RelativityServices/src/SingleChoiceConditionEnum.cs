@@ -7,6 +7,7 @@ namespace Relativity.Services
 	public enum SingleChoiceConditionEnum
 	{
 		AnyOfThese = 0,
-		IsSet = 1
+		IsSet = 1,
+		EqualTo = AnyOfThese
 	}
 }

@@ -16,6 +16,7 @@ namespace Relativity.Services
 		IsLessThan = 6,
 		IsGreaterThan = 7,
 		Contains = 8,
-		LuceneSearch = 9
+		LuceneSearch = 9,
+		AnyOfThese = In
 	}
 }

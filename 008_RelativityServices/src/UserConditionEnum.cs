@@ -11,6 +11,7 @@ namespace Relativity.Services
 		Like = 1,
 		IsSet = 2,
 		StartsWith = 3,
-		EndsWith = 4
+		EndsWith = 4,
+		Contains = 5
 	}
 }

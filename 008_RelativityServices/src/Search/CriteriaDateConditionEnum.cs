@@ -60,5 +60,15 @@ namespace Relativity.Services.Search
         /// </summary>
         [EnumMember]
         IsSet,
+
+        /// <summary>
+        ///     The in field condition under its wire name, taking a date range.
+        /// </summary>
+        WILLOCCURINTHE = In,
+
+        /// <summary>
+        ///     The is field condition under its wire name, taking a list of dates.
+        /// </summary>
+        ISEQUALTO = Is,
     }
 }

@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using Relativity.Services.DataContracts.DTOs;
+using Relativity.Services.DataContracts.DTOs.Support;
 
 namespace Relativity.Services.ObjectQuery
 {

@@ -73,15 +73,13 @@ namespace Relativity.Services.Serialization {
 			}
 			if (TransformHelpers.ExpandoContainsKey(expando, "samplingPercentage"))
 			{
-				// Sampling percentage is read as a list of Guids, and the label passed is
-				// "{0}.Guids", not the property name.
-				sample.SamplingPercentage = TransformHelpers.ObjectAsListObjectToListGuid(o.samplingPercentage, string.Format("{0}.Guids", fieldName));
+				sample.SamplingPercentage = TransformHelpers.ObjectAsLongToInt(o.samplingPercentage, string.Format("{0}.SamplingPercentage", fieldName));
 			}
 			else
 			{
 				if (TransformHelpers.ExpandoContainsKey(expando, "SamplingPercentage"))
 				{
-					sample.SamplingPercentage = TransformHelpers.ObjectAsListObjectToListGuid(o.SamplingPercentage, string.Format("{0}.Guids", fieldName));
+					sample.SamplingPercentage = TransformHelpers.ObjectAsLongToInt(o.SamplingPercentage, string.Format("{0}.SamplingPercentage", fieldName));
 				}
 			}
 			// Stays Guid.Empty when neither token key is present or the value does not parse, so
