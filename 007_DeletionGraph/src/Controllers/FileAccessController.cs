@@ -143,15 +143,15 @@ namespace DeletionGraph.Controllers
                             {
                                 if (rowcount < top10)
                                 {
-                                    // The colour-map keys were built with FixDriveName, which
-                                    // upper-cases, so the user ID is upper-cased here to find its
-                                    // key.
-                                    string username = dr.Field<string>("UserID").ToUpper();
+                                    // The colour-map keys were built with FixDriveName, so the
+                                    // user ID is normalised the same way here to find its key.
+                                    string username = FixDriveName(dr.Field<string>("UserID"));
                                     usernames.Add(username);
                                     fileCount.Add(dr.Field<int>("cnt"));
                                     colour.Add(UserDriveColourMap[username]);
                                     custodianname = dr.Field<string>("CustodianReference");
                                 }
+                                rowcount++;
                             }
                             accessGraph.usergraph = true;
                             accessGraph.Per_User_FileCount = fileCount;
@@ -195,6 +195,7 @@ namespace DeletionGraph.Controllers
                                     colour.Insert(index, UserDriveColourMap[drivename]);
                                     custodianname = dr.Field<string>("CustodianReference");
                                 }
+                                rowcount++;
                             }
                             accessGraph.drivegrapg = true;
                             if (string.IsNullOrWhiteSpace(accessGraph.Custodian))

@@ -13,7 +13,6 @@ using System.ComponentModel.DataAnnotations;
 
 using Relativity.API;
 using System.Data.SqlClient;
-using Data.DataSets;
 
 namespace DeletionGraph.Controllers
 {

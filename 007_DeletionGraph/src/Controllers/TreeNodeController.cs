@@ -422,9 +422,9 @@ namespace DeletionGraph.Controllers
                                     ret.icon = fileicon;
                                 }
 
-                            // The search runs against the lowercased node name. An empty or blank
-                            // search term marks nothing as matched.
-                            if (!string.IsNullOrWhiteSpace(srch) && ret.text.ToLower().Contains(srch))
+                            // The search runs against the lowercased node name and search term.
+                            // An empty or blank search term marks nothing as matched.
+                            if (!string.IsNullOrWhiteSpace(srch) && ret.text.ToLower().Contains(srch.ToLower()))
                                 {
                                     ret.matchessearch = true;
                                 }

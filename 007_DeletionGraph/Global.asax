@@ -1,0 +1,1 @@
+<%@ Application Inherits="DeletionGraph.MvcApplication" Language="C#" %>
