@@ -194,7 +194,7 @@ namespace MileNix
                     currtable.Rows[i][EvidenceReferenceColumnName_Relativity] = EvidenceReference;
 
                     //Set identifier = guid if not summary table
-                    if (t != "Forensic View Summary")
+                    if (t != "EvidenceInformation")
                     {
                         // A new GUID without hyphens is 32 hex characters. Identifiers are
                         // regenerated on every call, so calling this again replaces all earlier

@@ -14,13 +14,19 @@ namespace MileNix
             if (messages == null) messages = new List<string>();
             // Stamped in UTC to the second, e.g. "2024/03/05 14:07:09\tmessage".
             string txt = DateTime.UtcNow.ToString("yyyy/MM/dd HH:mm:ss") + "\t" + message;
-            if (messages == null) messages = new List<string>();
             Console.WriteLine(txt);
-            messages.Add(txt);
+            // Rows are loaded on several worker threads while the window drains the log.
+            lock (typeof(Logger))
+            {
+                if (messages == null) messages = new List<string>();
+                messages.Add(txt);
+            }
         }
 
         public static string GetMessages()
         {
+            lock (typeof(Logger))
+            {
             if (messages == null) messages = new List<string>();
             string txt = "";
             for(int i=0;i< messages.Count;i++)
@@ -32,6 +38,7 @@ namespace MileNix
             // Drops only the last separator; with no messages the result is "".
             if (txt.EndsWith("\r\n")) txt = txt.Substring(0, txt.Length - "\r\n".Length);
             return txt;
+            }
         }
 
         
