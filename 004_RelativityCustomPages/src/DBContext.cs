@@ -146,6 +146,101 @@ namespace Relativity.CustomPages
 		}
 		#endregion
 
+		#region "Timeouts and other forms"
+		/// <summary>
+		/// These forms hand on to the wrapped context as the ones above do. A timeout is in seconds; -1 or 0 keeps the default.
+		/// </summary>
+		public DataTable ExecuteSqlStatementAsDataTable(string sqlStatement, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsDataTable(sqlStatement, timeoutValue);
+		}
+		public DataTable ExecuteSqlStatementAsDataTable(string sqlStatement, int timeoutValue, IEnumerable<SqlParameter> parameters)
+		{
+			return _context.ExecuteSqlStatementAsDataTable(sqlStatement, timeoutValue, parameters);
+		}
+		public T ExecuteSqlStatementAsScalar<T>(string sqlStatement, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsScalar<T>(sqlStatement, timeoutValue);
+		}
+		public T ExecuteSqlStatementAsScalar<T>(string sqlStatement, IEnumerable<SqlParameter> parameters, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsScalar<T>(sqlStatement, parameters, timeoutValue);
+		}
+		public T ExecuteSqlStatementAsScalar<T>(string sqlStatement, params SqlParameter[] parameters)
+		{
+			return _context.ExecuteSqlStatementAsScalar<T>(sqlStatement, parameters);
+		}
+		public object ExecuteSqlStatementAsScalar(string sqlStatement, params SqlParameter[] parameters)
+		{
+			return _context.ExecuteSqlStatementAsScalar(sqlStatement, parameters, -1);
+		}
+		public object ExecuteSqlStatementAsScalar(string sqlStatement, IEnumerable<SqlParameter> parameters, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsScalar(sqlStatement, parameters, timeoutValue);
+		}
+		public object ExecuteSqlStatementAsScalarWithInnerTransaction(string sqlStatement, IEnumerable<SqlParameter> parameters, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsScalarWithInnerTransaction(sqlStatement, parameters, timeoutValue);
+		}
+		public int ExecuteNonQuerySQLStatement(string sqlStatement, int timeoutValue)
+		{
+			return _context.ExecuteNonQuerySQLStatement(sqlStatement, timeoutValue);
+		}
+		public int ExecuteNonQuerySQLStatement(string sqlStatement, IEnumerable<SqlParameter> parameters, int timeoutValue)
+		{
+			return _context.ExecuteNonQuerySQLStatement(sqlStatement, parameters, timeoutValue);
+		}
+		public DbDataReader ExecuteSqlStatementAsDbDataReader(string sqlStatement, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsDbDataReader(sqlStatement, timeoutValue);
+		}
+		public DbDataReader ExecuteSqlStatementAsDbDataReader(string sqlStatement, IEnumerable<DbParameter> parameters, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsDbDataReader(sqlStatement, parameters, timeoutValue);
+		}
+		public DataSet ExecuteSqlStatementAsDataSet(string sqlStatement, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsDataSet(sqlStatement, timeoutValue);
+		}
+		public DataSet ExecuteSqlStatementAsDataSet(string sqlStatement, IEnumerable<SqlParameter> parameters, int timeoutValue)
+		{
+			return _context.ExecuteSqlStatementAsDataSet(sqlStatement, parameters, timeoutValue);
+		}
+		public DataTable ExecuteSQLStatementGetSecondDataTable(string sqlStatement, int timeout = -1)
+		{
+			return _context.ExecuteSQLStatementGetSecondDataTable(sqlStatement, timeout);
+		}
+		public SqlDataReader ExecuteSQLStatementAsReader(string sqlStatement, int timeout = -1)
+		{
+			return _context.ExecuteSQLStatementAsReader(sqlStatement, timeout);
+		}
+		public IEnumerable<T> ExecuteSQLStatementAsEnumerable<T>(string sqlStatement, Func<SqlDataReader, T> converter, int timeout = -1)
+		{
+			SqlDataReader reader = _context.ExecuteSQLStatementAsReader(sqlStatement, timeout);
+			while (reader.Read())
+			{
+				yield return converter(reader);
+			}
+		}
+		public SqlDataReader ExecuteParameterizedSQLStatementAsReader(string sqlStatement, IEnumerable<SqlParameter> parameters, int timeoutValue = -1, bool sequentialAccess = false)
+		{
+			return _context.ExecuteParameterizedSQLStatementAsReader(sqlStatement, parameters, timeoutValue, sequentialAccess);
+		}
+		public DbParameter CreateDbParameter()
+		{
+			return _context.CreateDbParameter();
+		}
+		public SqlConnection GetConnection(bool openConnectionIfClosed)
+		{
+			return _context.GetConnection(openConnectionIfClosed);
+		}
+		public bool IsMasterDatabase => _context.IsMasterDatabase;
+		public void RollbackTransaction(Exception originatingException)
+		{
+			_context.RollbackTransaction(originatingException);
+		}
+		#endregion
+
 		#region "Provide Data Access Methods"
 		/// <summary>
 		/// This is not standard DB connectivity - all code that calls this is going to lock this library into being dependent on MS SQL server.

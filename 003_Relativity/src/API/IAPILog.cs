@@ -1,0 +1,9 @@
+namespace Relativity.API
+{
+	/// <summary>
+	/// Logger handed out by ILogFactory.
+	/// </summary>
+	public interface IAPILog
+	{
+	}
+}

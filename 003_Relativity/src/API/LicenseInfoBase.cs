@@ -1,0 +1,9 @@
+namespace Relativity.API
+{
+	/// <summary>
+	/// Base of the licence types ILicenseMgr.GetLicense returns.
+	/// </summary>
+	public class LicenseInfoBase
+	{
+	}
+}
