@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using kCura.Relativity.Client.Repositories;
 using PlatformApi;
+using Relativity.API;
 
 namespace kCura.Relativity.Client
 {
@@ -42,7 +43,8 @@ namespace kCura.Relativity.Client
     /// <summary>The client over the workspace databases; every call works in APIOptions.WorkspaceID.</summary>
     public class RSAPIClient : IRSAPIClient
     {
-        public RSAPIClient()
+        /// <summary>The identity is taken as given: the stand-in has no permissions to check.</summary>
+        public RSAPIClient(ExecutionIdentity identity)
         {
             APIOptions = new APIOptions();
             Repositories = new RepositoryGroup(this);
