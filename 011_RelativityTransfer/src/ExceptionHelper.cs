@@ -53,7 +53,7 @@ namespace Relativity.Transfer
 		/// <param name="exception">The exception to test.</param>
 		/// <returns><see langword="true" /> if the exception is a critical one; otherwise, <see langword="false" />.</returns>
 		/// <exception cref="System.ArgumentNullException">exception</exception>
-		public static bool IsFatalException(Exception exception)
+		public static bool IsFatalException(this Exception exception)
 		{
 			if (exception == null)
 			{
@@ -97,7 +97,7 @@ namespace Relativity.Transfer
 		/// <param name="exception">The exception to test.</param>
 		/// <returns><see langword="true" /> if the exception is a path exception; otherwise, <see langword="false" />.</returns>
 		/// <exception cref="System.ArgumentNullException">exception</exception>
-		public static bool IsPathException(Exception exception)
+		public static bool IsPathException(this Exception exception)
 		{
 			if (exception == null)
 			{

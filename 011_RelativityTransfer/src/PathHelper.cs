@@ -526,7 +526,7 @@ namespace Relativity.Transfer
     /// Undoes ForceAddLongPathPrefix: "\\?\UNC\server\share" gives "\\server\share", and "\\?\C:\x"
     /// gives "C:\x".
     /// </summary>
-    internal static string ForceRemoveLongPathPrefix(string path)
+    internal static string ForceRemoveLongPathPrefix(this string path)
     {
       if (string.IsNullOrEmpty(path))
       {

@@ -49,7 +49,7 @@ namespace Relativity.Transfer
 							// Runs after each failure, before the wait and the next attempt.
 							CheckLogin(exception);
 						})
-				.ExecuteAsync(
+				.ExecuteAsync<IEnumerable<InstanceSetting>>(
 				async ct =>
 					{
 						DataSet settings = await Task.Factory.FromAsync(

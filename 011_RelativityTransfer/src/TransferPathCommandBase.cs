@@ -10,7 +10,6 @@ namespace Relativity.Transfer
 	using Polly;
 	using Relativity.Transfer.Resources;
 
-	using IFileSystemService = Relativity.Transfer.IFileSystemService;
 
 	/// <summary> This abstract base class provide the common transfer transfer-path execution methods and properties.
 	/// </summary>

@@ -1,0 +1,29 @@
+namespace Relativity.Transfer
+{
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1055.0")]
+	[System.Diagnostics.DebuggerStepThroughAttribute()]
+	[System.ComponentModel.DesignerCategoryAttribute("code")]
+	public partial class GetBcpShareSpaceReportCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+	{
+		private object[] results;
+
+		internal GetBcpShareSpaceReportCompletedEventArgs(
+				object[] results,
+				System.Exception exception,
+				bool cancelled,
+				object userState) :
+				base(exception, cancelled, userState)
+		{
+			this.results = results;
+		}
+
+		public string[][] Result
+		{
+			get
+			{
+				this.RaiseExceptionIfNecessary();
+				return ((string[][])(this.results[0]));
+			}
+		}
+	}
+}

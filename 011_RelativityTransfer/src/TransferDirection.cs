@@ -1,0 +1,13 @@
+namespace Relativity.Transfer
+{
+	/// <summary>
+	/// The direction of a transfer.
+	/// </summary>
+	public enum TransferDirection
+	{
+		None,
+		NotSpecified = None,
+		Upload,
+		Download
+	}
+}
