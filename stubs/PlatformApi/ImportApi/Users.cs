@@ -23,7 +23,7 @@ namespace PlatformApi
         /// <summary>True when an enabled user has this e-mail address and password.</summary>
         public static bool Check(string emailAddress, string password)
         {
-            if (string.IsNullOrEmpty(emailAddress) || password == null)
+            if (string.IsNullOrEmpty(emailAddress) || password == null || !Pg.DatabaseExists(Pg.InstanceDatabase))
                 return false;
             using (var c = Pg.Open(Pg.InstanceDatabase))
             {
