@@ -73,7 +73,7 @@ namespace PlatformApi
                             next("artifactid_seq"), typeId(f.Object), f.Name, f.Column.ToLowerInvariant(), f.Type, f.Guid, f.IsIdentifier,
                             f.Target == null ? null : typeId(f.Target), f.Type == "Single Choice" ? (object)next("artifactid_seq") : null);
                     string table = schema.Objects.First(o => o.Name == f.Object).Table.ToLowerInvariant();
-                    Pg.Execute(c, "alter table eddsdbo." + table + " add column if not exists " + f.Column.ToLowerInvariant() + " " + ColumnTypes.For(f.Type));
+                    Pg.Execute(c, "alter table eddsdbo." + table + " add column if not exists \"" + f.Column.ToLowerInvariant() + "\" " + ColumnTypes.For(f.Type));
                 }
                 int order = 0;
                 foreach (var ch in schema.Choices)

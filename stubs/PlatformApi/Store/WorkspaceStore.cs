@@ -111,7 +111,7 @@ namespace PlatformApi
                     if (id > 0)
                         return id;
                     ObjectTypeInfo target = ObjectType(f.AssociativeArtifactTypeID ?? 0);
-                    object found = Pg.Scalar(Connection, "select artifactid from eddsdbo." + target.Table + " where " + target.Identifier.Column + " = @p0", value.ToString());
+                    object found = Pg.Scalar(Connection, "select artifactid from eddsdbo." + target.Table + " where \"" + target.Identifier.Column + "\" = @p0", value.ToString());
                     if (found == null)
                         throw new ArgumentException("Field " + f.Name + ": no " + target.Name + " named " + value);
                     return found;
@@ -134,7 +134,7 @@ namespace PlatformApi
             var vals = new List<object> { id };
             foreach (var kv in values)
             {
-                cols.Add(kv.Key.Column);
+                cols.Add("\"" + kv.Key.Column + "\"");
                 vals.Add(kv.Value);
             }
             Pg.Execute(Connection, "insert into eddsdbo." + type.Table + " (" + string.Join(", ", cols) + ") values ("
@@ -150,7 +150,7 @@ namespace PlatformApi
             var vals = values.Values.ToList();
             vals.Add(artifactId);
             Pg.Execute(Connection, "update eddsdbo." + type.Table + " set "
-                + string.Join(", ", values.Keys.Select((f, i) => f.Column + " = @p" + i)) + " where artifactid = @p" + values.Count, vals.ToArray());
+                + string.Join(", ", values.Keys.Select((f, i) => "\"" + f.Column + "\" = @p" + i)) + " where artifactid = @p" + values.Count, vals.ToArray());
         }
 
         /// <summary>Rows of an object table matching a condition ("true" for all), ordered by artifact id.</summary>
@@ -168,7 +168,7 @@ namespace PlatformApi
             foreach (FieldInfo f in FindFields("f.associativeartifacttypeid = @p0", type.ArtifactTypeID))
             {
                 ObjectTypeInfo child = ObjectType(f.ObjectArtifactTypeID);
-                List<int> childIds = SelectObjects(child, f.Column + " = any(@p0)", ids.ToArray())
+                List<int> childIds = SelectObjects(child, "\"" + f.Column + "\" = any(@p0)", ids.ToArray())
                     .Rows.Cast<DataRow>().Select(r => (int)r["artifactid"]).ToList();
                 if (childIds.Count > 0 && !cascade)
                     throw new InvalidOperationException(childIds.Count + " " + child.Name + " objects refer to the objects to delete");
