@@ -412,6 +412,8 @@ namespace kCura.Data.RowDataGateway
 			{
 				connection.Open();
 				new NpgsqlCommand("CREATE EXTENSION IF NOT EXISTS citext; CREATE SCHEMA IF NOT EXISTS eddsdbo;", connection).ExecuteNonQuery();
+				// Npgsql keeps the types it found when it first connected; citext may be new.
+				connection.ReloadTypes();
 			}
 		}
 
@@ -452,7 +454,7 @@ namespace kCura.Data.RowDataGateway
 			var server = new SqlParameter("@server", instance.ServerName);
 			instance.ExecuteNonQuerySQLStatement(
 				"INSERT INTO eddsdbo.ResourceServer (ArtifactID, Name) SELECT COALESCE(MAX(ArtifactID), 0) + 1, @server FROM eddsdbo.ResourceServer " +
-				"WHERE NOT EXISTS (SELECT 1 FROM eddsdbo.ResourceServer WHERE Name = @server)", new[] { server });
+				"HAVING NOT EXISTS (SELECT 1 FROM eddsdbo.ResourceServer WHERE Name = @server)", new[] { server });
 			instance.ExecuteNonQuerySQLStatement(
 				"INSERT INTO eddsdbo.[Case] (ArtifactID, Name, ServerID) SELECT @id, @name, ArtifactID FROM eddsdbo.ResourceServer WHERE Name = @server " +
 				"ON CONFLICT (ArtifactID) DO UPDATE SET Name = excluded.Name",
