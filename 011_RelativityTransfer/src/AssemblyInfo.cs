@@ -33,5 +33,7 @@ using System.Security;
 [assembly:AssemblyFileVersion("6.3.7.4")]
 
 [assembly:InternalsVisibleTo("Transfer.Client.Core.Tests")]
+[assembly:InternalsVisibleTo("Relativity.Transfer.Client.Http")]
+[assembly:InternalsVisibleTo("Relativity.Transfer.Client.Aspera")]
 
 [assembly:CLSCompliant(false)]
