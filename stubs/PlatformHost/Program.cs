@@ -2,6 +2,8 @@
 using System;
 using System.Linq;
 using kCura.Agent;
+using kCura.EventHandler;
+using kCura.MassOperationHandlers;
 using PlatformApi;
 
 namespace PlatformHost
@@ -11,6 +13,7 @@ namespace PlatformHost
         const string Usage =
             "usage: PlatformHost workspace <id> [name]   create a workspace (and the instance database)\n" +
             "       PlatformHost install <id>            install the application of schema/ into the workspace\n" +
+            "       PlatformHost massop <id> <name> <artifact id>...  run a mass operation (e.g. \"Delete Evidence Item\") on objects\n" +
             "       PlatformHost agent                   run the application's agent once, printing what it raises\n" +
             "       PlatformHost delete-workspace <id>   drop a workspace";
 
@@ -26,6 +29,8 @@ namespace PlatformHost
                         return 0;
                     case "install" when args.Length == 2:
                         return Install(int.Parse(args[1]));
+                    case "massop" when args.Length >= 4:
+                        return RunMassOperation(int.Parse(args[1]), args[2], args.Skip(3).Select(int.Parse).ToList());
                     case "agent":
                         return RunAgents();
                     case "delete-workspace" when args.Length == 2:
@@ -49,7 +54,31 @@ namespace PlatformHost
             AppSchema schema = AppSchema.LoadDefault();
             bool first = Installer.InstallApplication(workspaceId, schema);
             Console.WriteLine((first ? "Installed " : "Updated ") + schema.ApplicationName + " in workspace " + workspaceId);
-            return 0;
+            var handlers = schema.Handlers.Where(h => h[0] == "posthandler").Select(h => Type.GetType(h[2], true));
+            bool failed = false;
+            foreach (var result in PostInstallRunner.Run(handlers, workspaceId, first))
+            {
+                failed |= !result.Value.Success;
+                Console.WriteLine("[" + result.Key.Name + "] " + (result.Value.Success ? "" : "failed: ") + result.Value.Message);
+            }
+            return failed ? 1 : 0;
+        }
+
+        /// <summary>
+        /// Runs the mass operation the application names (by name or guid) on the given artifact ids,
+        /// printing each step's response, each status and the running count.
+        /// </summary>
+        static int RunMassOperation(int workspaceId, string name, System.Collections.Generic.List<int> ids)
+        {
+            string[] line = AppSchema.LoadDefault().Handlers.FirstOrDefault(h => h[0] == "massoperation"
+                && (h[2].Equals(name, StringComparison.OrdinalIgnoreCase) || h[3].Equals(name, StringComparison.OrdinalIgnoreCase)))
+                ?? throw new ArgumentException("No mass operation " + name);
+            var handler = (MassOperationHandler)Activator.CreateInstance(Type.GetType(line[4], true), true);
+            handler.StatusChanged += status => Console.WriteLine("  status: " + status);
+            handler.CountChanged += count => Console.WriteLine("  count: " + count);
+            Response response = MassOperationRunner.Run(handler, workspaceId, ids, 1000,
+                (step, r) => Console.WriteLine(step + ": " + (r.Success ? "success" : "failed") + (string.IsNullOrEmpty(r.Message) ? "" : ": " + r.Message)));
+            return response.Success ? 0 : 1;
         }
 
         /// <summary>Creates each agent class the application names, gives it a helper and calls Execute once.</summary>

@@ -1,26 +1,26 @@
 // Stands in for the helper the platform gives event handlers and mass-operation handlers.
+using PlatformApi;
 using Relativity.API;
 
 namespace kCura.EventHandler
 {
+    /// <summary>Database contexts and services are the agent helper's; the active case is the workspace the handler runs in.</summary>
     public class Helper
     {
         public enum RunTargets { Instance }
 
         private readonly int _activeCaseID;
-        private readonly IServicesMgr _servicesMgr;
+        private readonly AgentHelper _platform = new AgentHelper();
 
-        /// <param name="activeCaseID">The workspace the handler runs in.</param>
-        public Helper(int activeCaseID, IServicesMgr servicesMgr)
+        public Helper(int activeCaseID)
         {
             _activeCaseID = activeCaseID;
-            _servicesMgr = servicesMgr;
         }
 
         public int GetActiveCaseID() => _activeCaseID;
 
-        public IServicesMgr GetServicesManager() => _servicesMgr;
+        public IServicesMgr GetServicesManager() => _platform.GetServicesManager();
 
-        public IDBContext GetDBContext(int caseID) => null; // TODO: data gateway context
+        public IDBContext GetDBContext(int caseID) => _platform.GetDBContext(caseID);
     }
 }

@@ -1,7 +1,6 @@
 // Stands in for the platform's install step that runs an application's post-install handlers.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using kCura.EventHandler.CustomAttributes;
 
@@ -10,24 +9,21 @@ namespace kCura.EventHandler
     public static class PostInstallRunner
     {
         /// <summary>
-        /// Runs every post-install handler found in the assemblies with the given helper, in name order.
-        /// A handler marked RunOnce(true) runs only on the application's first install into the workspace.
-        /// Returns each handler's response by type name.
+        /// Runs the post-install handlers in order, each with a helper for the workspace. A handler
+        /// marked RunOnce(true) runs only on the application's first install into the workspace.
+        /// Returns the response of each handler that ran.
         /// </summary>
-        public static List<KeyValuePair<string, Response>> Run(IEnumerable<Assembly> assemblies, Helper helper, bool firstInstall)
+        public static List<KeyValuePair<Type, Response>> Run(IEnumerable<Type> handlers, int workspaceId, bool firstInstall)
         {
-            var results = new List<KeyValuePair<string, Response>>();
-            var types = assemblies.SelectMany(a => a.GetTypes())
-                .Where(t => t.IsSubclassOf(typeof(PostInstallEventHandler)) && !t.IsAbstract)
-                .OrderBy(t => t.FullName);
-            foreach (Type type in types)
+            var results = new List<KeyValuePair<Type, Response>>();
+            foreach (Type type in handlers)
             {
                 var runOnce = type.GetCustomAttribute<RunOnceAttribute>();
                 if (runOnce != null && runOnce.Value && !firstInstall)
                     continue;
                 var handler = (PostInstallEventHandler)Activator.CreateInstance(type);
-                handler.Helper = helper;
-                results.Add(new KeyValuePair<string, Response>(type.FullName, handler.Execute()));
+                handler.Helper = new Helper(workspaceId);
+                results.Add(new KeyValuePair<Type, Response>(type, handler.Execute()));
             }
             return results;
         }

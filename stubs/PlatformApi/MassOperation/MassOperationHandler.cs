@@ -8,18 +8,18 @@ namespace kCura.MassOperationHandlers
     public abstract class MassOperationHandler
     {
         /// <summary>Set by the platform before the first call.</summary>
-        public kCura.EventHandler.Helper Helper { get; set; }
+        public Helper Helper { get; set; }
 
         /// <summary>The artifact ids of the batch DoBatch works on; the platform sets it per batch.</summary>
         public List<int> BatchIDs { get; set; }
 
-        public string Status { get; private set; }
-
         /// <summary>Items done so far in the whole operation.</summary>
         public int Count { get; private set; }
 
-        /// <summary>Raised after each status change and count increment.</summary>
-        public event System.EventHandler Progress;
+        public event Action<string> StatusChanged;
+
+        /// <summary>Raised with the running count after each increment.</summary>
+        public event Action<int> CountChanged;
 
         public abstract Response ValidateSelection();
         public abstract Response ValidateLayout();
@@ -29,15 +29,14 @@ namespace kCura.MassOperationHandlers
 
         public void ChangeStatus(string status)
         {
-            Status = status;
-            Progress?.Invoke(this, EventArgs.Empty);
+            StatusChanged?.Invoke(status);
         }
 
         /// <summary>Adds the given number of finished items to the running count.</summary>
         public void IncrementCount(int count)
         {
             Count += count;
-            Progress?.Invoke(this, EventArgs.Empty);
+            CountChanged?.Invoke(Count);
         }
     }
 }

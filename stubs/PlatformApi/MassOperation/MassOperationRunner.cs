@@ -9,12 +9,12 @@ namespace kCura.MassOperationHandlers
     public static class MassOperationRunner
     {
         /// <summary>
-        /// Calls ValidateSelection, ValidateLayout, PreMassOperation, DoBatch once per batch of ids and
+        /// With a helper for the workspace, calls ValidateSelection, ValidateLayout, PreMassOperation, DoBatch once per batch of ids and
         /// PostMassOperation, stopping at the first response without Success, which it returns.
         /// </summary>
-        public static Response Run(MassOperationHandler handler, kCura.EventHandler.Helper helper, IList<int> ids, int batchSize, Action<string, Response> stepDone)
+        public static Response Run(MassOperationHandler handler, int workspaceId, IList<int> ids, int batchSize, Action<string, Response> stepDone)
         {
-            handler.Helper = helper;
+            handler.Helper = new Helper(workspaceId);
             var steps = new List<KeyValuePair<string, Func<Response>>>
             {
                 new KeyValuePair<string, Func<Response>>("ValidateSelection", handler.ValidateSelection),
