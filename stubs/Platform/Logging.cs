@@ -1,6 +1,5 @@
-// Stands in for the platform's logging framework (Relativity.Logging): template messages written to System.Diagnostics.Trace.
+// Stands in for the platform's logging framework (Relativity.Logging): template messages written to standard error.
 using System;
-using System.Diagnostics;
 using System.Text.RegularExpressions;
 
 namespace Relativity.Logging
@@ -17,10 +16,10 @@ namespace Relativity.Logging
 		void LogError(Exception exception, string messageTemplate, params object[] propertyValues);
 	}
 
-	/// <summary>The process-wide logger; never null (a trace logger until Bootstrapper.InitAppDomain names the application).</summary>
+	/// <summary>The process-wide logger; never null (a text logger until Bootstrapper.InitAppDomain names the application).</summary>
 	public static class Log
 	{
-		private static ILog _logger = new TraceLogger("Relativity", null);
+		private static ILog _logger = new TextLogger("Relativity", null);
 
 		public static ILog Logger
 		{
@@ -41,39 +40,43 @@ namespace Relativity.Logging
 		public void LogError(Exception exception, string messageTemplate, params object[] propertyValues) { }
 	}
 
-	/// <summary>Writes "level [source] message" lines to System.Diagnostics.Trace, filling {placeholders} in order.</summary>
-	public class TraceLogger : ILog
+	/// <summary>
+	/// Writes "time level [source] message" lines to standard error, filling {placeholders} in order, from the level
+	/// named by env EDDS_LOG_LEVEL up (Verbose, Debug, Information, Warning (the default) or Error).
+	/// </summary>
+	public class TextLogger : ILog
 	{
+		private static readonly string[] Levels = { "Verbose", "Debug", "Information", "Warning", "Error" };
+		private static readonly int MinimumLevel = Math.Max(0, Array.IndexOf(Levels, Environment.GetEnvironmentVariable("EDDS_LOG_LEVEL") ?? "Warning"));
 		private readonly string _system;
 		private readonly string _context;
 
-		public TraceLogger(string system, string context)
+		public TextLogger(string system, string context)
 		{
 			_system = system;
 			_context = context;
 		}
 
-		public ILog ForContext<T>() { return new TraceLogger(_system, typeof(T).Name); }
-		public void LogVerbose(string messageTemplate, params object[] propertyValues) { Write("VRB", null, messageTemplate, propertyValues); }
-		public void LogDebug(string messageTemplate, params object[] propertyValues) { Write("DBG", null, messageTemplate, propertyValues); }
-		public void LogDebug(Exception exception, string messageTemplate, params object[] propertyValues) { Write("DBG", exception, messageTemplate, propertyValues); }
-		public void LogInformation(string messageTemplate, params object[] propertyValues) { Write("INF", null, messageTemplate, propertyValues); }
-		public void LogWarning(string messageTemplate, params object[] propertyValues) { Write("WRN", null, messageTemplate, propertyValues); }
-		public void LogError(string messageTemplate, params object[] propertyValues) { Write("ERR", null, messageTemplate, propertyValues); }
-		public void LogError(Exception exception, string messageTemplate, params object[] propertyValues) { Write("ERR", exception, messageTemplate, propertyValues); }
+		public ILog ForContext<T>() { return new TextLogger(_system, typeof(T).Name); }
+		public void LogVerbose(string messageTemplate, params object[] propertyValues) { Write(0, null, messageTemplate, propertyValues); }
+		public void LogDebug(string messageTemplate, params object[] propertyValues) { Write(1, null, messageTemplate, propertyValues); }
+		public void LogDebug(Exception exception, string messageTemplate, params object[] propertyValues) { Write(1, exception, messageTemplate, propertyValues); }
+		public void LogInformation(string messageTemplate, params object[] propertyValues) { Write(2, null, messageTemplate, propertyValues); }
+		public void LogWarning(string messageTemplate, params object[] propertyValues) { Write(3, null, messageTemplate, propertyValues); }
+		public void LogError(string messageTemplate, params object[] propertyValues) { Write(4, null, messageTemplate, propertyValues); }
+		public void LogError(Exception exception, string messageTemplate, params object[] propertyValues) { Write(4, exception, messageTemplate, propertyValues); }
 
-		public static string Render(string messageTemplate, object[] propertyValues)
+		private void Write(int level, Exception exception, string messageTemplate, object[] propertyValues)
 		{
+			if (level < MinimumLevel)
+			{
+				return;
+			}
 			int i = 0;
-			return Regex.Replace(messageTemplate ?? string.Empty, @"\{[^{}]+\}",
+			string message = Regex.Replace(messageTemplate ?? string.Empty, @"\{[^{}]+\}",
 				m => propertyValues != null && i < propertyValues.Length ? Convert.ToString(propertyValues[i++]) : m.Value);
-		}
-
-		private void Write(string level, Exception exception, string messageTemplate, object[] propertyValues)
-		{
-			string source = _context == null ? _system : _system + "/" + _context;
-			Trace.WriteLine(string.Format("{0:u} {1} [{2}] {3}{4}", DateTime.UtcNow, level, source,
-				Render(messageTemplate, propertyValues), exception == null ? string.Empty : " " + exception));
+			Console.Error.WriteLine("{0:u} {1} [{2}] {3}{4}", DateTime.UtcNow, Levels[level], _context == null ? _system : _system + "/" + _context,
+				message, exception == null ? string.Empty : " " + exception);
 		}
 	}
 
@@ -90,7 +93,7 @@ namespace Relativity.Logging
 		/// <summary>Makes the process-wide logger name the system, subsystem and application of the options.</summary>
 		public static void InitAppDomain(LoggerOptions options)
 		{
-			Log.Logger = new TraceLogger(string.Join("/", options.System, options.SubSystem, options.Application), null);
+			Log.Logger = new TextLogger(string.Join("/", options.System, options.SubSystem, options.Application), null);
 		}
 	}
 }

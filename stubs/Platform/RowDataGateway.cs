@@ -460,6 +460,14 @@ namespace kCura.Data.RowDataGateway
 				"ON CONFLICT (ArtifactID) DO UPDATE SET Name = excluded.Name",
 				new[] { new SqlParameter("@id", workspaceArtifactId), new SqlParameter("@name", name), new SqlParameter("@server", instance.ServerName) });
 		}
+
+		/// <summary>Deletes a workspace: its database and its rows in the instance catalog.</summary>
+		public static void DeleteWorkspace(int workspaceArtifactId)
+		{
+			DropDatabase(WorkspaceDatabase(workspaceArtifactId));
+			new Context().ExecuteNonQuerySQLStatement("DELETE FROM eddsdbo.[Case] WHERE ArtifactID = @id; DELETE FROM eddsdbo.UserCaseUser WHERE CaseArtifactID = @id",
+				new[] { new SqlParameter("@id", workspaceArtifactId) });
+		}
 	}
 
 	/// <summary>
