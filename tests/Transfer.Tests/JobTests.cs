@@ -20,11 +20,14 @@ namespace Transfer.Tests
 			Assert.Equal(new[] { 5.0, 5, 5 }, Enumerable.Range(1, 3).Select(i => fixedWait(i).TotalSeconds));
 		}
 
-		[Fact]
-		public void StatisticsCountThePathsAndTheRemainingTimeFollowsTheRate()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void StatisticsCountThePathsAndTheRemainingTimeFollowsTheRate(bool savingMemory)
 		{
 			const long MiB = 1024 * 1024;
-			var service = new TransferJobService(new TransferRequest(), new ClientConfiguration(), new NullTransferLog(), default);
+			var configuration = new ClientConfiguration { SavingMemoryMode = savingMemory };
+			var service = new TransferJobService(new TransferRequest(), configuration, new NullTransferLog(), default);
 			var first = new TransferPath("/src/a.bin", TransferPathAttributes.File, "/t", TransferDirection.Upload, null, MiB);
 			var second = new TransferPath("/src/b.bin", TransferPathAttributes.File, "/t", TransferDirection.Upload, null, 3 * MiB);
 			service.Save(first);
