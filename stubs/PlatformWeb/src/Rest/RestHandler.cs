@@ -91,6 +91,7 @@ namespace PlatformWeb.Rest
             if (!ImportStore.Workspaces().Any(w => w.ArtifactID == ws))
                 throw new HttpError(404, "No workspace " + ws);
 
+            Renew(ws);
             using (var store = new WorkspaceStore(ws))
             {
                 if (method == "GET" && p.Length == 4 && p[2] == "Object Type")
@@ -122,6 +123,29 @@ namespace PlatformWeb.Rest
                 }
             }
             throw new HttpError(404, "No such route");
+        }
+
+        static readonly Dictionary<int, long> databaseOids = new Dictionary<int, long>();
+
+        /// <summary>
+        /// A workspace database dropped and made again under the same name leaves dead pooled
+        /// connections and old type ids behind: the pools and the types are renewed then.
+        /// </summary>
+        static void Renew(int ws)
+        {
+            long oid;
+            using (var c = Pg.Open(Pg.InstanceDatabase))
+                oid = Convert.ToInt64(Pg.Scalar(c, "select oid from pg_database where datname = @p0", Pg.WorkspaceDatabase(ws)));
+            lock (databaseOids)
+            {
+                if (databaseOids.TryGetValue(ws, out long known) && known != oid)
+                {
+                    Npgsql.NpgsqlConnection.ClearAllPools();
+                    using (var c = Pg.Open(Pg.WorkspaceDatabase(ws)))
+                        c.ReloadTypes();
+                }
+                databaseOids[ws] = oid;
+            }
         }
 
         /// <summary>Field values of a create or update body; references come as {"Artifact ID": n}.</summary>
