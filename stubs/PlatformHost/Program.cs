@@ -15,7 +15,8 @@ namespace PlatformHost
             "       PlatformHost install <id>            install the application of schema/ into the workspace\n" +
             "       PlatformHost massop <id> <name> <artifact id>...  run a mass operation (e.g. \"Delete Evidence Item\") on objects\n" +
             "       PlatformHost agent                   run the application's agent once, printing what it raises\n" +
-            "       PlatformHost delete-workspace <id>   drop a workspace";
+            "       PlatformHost delete-workspace <id>   drop a workspace\n" +
+            "       PlatformHost user <email> <password> add a user who can sign in (or set the password)";
 
         public static int Main(string[] args)
         {
@@ -36,6 +37,10 @@ namespace PlatformHost
                     case "delete-workspace" when args.Length == 2:
                         Installer.DeleteWorkspace(int.Parse(args[1]));
                         Console.WriteLine("Deleted workspace " + args[1]);
+                        return 0;
+                    case "user" when args.Length == 3:
+                        Users.Add(args[1], args[2]);
+                        Console.WriteLine("User " + args[1] + " can sign in");
                         return 0;
                     default:
                         Console.Error.WriteLine(Usage);
