@@ -119,7 +119,7 @@ namespace Relativity.Transfer
 					request.Headers.TryAddWithoutValidation("Authorization", header);
 				}
 
-				request.Headers.Add("X-CSRF-Header", string.Empty);
+				request.Headers.TryAddWithoutValidation("X-CSRF-Header", "-");
 				if (content != null)
 				{
 					request.Content = new StringContent(content, Encoding.UTF8, "application/json");
