@@ -23,18 +23,16 @@ namespace kCura.Relativity.Client.DTOs
         public string TextIdentifier { get; set; }
         public List<Guid> ArtifactTypeGuids { get; set; } = new List<Guid>();
         public string ArtifactTypeName { get; set; }
-        public int? ArtifactTypeID { get; set; }
     }
 
     public class Workspace : Artifact { public string Name { get; set; } }
 
-    public class RelativityApplication : Artifact { public string Name { get; set; } }
+    public class RelativityApplication : Artifact { }
 
     public class Field : Artifact
     {
         public Field() { }
         public Field(Guid guid) { Guids.Add(guid); }
-        public string Name { get; set; }
         public int? ChoiceTypeID { get; set; }
     }
 
@@ -49,7 +47,6 @@ namespace kCura.Relativity.Client.DTOs
 
     public class ObjectType : Artifact
     {
-        public string Name { get; set; }
         public int? DescriptorArtifactTypeID { get; set; }
     }
 
@@ -100,7 +97,6 @@ namespace kCura.Relativity.Client.DTOs
     public class Query<T> where T : Artifact
     {
         public Guid ArtifactTypeGuid { get; set; }
-        public string ArtifactTypeName { get; set; }
         public List<FieldValue> Fields { get; set; } = new List<FieldValue>();
         public Condition Condition { get; set; }
     }

@@ -89,12 +89,11 @@ namespace kCura.Relativity.Client.Repositories
     {
         internal RDORepository(IRSAPIClient client) : base(client) { }
 
-        static WorkspaceStore.ObjectTypeInfo TypeOf(WorkspaceStore store, Guid? guid, string name, int? typeId)
+        /// <summary>The object type given by guid, else by name.</summary>
+        static WorkspaceStore.ObjectTypeInfo TypeOf(WorkspaceStore store, Guid? guid, string name)
         {
-            var type = guid.HasValue && guid != Guid.Empty ? store.ObjectType(guid.Value)
-                : name != null ? store.ObjectType(name)
-                : typeId.HasValue ? store.ObjectType(typeId.Value) : null;
-            return type ?? throw new APIException("Object type not found: " + (guid?.ToString() ?? name ?? typeId?.ToString()));
+            var type = guid.HasValue && guid != Guid.Empty ? store.ObjectType(guid.Value) : name != null ? store.ObjectType(name) : null;
+            return type ?? throw new APIException("Object type not found: " + (guid?.ToString() ?? name));
         }
 
         static WorkspaceStore.FieldInfo FieldOf(WorkspaceStore.ObjectTypeInfo type, FieldValue fv) =>
@@ -117,7 +116,7 @@ namespace kCura.Relativity.Client.Repositories
 
         static RDO ToRdo(WorkspaceStore store, WorkspaceStore.ObjectTypeInfo type, DataRow row, List<FieldValue> fields)
         {
-            var rdo = new RDO { ArtifactID = (int)row["artifactid"], ArtifactTypeID = type.ArtifactTypeID, ArtifactTypeName = type.Name };
+            var rdo = new RDO { ArtifactID = (int)row["artifactid"], ArtifactTypeName = type.Name };
             if (type.Guid.HasValue)
                 rdo.ArtifactTypeGuids.Add(type.Guid.Value);
             if (type.Identifier != null)
@@ -144,7 +143,7 @@ namespace kCura.Relativity.Client.Repositories
                 {
                     foreach (RDO rdo in rdos)
                     {
-                        var type = TypeOf(store, rdo.ArtifactTypeGuids.Cast<Guid?>().FirstOrDefault(), rdo.ArtifactTypeName, rdo.ArtifactTypeID);
+                        var type = TypeOf(store, rdo.ArtifactTypeGuids.Cast<Guid?>().FirstOrDefault(), rdo.ArtifactTypeName);
                         var values = new Dictionary<WorkspaceStore.FieldInfo, object>();
                         foreach (FieldValue fv in rdo.Fields)
                         {
@@ -175,7 +174,7 @@ namespace kCura.Relativity.Client.Repositories
             {
                 using (var store = OpenWorkspace())
                 {
-                    var type = TypeOf(store, query.ArtifactTypeGuid, query.ArtifactTypeName, null);
+                    var type = TypeOf(store, query.ArtifactTypeGuid, null);
                     var values = new List<object>();
                     string where = Where(query.Condition, name => name.Equals("Artifact ID", StringComparison.OrdinalIgnoreCase) ? "artifactid"
                         : type.Fields.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase))?.Column, values);
@@ -213,7 +212,7 @@ namespace kCura.Relativity.Client.Repositories
                             read.Add(tab);
                             continue;
                         }
-                        var type = TypeOf(store, rdo.ArtifactTypeGuids.Cast<Guid?>().FirstOrDefault(), rdo.ArtifactTypeName, rdo.ArtifactTypeID);
+                        var type = TypeOf(store, rdo.ArtifactTypeGuids.Cast<Guid?>().FirstOrDefault(), rdo.ArtifactTypeName);
                         DataTable rows = store.SelectObjects(type, "artifactid = @p0", rdo.ArtifactID);
                         if (rows.Rows.Count == 0)
                             throw new APIException(type.Name + " " + rdo.ArtifactID + " not found");
@@ -264,7 +263,7 @@ namespace kCura.Relativity.Client.Repositories
                 string where = Where(query.Condition, Columns("Artifact ID", "artifactid", "Name", "name"), values);
                 using (var store = OpenWorkspace())
                     return Queried(Pg.Query(store.Connection, "select * from eddsdbo.relativityapplication where " + where, values.ToArray())
-                        .Rows.Cast<DataRow>().Select(r => new RelativityApplication { ArtifactID = (int)r["artifactid"], Name = (string)r["name"] }).ToList());
+                        .Rows.Cast<DataRow>().Select(r => new RelativityApplication { ArtifactID = (int)r["artifactid"] }).ToList());
             }
             catch (Exception e)
             {
@@ -279,7 +278,7 @@ namespace kCura.Relativity.Client.Repositories
 
         static Field ToField(WorkspaceStore.FieldInfo f)
         {
-            var field = new Field { ArtifactID = f.ArtifactID, Name = f.Name, ChoiceTypeID = f.ChoiceTypeID };
+            var field = new Field { ArtifactID = f.ArtifactID, ChoiceTypeID = f.ChoiceTypeID };
             if (f.Guid.HasValue)
                 field.Guids.Add(f.Guid.Value);
             return field;
@@ -377,7 +376,7 @@ namespace kCura.Relativity.Client.Repositories
             using (var store = OpenWorkspace())
             {
                 var t = store.ObjectType(guid) ?? throw new APIException("Object type " + guid + " not found");
-                var o = new ObjectType { ArtifactID = t.ArtifactID, Name = t.Name, DescriptorArtifactTypeID = t.ArtifactTypeID };
+                var o = new ObjectType { ArtifactID = t.ArtifactID, DescriptorArtifactTypeID = t.ArtifactTypeID };
                 o.Guids.Add(guid);
                 return o;
             }
