@@ -4,7 +4,6 @@ namespace Relativity.Transfer
 	using System.Collections.Generic;
 	using System.Globalization;
 	using System.Linq;
-	using System.Net;
 	using System.Threading;
 	using System.Threading.Tasks;
 
@@ -15,12 +14,14 @@ namespace Relativity.Transfer
 	/// Looks up workspaces, with their file share and SQL resource servers, over the platform's REST API.
 	/// </summary>
 	/// <remarks>
-	/// GET /Relativity.REST/Workspace?condition=... gives a <see cref="WorkspaceResultsDto"/>;
-	/// GET /Relativity.REST/Workspace/{id}/FileShareResourceServers and .../SqlResourceServers give the workspace's servers.
+	/// POST /Relativity.REST/Relativity/Workspace/QueryResult with a condition and the fields gives a <see cref="WorkspaceResultsDto"/>;
+	/// GET /Relativity.REST/Relativity/Workspace/{id}/FileShareResourceServers and .../SqlResourceServers give the workspace's servers.
 	/// </remarks>
 	internal class WorkspaceService : RestServiceBase, IWorkspaceService
 	{
-		private const string WorkspaceEndpoint = "/Relativity.REST/Workspace";
+		private const string WorkspaceEndpoint = "/Relativity.REST/Relativity/Workspace";
+
+		private static readonly string[] WorkspaceFields = { "Case Artifact ID", "Name", "Download Handler Application Path", "Default File Location" };
 
 		public WorkspaceService(RelativityConnectionInfo connectionInfo, ITransferLog log, int maxRetryAttempts, double timeoutSeconds)
 			: base(connectionInfo, log, maxRetryAttempts, timeoutSeconds)
@@ -29,10 +30,15 @@ namespace Relativity.Transfer
 
 		public async Task<IEnumerable<Workspace>> GetAllWorkspacesAsync(string condition, bool includeResourceServers, CancellationToken token)
 		{
-			string endpoint = WorkspaceEndpoint + "?condition=" + Uri.EscapeDataString(condition ?? string.Empty);
-			WorkspaceResultsDto results = await this.GetAsync<WorkspaceResultsDto>(
+			string endpoint = WorkspaceEndpoint + "/QueryResult";
+			var client = new RestClient(new HttpConnectionInfo(this.ConnectionInfo), this.Log, this.TimeoutSeconds, this.MaxRetryAttempts);
+			WorkspaceResultsDto results = await client.RequestPostAsync<WorkspaceResultsDto>(
 				endpoint,
-				CoreStrings.WorkspaceConditionHttpGetExceptionMessage,
+				SerializationHelper.SerializeToJson(new { condition, fields = WorkspaceFields }),
+				retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)),
+				this.OnRetry,
+				code => CoreStrings.WorkspaceHttpGetExceptionMessage,
+				code => string.Format(CultureInfo.CurrentCulture, CoreStrings.WorkspaceConditionHttpGetExceptionMessage, endpoint),
 				token).ConfigureAwait(false);
 			var workspaces = new List<Workspace>();
 			foreach (WorkspaceDto dto in results?.Results ?? new List<WorkspaceDto>())
@@ -135,11 +141,13 @@ namespace Relativity.Transfer
 			return client.RequestGetAsync<T>(
 				endpoint,
 				retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)),
-				(exception, timespan, context) =>
-					this.Log.LogError(exception, "Retry - {Timespan} - Failed to retrieve the workspace information from the '{Host}' Relativity server.", timespan, this.ConnectionInfo.Host),
+				this.OnRetry,
 				code => CoreStrings.WorkspaceHttpGetExceptionMessage,
 				code => string.Format(CultureInfo.CurrentCulture, errorMessage, endpoint),
 				token);
 		}
+
+		private void OnRetry(Exception exception, TimeSpan timespan, Polly.Context context) =>
+			this.Log.LogError(exception, "Retry - {Timespan} - Failed to retrieve the workspace information from the '{Host}' Relativity server.", timespan, this.ConnectionInfo.Host);
 	}
 }
