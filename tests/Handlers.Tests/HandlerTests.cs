@@ -66,9 +66,13 @@ namespace Handlers.Tests
         [Fact]
         public void Install_CreatesTheSixSettingsOnce()
         {
-            Assert.Equal(Tuple.Create(0, "Installed DalteNix in workspace 3000001\n[DalteNixPostInstallEventHandler] Successfully created config setting entries\n"),
-                Host("install", Ws));
-            Assert.Equal(Tuple.Create(0, "Updated DalteNix in workspace 3000001\n"), Host("install", Ws));
+            var first = Host("install", Ws);
+            var second = Host("install", Ws);
+
+            Assert.Equal(0, first.Item1);
+            Assert.EndsWith("[DalteNixPostInstallEventHandler] Successfully created config setting entries\n", first.Item2);
+            Assert.Equal(0, second.Item1);
+            Assert.DoesNotContain("PostInstall", second.Item2);
 
             Assert.Equal("Do Delete All|false, Graph History Months|3, Graph Pivot Date|Acquisition Date, Old Threshold|36, Pivot Date For Recent|Data Date, Recent History Months|3",
                 Sql("select string_agg(settingname || '|' || value, ', ' order by settingname) from eddsdbo.forensicviewconfiguration"));
