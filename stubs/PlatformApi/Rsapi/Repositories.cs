@@ -241,7 +241,7 @@ namespace kCura.Relativity.Client.Repositories
                 string where = Where(query.Condition, Columns("Artifact ID", "artifactid", "Name", "name"), values);
                 using (var c = Pg.Open(Pg.InstanceDatabase))
                     return Queried(Pg.Query(c, "select artifactid, name from eddsdbo.\"case\" where " + where + " order by artifactid", values.ToArray())
-                        .Rows.Cast<DataRow>().Select(r => new Workspace { ArtifactID = (int)r["artifactid"], Name = (string)r["name"] }).ToList());
+                        .Rows.Cast<DataRow>().Select(r => new Workspace { ArtifactID = (int)r["artifactid"], Name = r["name"] as string }).ToList());
             }
             catch (Exception e)
             {
