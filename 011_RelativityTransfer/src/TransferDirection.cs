@@ -8,6 +8,8 @@ namespace Relativity.Transfer
 		None,
 		NotSpecified = None,
 		Upload,
-		Download
+		Push = Upload,
+		Download,
+		Pull = Download
 	}
 }
