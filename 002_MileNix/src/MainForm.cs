@@ -22,7 +22,7 @@ namespace MileNix
 
         readonly Loader loader = new Loader();
         readonly TextBox webApiUrl = new TextBox(), restUrl = new TextBox(), username = new TextBox(), password = new TextBox { UseSystemPasswordChar = true };
-        readonly CheckBox remember = new CheckBox { Text = "Remember" }, useImportApi = new CheckBox { Text = "Use Import API (else REST)" };
+        readonly CheckBox remember = new CheckBox { Text = "Remember", AutoSize = true }, useImportApi = new CheckBox { Text = "Use Import API (else REST)", AutoSize = true };
         readonly Button signIn = new Button { Text = "Sign in" }, browse = new Button { Text = "Browse..." }, upload = new Button { Text = "Upload", Enabled = false };
         readonly ComboBox workspaces = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
         readonly Label installed = new Label { AutoSize = true }, progressText = new Label { AutoSize = true };
@@ -135,6 +135,7 @@ namespace MileNix
                 Invoke((Action)(() =>
                 {
                     workspaces.Items.Clear();
+                    installed.Text = "";
                     if (names == null)
                     {
                         Logger.log("Sign-in failed");
