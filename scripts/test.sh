@@ -5,4 +5,6 @@ cd "$(dirname "$0")/.."
 bash scripts/setup.sh
 export MONO_IOMAP=all
 dotnet build Backend.slnx
+# The platform web on loopback (TLS): the loader's tests upload through its REST routes.
+bash scripts/start-web.sh
 dotnet test Backend.slnx --no-build -m:1
