@@ -252,7 +252,7 @@ namespace Relativity.Transfer.Aspera
 			{
 				// Native transfers use only the default file share credential, with no fallback to
 				// the database servers.
-				case FileTransferHint.Native:
+				case FileTransferHint.Natives:
 					if (workspace.DefaultFileShare != null &&
 					    workspace.DefaultFileShare.AsperaCredentials?.TransferCredential != null)
 					{

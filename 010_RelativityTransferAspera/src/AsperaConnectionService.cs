@@ -160,7 +160,7 @@ namespace Relativity.Transfer.Aspera
 			await autoConfig.ApplyAsync(this.clientConfiguration, token).ConfigureAwait(false);
 			// Copies the auto-configured values, credential included, back into the base
 			// configuration that the other checks use.
-			this.Configuration.Copy(this.clientConfiguration, copyCredential: true);
+			this.Configuration.Copy(this.clientConfiguration, overwrite: true);
 		}
 
 		private void AddAsperaLogToHealthCheck(ISupportCheckResult supportCheckResult)

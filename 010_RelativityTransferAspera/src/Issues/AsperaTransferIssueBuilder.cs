@@ -62,7 +62,7 @@ namespace Relativity.Transfer.Aspera.Issues
 			this.TransferIssue.Message = AsperaErrorHelper.GetDisplayErrorMessage(statistics);
 			// Session-level issues take their flag from the session statistics; no path status is
 			// involved.
-			this.TransferIssue.IsRetryable = AsperaErrorStatistics.IsFatal(statistics);
+			this.TransferIssue.IsRetryable = !AsperaErrorStatistics.IsFatal(statistics);
 		}
 	}
 }

@@ -39,7 +39,7 @@ namespace Relativity.Transfer.Aspera.Paths
 					// Files that were chosen to be transferred, but were not transferred because they were already found on the destination, 
 					// in the same state as on the source. If a file was attempted to be transferred, and fasp was unable to transfer it, 
 					// the state will not be matched.
-					return TransferPathStatus.SkippedAlreadyExists;
+					return TransferPathStatus.Skipped;
 
 				case FileState.FILE_STATE_SKIPPED:
 					// Files that were chosen to be transferred, but were skipped because they were excluded 
@@ -48,7 +48,7 @@ namespace Relativity.Transfer.Aspera.Paths
 
 				case FileState.FILE_STATE_IGNORED:
 					// Files that were excluded from the transfer by a filter or include/exclude rule.
-					return TransferPathStatus.Ignored;
+					return TransferPathStatus.Skipped;
 
 				case FileState.FILE_STATE_FAILED:
 					// Files that were part of the Aspera session, but were immediately excluded due to an error, 
@@ -58,7 +58,7 @@ namespace Relativity.Transfer.Aspera.Paths
 
 			// Any state not listed above counts as a completed transfer, including states this
 			// switch does not name.
-			return TransferPathStatus.Synced;
+			return TransferPathStatus.Successful;
 		}
 
 		private static TransferPathStatus ResolveBasedOnError(FileStats statistics)
@@ -67,19 +67,19 @@ namespace Relativity.Transfer.Aspera.Paths
 			{
 				case AsperaErrorCodes.NoPermissionsError:
 					// A permission code whose description exactly equals the localized
-					// not-enough-space text is treated as a skipped error, not as forbidden. The
+					// not-enough-space text is treated as fatal, not as a permissions error. The
 					// comparison is ordinal and culture-bound, and a null description throws here.
 					if (statistics.errDescription.Equals(AsperaStrings.ThereIsNotEnoughtSpaceError))
 					{
-						return TransferPathStatus.SkippedError;
+						return TransferPathStatus.Fatal;
 					}
 
-					return TransferPathStatus.Forbidden;
+					return TransferPathStatus.PermissionsError;
 
 				case AsperaErrorCodes.NoSuchFileError:
-					return TransferPathStatus.NotFound;
-				// License, authentication and path-format failures map to a skipped error rather
-				// than the generic error status.
+					return TransferPathStatus.FileNotFound;
+				// License, authentication and path-format failures map to fatal (never retried) rather
+				// than the generic failed status.
 				case AsperaErrorCodes.LicenseDuplicateError:
 				case AsperaErrorCodes.AuthenticationError:
 				case AsperaErrorCodes.LicenseNotFoundError:
@@ -87,16 +87,16 @@ namespace Relativity.Transfer.Aspera.Paths
 				case AsperaErrorCodes.LicenseIllegalError:
 				case AsperaErrorCodes.FilePathTooLongError:
 				case AsperaErrorCodes.IllegalCharsInPathError:
-					return TransferPathStatus.SkippedError;
+					return TransferPathStatus.Fatal;
 				case AsperaErrorCodes.UserCancelError:
 					return TransferPathStatus.Canceled;
 
 				case AsperaErrorCodes.BadPathError:
-					return TransferPathStatus.BadPath;
+					return TransferPathStatus.BadPathError;
 			}
 
-			// Every other failure code, including 0, ends up as the generic error status.
-			return TransferPathStatus.Error;
+			// Every other failure code, including 0, ends up as the generic failed status.
+			return TransferPathStatus.Failed;
 		}
 	}
 }
