@@ -35,5 +35,6 @@ using System.Security;
 [assembly:InternalsVisibleTo("Transfer.Client.Core.Tests")]
 [assembly:InternalsVisibleTo("Relativity.Transfer.Client.Http")]
 [assembly:InternalsVisibleTo("Relativity.Transfer.Client.Aspera")]
+[assembly:InternalsVisibleTo("Aspera.Tests")]
 
 [assembly:CLSCompliant(false)]
