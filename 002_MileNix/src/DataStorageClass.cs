@@ -176,9 +176,9 @@ namespace MileNix
         }
 
         /// <summary>
-        /// Stamps every row of every table with the given evidence reference and gives each row a
-        /// fresh identifier. This must run after all rows are received, because it renames the
-        /// column that ReceiveTabbedData writes to.
+        /// Stamps every row of every table with the given evidence reference and gives each row but
+        /// the summary's (identified by its evidence reference) a fresh identifier. This must run
+        /// after all rows are received, because it renames the column that ReceiveTabbedData writes to.
         /// </summary>
         public void PopulateStandardColumns(string EvidenceReference)
         {
