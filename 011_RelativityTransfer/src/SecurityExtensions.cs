@@ -28,7 +28,7 @@ namespace Relativity.Transfer
 			// Length must be a multiple of 16 bytes for ProtectedMemory, so padding comes first.
 			var data = CreatePaddedBytes(value, DefaultBlockSize).ToArray();
 			// Encrypts the array in place; the returned bytes are the only copy.
-			ProtectedMemory.Protect(data, GlobalSettings.Instance.MemoryProtectionScope);
+			Transform(data, true);
 
 			return data;
 		}
@@ -53,10 +53,39 @@ namespace Relativity.Transfer
 			var protectedData = value.ToArray();
 			var data = new byte[protectedData.Length];
 			Array.Copy(protectedData, data, protectedData.Length);
-			ProtectedMemory.Unprotect(data, GlobalSettings.Instance.MemoryProtectionScope);
+			Transform(data, false);
 
 			// ASCII round trip means non-ASCII characters come back as '?'.
 			return RemovePadding(Encoding.ASCII.GetString(data));
+		}
+
+		// ProtectedMemory exists on Windows only; elsewhere (Mono on Linux) the blocks are encrypted with a key this process holds.
+		private static readonly byte[] ProcessKey = Aes.Create().Key;
+
+		private static void Transform(byte[] data, bool protect)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				if (protect)
+				{
+					ProtectedMemory.Protect(data, GlobalSettings.Instance.MemoryProtectionScope);
+				}
+				else
+				{
+					ProtectedMemory.Unprotect(data, GlobalSettings.Instance.MemoryProtectionScope);
+				}
+
+				return;
+			}
+
+			using (Aes aes = Aes.Create())
+			{
+				aes.Padding = PaddingMode.None;
+				using (ICryptoTransform transform = protect ? aes.CreateEncryptor(ProcessKey, new byte[16]) : aes.CreateDecryptor(ProcessKey, new byte[16]))
+				{
+					transform.TransformFinalBlock(data, 0, data.Length).CopyTo(data, 0);
+				}
+			}
 		}
 
 		/// <summary>
