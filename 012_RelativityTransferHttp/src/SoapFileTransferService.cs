@@ -434,14 +434,14 @@ namespace Relativity.Transfer.Http
 
 			try
 			{
-				// If readLength is int.MaxValue, adding one overflows to a negative size and the
-				// array allocation throws OverflowException. The catch logs the chunk state and
-				// rethrows, and the command maps OverflowException to an Error issue.
-				buffer = new byte[readLength + 1];
+				// A negative size makes the array allocation throw OverflowException. The catch logs
+				// the chunk state and rethrows, and the command maps OverflowException to an Error issue.
+				buffer = new byte[readLength];
 				// Stream.Read may return fewer bytes than requested, which is why readLength is
-				// reassigned.
+				// reassigned and the buffer cut to the bytes read: the whole buffer is sent.
 				readStreamLength = sourceStream.Read(buffer, 0, readLength);
 				readLength = readStreamLength;
+				Array.Resize(ref buffer, readStreamLength);
 			}
 			catch (OverflowException)
 			{

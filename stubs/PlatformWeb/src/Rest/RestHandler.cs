@@ -37,7 +37,7 @@ namespace PlatformWeb.Rest
         {
             HttpRequest request = context.Request;
             int status = 200;
-            JObject result;
+            JToken result;
             try
             {
                 if (request.Headers["X-CSRF-Header"] == null)
@@ -74,15 +74,18 @@ namespace PlatformWeb.Rest
                 throw new HttpError(401, "Invalid user name or password");
         }
 
-        static JObject Route(string method, string[] p, string body, ref int status)
+        static JToken Route(string method, string[] p, string body, ref int status)
         {
+            JToken transfer = PlatformWeb.Transfer.TransferRoutes.Route(method, p, body);
+            if (transfer != null)
+                return transfer;
             if (method == "POST" && p.Length == 3 && p[0] == "Relativity" && p[1] == "Workspace" && p[2] == "QueryResult")
             {
                 var all = ImportStore.Workspaces();
                 return new JObject
                 {
                     ["TotalResultCount"] = all.Count,
-                    ["Results"] = new JArray(all.Select(w => new JObject { ["Artifact ID"] = w.ArtifactID, ["Relativity Text Identifier"] = w.Name })),
+                    ["Results"] = new JArray(all.Select(w => PlatformWeb.Transfer.TransferRoutes.WithTransferFields(new JObject { ["Artifact ID"] = w.ArtifactID, ["Relativity Text Identifier"] = w.Name }, w.ArtifactID, w.Name))),
                     ["NextPage"] = null
                 };
             }
