@@ -15,15 +15,12 @@ namespace Relativity.Transfer.Aspera
 				throw new ArgumentNullException(nameof(rootDirectory));
 			}
 
-			this.RootDirectory = rootDirectory;
 			this.BinDirectory = Path.Combine(rootDirectory, "bin");
 			this.EtcDirectory = Path.Combine(rootDirectory, "etc");
 			string engine = useAscp4 ? "ascp4" : "ascp";
 			this.AsperaEngineFile = Path.Combine(this.BinDirectory, Environment.OSVersion.Platform == PlatformID.Win32NT ? engine + ".exe" : engine);
 			this.AsperaConfigFile = Path.Combine(this.EtcDirectory, "aspera.conf");
 		}
-
-		public string RootDirectory { get; }
 
 		public string BinDirectory { get; }
 
