@@ -5,6 +5,7 @@
 # Apps (virtual path -> folder; WEB_APPS lines "vpath:folder:project" replace them): /DeletionGraph -> 007_DeletionGraph (the custom page),
 # / -> stubs/PlatformWeb (the platform's web side). Port: WEB_PORT (default 8443).
 # A virtual path has one segment at most (Razor looks for _ViewStart up to the path above it).
+# Clients use the name localhost: Mono's TLS does not match the certificate to an IP address.
 # Runtime files (nginx.conf, sockets, pids, logs) go to WEB_RUN (default /tmp/backend-web).
 set -euo pipefail
 here=$(cd "$(dirname "$0")/.." && pwd)
@@ -82,4 +83,4 @@ for i in $(seq 1 100); do
   sleep 0.2
 done
 nginx -c "$run/nginx.conf"
-echo "serving https://127.0.0.1:$port/ (logs in $run)"
+echo "serving https://localhost:$port/ on loopback (logs in $run)"
