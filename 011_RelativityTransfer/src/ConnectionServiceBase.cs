@@ -332,6 +332,7 @@ namespace Relativity.Transfer
 			string.Format(
 				CultureInfo.InvariantCulture,
 				CoreStrings.ConnectionCheckUploadSuccessMessage,
+				this.TempFile,
 				this.ClientDisplayName);
 
 			this.WriteStatusMessage(success);
@@ -363,7 +364,8 @@ namespace Relativity.Transfer
 						string.Format(
 							CultureInfo.CurrentCulture,
 							CoreStrings.ConnectionCheckDownloadMessage,
-							this.ClientDisplayName);
+							this.ClientDisplayName,
+							this.GetTempDirectory().Directory);
 			this.WriteStatusMessage(message);
 
 			await this.TestDownloadAsync(token).ConfigureAwait(false);
