@@ -27,7 +27,15 @@ namespace HttpTransferExample
                 return 2;
             }
 
-            return RunAsync(new Uri(args[0]), int.Parse(args[1]), args[2], args[3]).GetAwaiter().GetResult() ? 0 : 1;
+            try
+            {
+                return RunAsync(new Uri(args[0]), int.Parse(args[1]), args[2], args[3]).GetAwaiter().GetResult() ? 0 : 1;
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("Failed: " + e.Message);
+                return 1;
+            }
         }
 
         static async Task<bool> RunAsync(Uri host, int workspaceId, string user, string password)
