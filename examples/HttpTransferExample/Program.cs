@@ -52,23 +52,29 @@ namespace HttpTransferExample
                 File.WriteAllBytes(file, bytes);
             }
 
-            string fileShare = await DefaultFileLocationAsync(host, workspaceId, user, password);
-            string target = fileShare + "EDDS" + workspaceId + @"\HttpTransferExample\";
-            var remoteNames = files.ToDictionary(f => f, f => Guid.NewGuid().ToString());
-            using (ITransferClient client = CreateClient(connection))
+            try
             {
-                ITransferResult upload = await RunJobAsync(client, TransferRequest.ForUploadJob(target, Context()), files.Select(f =>
-                    new TransferPath { SourcePath = f, TargetFileName = remoteNames[f] }));
-                ITransferResult download = await RunJobAsync(client, TransferRequest.ForDownloadJob(back, Context()), files.Select(f =>
+                string fileShare = await DefaultFileLocationAsync(host, workspaceId, user, password);
+                string target = fileShare + "EDDS" + workspaceId + @"\HttpTransferExample\";
+                var remoteNames = files.ToDictionary(f => f, f => Guid.NewGuid().ToString());
+                using (ITransferClient client = CreateClient(connection))
                 {
-                    var path = new TransferPath { SourcePath = target + remoteNames[f], TargetFileName = Path.GetFileName(f) };
-                    path.AddData(HttpTransferPathData.HttpTransferPathDataKey, new HttpTransferPathData { ArtifactId = -1, RemoteGuid = remoteNames[f], ExportType = ExportType.NativeFile });
-                    return path;
-                }));
-                bool equal = files.All(f => File.ReadAllBytes(f).SequenceEqual(File.ReadAllBytes(Path.Combine(back, Path.GetFileName(f)))));
-                Console.WriteLine("Contents equal after the round trip: " + equal);
+                    ITransferResult upload = await RunJobAsync(client, TransferRequest.ForUploadJob(target, Context()), files.Select(f =>
+                        new TransferPath { SourcePath = f, TargetFileName = remoteNames[f] }));
+                    ITransferResult download = await RunJobAsync(client, TransferRequest.ForDownloadJob(back, Context()), files.Select(f =>
+                    {
+                        var path = new TransferPath { SourcePath = target + remoteNames[f], TargetFileName = Path.GetFileName(f) };
+                        path.AddData(HttpTransferPathData.HttpTransferPathDataKey, new HttpTransferPathData { ArtifactId = -1, RemoteGuid = remoteNames[f], ExportType = ExportType.NativeFile });
+                        return path;
+                    }));
+                    bool equal = files.All(f => File.ReadAllBytes(f).SequenceEqual(File.ReadAllBytes(Path.Combine(back, Path.GetFileName(f)))));
+                    Console.WriteLine("Contents equal after the round trip: " + equal);
+                    return equal && upload.Status == TransferStatus.Successful && download.Status == TransferStatus.Successful;
+                }
+            }
+            finally
+            {
                 Directory.Delete(source, true);
-                return equal && upload.Status == TransferStatus.Successful && download.Status == TransferStatus.Successful;
             }
         }
 
