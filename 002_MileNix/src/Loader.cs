@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -48,7 +49,7 @@ namespace MileNix
             }
             catch (Exception ex)
             {
-                Logger.log("Could not log in to Relativity: " + ex.Message);
+                Logger.log("Could not sign in to the platform: " + ex.Message);
                 return null;
             }
         }
@@ -93,7 +94,7 @@ namespace MileNix
             if (ds.DataTables[SummaryTable].Rows.Count == 0)
                 ds.ReceiveTabbedData(ev, SummaryTable, "CustodianReference\tCustodianFirstName\tCustodianLastName\tDateAcquired\tDataDate",
                     string.Join("\t", ev.CustodianReference ?? "", ev.CustodianFirstName, ev.CustodianSurname,
-                        ev.DateAcquired.ToString("yyyy-MM-dd HH:mm:ss"), ev.DataDate.ToString("yyyy-MM-dd HH:mm:ss")),
+                        ev.DateAcquired.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), ev.DataDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)),
                     "string\tstring\tstring\tdate\tdate");
 
             // The tree's root is the evidence item itself, node 0; each exported path hangs below it.

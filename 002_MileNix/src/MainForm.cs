@@ -151,7 +151,7 @@ namespace MileNix
         void SelectWorkspace()
         {
             WorkspaceItem w = workspaces.SelectedItem as WorkspaceItem;
-            if (w == null) return;
+            if (w == null || busy) return;
             upload.Enabled = false;
             installed.Text = "checking...";
             RunInBackground(() =>

@@ -11,7 +11,7 @@ namespace Relativity.Transfer
 	/// An Aspera account: a platform credential of type "Aspera" with the secrets "url", "accountName" and "accountPassword".
 	/// The account name and password are kept protected.
 	/// </summary>
-	public sealed class AsperaCredential : IEquatable<AsperaCredential>
+	public sealed class AsperaCredential
 	{
 		private const string CredentialTypeName = "Aspera";
 		private const string UrlKey = "url";
@@ -88,16 +88,6 @@ namespace Relativity.Transfer
 					{ AccountNameKey, this.AccountUserName.UnprotectData() },
 					{ AccountPasswordKey, this.AccountPassword.UnprotectData() }
 				});
-
-		public bool Equals(AsperaCredential other) =>
-			other != null
-			&& this.ArtifactId == other.ArtifactId
-			&& Uri.Compare(this.Host, other.Host, UriComponents.AbsoluteUri, UriFormat.SafeUnescaped, StringComparison.OrdinalIgnoreCase) == 0
-			&& string.Equals(this.AccountUserName.UnprotectData(), other.AccountUserName.UnprotectData(), StringComparison.Ordinal);
-
-		public override bool Equals(object obj) => this.Equals(obj as AsperaCredential);
-
-		public override int GetHashCode() => this.ArtifactId ^ StringComparer.OrdinalIgnoreCase.GetHashCode(this.Host.ToString());
 
 		private static Uri CreateHost(string url)
 		{

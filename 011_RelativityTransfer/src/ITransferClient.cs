@@ -27,8 +27,6 @@ namespace Relativity.Transfer
 
 		Task<IConnectionCheckResult> ExecConnectionCheckAsync(DiagnosticsContext context, CancellationToken token);
 
-		Task<ISupportCheckResult> SupportCheckAsync();
-
 		Task<ISupportCheckResult> SupportCheckAsync(CancellationToken token);
 	}
 }

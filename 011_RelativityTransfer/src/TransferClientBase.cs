@@ -102,8 +102,6 @@ namespace Relativity.Transfer
 			return await this.OnExecConnectionCheckAsync(context, token).ConfigureAwait(false);
 		}
 
-		public Task<ISupportCheckResult> SupportCheckAsync() => this.SupportCheckAsync(CancellationToken.None);
-
 		public Task<ISupportCheckResult> SupportCheckAsync(CancellationToken token) => this.OnSupportCheckAsync(token);
 
 		public void Dispose()

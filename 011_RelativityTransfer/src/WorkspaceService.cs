@@ -121,8 +121,8 @@ namespace Relativity.Transfer
 
 			workspace.FileShareResourceServers = fileShares;
 			workspace.SqlResourceServers = sqlServers;
-			workspace.PrimarySqlResourceServer = sqlServers.FirstOrDefault(x => IsType(x, "SQL - Primary", "SqlPrimary"));
-			workspace.DistributedSqlResourceServer = sqlServers.FirstOrDefault(x => IsType(x, "SQL - Distributed", "SqlDistributed"));
+			workspace.PrimarySqlResourceServer = sqlServers.FirstOrDefault(x => IsType(x, ResourceServerType.SqlPrimaryResourceServerType, ResourceServerType.SqlPrimaryAltResourceServerType));
+			workspace.DistributedSqlResourceServer = sqlServers.FirstOrDefault(x => IsType(x, ResourceServerType.SqlDistributedResourceServerType, ResourceServerType.SqlDistributedAltResourceServerType));
 			FileShareResourceServer defaultServer = fileShares.FirstOrDefault(
 				x => string.Equals(x.UncPath?.TrimEnd('\\', '/'), workspace.DefaultFileShareUncPath?.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase));
 			if (defaultServer != null)
@@ -148,6 +148,6 @@ namespace Relativity.Transfer
 		}
 
 		private void OnRetry(Exception exception, TimeSpan timespan, Polly.Context context) =>
-			this.Log.LogError(exception, "Retry - {Timespan} - Failed to retrieve the workspace information from the '{Host}' Relativity server.", timespan, this.ConnectionInfo.Host);
+			this.Log.LogError(exception, "Retry - {Timespan} - Failed to retrieve the workspace information from the '{Host}' server.", timespan, this.ConnectionInfo.Host);
 	}
 }

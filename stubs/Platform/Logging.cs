@@ -19,7 +19,7 @@ namespace Relativity.Logging
 	/// <summary>The process-wide logger; never null (a text logger until Bootstrapper.InitAppDomain names the application).</summary>
 	public static class Log
 	{
-		private static ILog _logger = new TextLogger("Relativity", null);
+		private static ILog _logger = new TextLogger("platform", null);
 
 		public static ILog Logger
 		{

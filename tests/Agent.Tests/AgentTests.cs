@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
@@ -193,7 +194,7 @@ namespace Agent.Tests
         public void AdminTabs_AreShownOrHiddenBySetting()
         {
             Call("ShowOrHideAdminTabs", Ws, db, new WorkspaceConfiguration { ShowAdminTabs = false });
-            Func<string, bool> visible = name => (bool)Sql("select visible from eddsdbo.tab where name = '" + name + "'").Rows[0][0];
+            Func<string, bool> visible = name => (bool)db.ExecuteSqlStatementAsDataTable("select visible from eddsdbo.tab where name = @name", new[] { new SqlParameter("@name", name) }).Rows[0][0];
             Assert.False(visible("CFED"));
             Assert.False(visible("Forensic View Tree"));
             Assert.True(visible("Deletion Graph"));

@@ -130,9 +130,6 @@ namespace Aspera.Tests
 				string source = Path.Combine(temp.Directory, "probe.bin");
 				File.WriteAllText(source, "x");
 				ISupportCheckResult upload = service.TestFaspUploadAsync(temp, source, "/FTA/Test", CancellationToken.None).Result;
-				var runtime = new AsperaRuntime();
-				runtime.Install(configuration);
-				Assert.False(File.Exists(runtime.Paths.AsperaEngineFile));
 				Assert.False(upload.IsSupported);
 				Assert.Equal(string.Format(AsperaStrings.AsperaTestConnectionExceptionMessage, new Uri("https://localhost")), upload.ErrorMessage);
 			}

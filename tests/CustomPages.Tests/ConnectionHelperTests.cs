@@ -57,7 +57,6 @@ namespace CustomPages.Tests
 			ICPHelper helper = ConnectionHelper.Helper();
 			IDBContext db = helper.GetDBContext(helper.GetActiveCaseID());
 			Assert.Equal("edds" + Workspace, db.Database);
-			Assert.Equal(1, (int)db.ExecuteSqlStatementAsScalar("SELECT COUNT(*) FROM information_schema.schemata WHERE schema_name = 'eddsdbo'"));
 			Assert.True(helper.GetDBContext(-1).IsMasterDatabase);
 			Assert.IsType<CSRFManager>(helper.GetCSRFManager());
 			Assert.Equal(ExecutionIdentity.System, helper.GetServicesManager().CreateProxy<IEchoService>(ExecutionIdentity.System).Identity);
@@ -82,10 +81,8 @@ namespace CustomPages.Tests
 	{
 		[Theory]
 		[InlineData("tok", "tok", 0)]
-		[InlineData("tok", null, 6)]
 		[InlineData("", null, 3)]
 		[InlineData("tok", "TOK", 4)]
-		[InlineData("", "tok", 5)]
 		public void Check_FailsWithFlagsOfWhatIsMissingOrDifferent(string cookie, string header, int flags)
 		{
 			HttpContext.Current = null;

@@ -31,7 +31,7 @@ namespace MileNix.Tests
             };
         }
 
-        static DataTable Sql(int ws, string sql) { using (var c = Pg.Open(Pg.WorkspaceDatabase(ws))) return Pg.Query(c, sql); }
+        static DataTable Sql(int ws, string sql, params object[] values) { using (var c = Pg.Open(Pg.WorkspaceDatabase(ws))) return Pg.Query(c, sql, values); }
 
         [Theory]
         [InlineData(5000001, false)]
@@ -56,7 +56,7 @@ namespace MileNix.Tests
                 Assert.Equal((short)1, summary["isloadingcomplete"]);
                 int evidence = (int)summary["artifactid"];
                 Assert.Equal(new[] { evidence, evidence }, Sql(ws, "select evidencereference from eddsdbo.cfed").Rows.Cast<DataRow>().Select(r => (int)r[0]));
-                Assert.Equal(5L, Sql(ws, "select count(*) from eddsdbo.forensicviewtree where evidencereference = " + evidence).Rows[0][0]);
+                Assert.Equal(5L, Sql(ws, "select count(*) from eddsdbo.forensicviewtree where evidencereference = @p0", evidence).Rows[0][0]);
                 Assert.Equal("Data Destruction", Sql(ws, "select c.name from eddsdbo.forensicviewredflag r join eddsdbo.choice c on c.artifactid = r.redflagtype").Rows[0][0].ToString());
                 Assert.Equal("Volume", Sql(ws, "select c.name from eddsdbo.cfdevicesdisksvolumes v join eddsdbo.choice c on c.artifactid = v.itemtype").Rows[0][0].ToString());
                 // What the agent selects for its post-load analysis.

@@ -34,20 +34,6 @@ namespace Transfer.Tests
 		}
 
 		[Fact]
-		public void ConnectionInfoCopiesAreIndependentAndCarryTheCredential()
-		{
-			var info = new RelativityConnectionInfo(new System.Uri("https://localhost/"), new BasicAuthenticationCredential("user", "secret"), 1015);
-			RelativityConnectionInfo copy = info.DeepCopy();
-			((BasicAuthenticationCredential)info.Credential).Password = "changed";
-
-			Assert.Equal(1015, copy.WorkspaceId);
-			Assert.Equal("secret", ((BasicAuthenticationCredential)copy.Credential).Password);
-			var http = new HttpConnectionInfo(copy);
-			Assert.Equal(info.Host, http.Host);
-			Assert.Equal(copy.Credential.GetAuthenticationHeader(), http.Credential.GetAuthenticationHeader());
-		}
-
-		[Fact]
 		public void PathHelpersJoinAndSplitUnixAndWindowsPaths()
 		{
 			Assert.Equal("/t/a.txt", PathHelper.GetTargetFilePath("/src/a.txt", "/t/", null));

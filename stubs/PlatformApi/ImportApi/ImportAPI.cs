@@ -10,11 +10,9 @@ namespace kCura.Relativity.ImportAPI
 {
     public class ImportAPI
     {
-        /// <summary>Signs in; throws when the URL is not https or the user name and password are refused.</summary>
+        /// <summary>Signs in; throws when the user name and password are refused.</summary>
         public ImportAPI(string userName, string password, string webServiceUrl)
         {
-            if (!Uri.TryCreate(webServiceUrl, UriKind.Absolute, out Uri url) || url.Scheme != Uri.UriSchemeHttps)
-                throw new Exception("The web service URL must be an https URL: " + webServiceUrl);
             if (!Users.Check(userName, password))
                 throw new Exception("Invalid user name or password");
         }

@@ -39,10 +39,8 @@ namespace PlatformApi
         /// <summary>Drops a workspace's database and its row in the instance, if they exist.</summary>
         public static void DeleteWorkspace(int workspaceId)
         {
-            Context.DropDatabase(Pg.WorkspaceDatabase(workspaceId));
             if (Pg.DatabaseExists(Pg.InstanceDatabase))
-                using (var c = Pg.Open(Pg.InstanceDatabase))
-                    Pg.Execute(c, "delete from eddsdbo.\"case\" where artifactid = @p0", workspaceId);
+                Context.DeleteWorkspace(workspaceId);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Stands in for the platform's query conditions of its REST services: 'Field' == value, 'Field' IN [values], AND, OR, NOT and brackets.
+// Stands in for the platform's query conditions of its REST services: 'Field' == value, 'Field' IN [values], AND and brackets.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,7 +15,7 @@ namespace PlatformWeb.Transfer
 
         Condition(string text)
         {
-            tokens = Regex.Matches(text, @"'(?:[^']|'')*'|==|<>|[\[\](),]|[^\s\[\](),']+").Cast<Match>().Select(m => m.Value).ToList();
+            tokens = Regex.Matches(text, @"'(?:[^']|'')*'|==|[\[\](),]|[^\s\[\](),']+").Cast<Match>().Select(m => m.Value).ToList();
         }
 
         public static Func<IDictionary<string, object>, bool> Parse(string text)
@@ -26,44 +26,28 @@ namespace PlatformWeb.Transfer
             if (text.Length == 0)
                 return row => true;
             var parser = new Condition(text);
-            var test = parser.Or();
+            var test = parser.And();
             if (parser.at != parser.tokens.Count)
                 throw new FormatException("Unexpected '" + parser.tokens[parser.at] + "' in the condition " + text);
             return test;
         }
 
-        Func<IDictionary<string, object>, bool> Or()
-        {
-            var left = And();
-            while (Take("OR"))
-            {
-                var l = left; var r = And();
-                left = row => l(row) || r(row);
-            }
-            return left;
-        }
-
         Func<IDictionary<string, object>, bool> And()
         {
-            var left = Not();
+            var left = Term();
             while (Take("AND"))
             {
-                var l = left; var r = Not();
+                var l = left; var r = Term();
                 left = row => l(row) && r(row);
             }
             return left;
         }
 
-        Func<IDictionary<string, object>, bool> Not()
+        Func<IDictionary<string, object>, bool> Term()
         {
-            if (Take("NOT"))
-            {
-                var inner = Not();
-                return row => !inner(row);
-            }
             if (Take("("))
             {
-                var inner = Or();
+                var inner = And();
                 Expect(")");
                 return inner;
             }
@@ -76,12 +60,11 @@ namespace PlatformWeb.Transfer
                 do values.Add(Unquote(Next())); while (Take(","));
                 Expect("]");
             }
-            else if (op == "==" || op == "<>")
+            else if (op == "==")
                 values.Add(Unquote(Next()));
             else
                 throw new FormatException("Unsupported operator " + op);
-            bool negate = op == "<>";
-            return row => values.Any(v => string.Equals(Text(row, field), v, StringComparison.OrdinalIgnoreCase)) != negate;
+            return row => values.Any(v => string.Equals(Text(row, field), v, StringComparison.OrdinalIgnoreCase));
         }
 
         static string Text(IDictionary<string, object> row, string field)

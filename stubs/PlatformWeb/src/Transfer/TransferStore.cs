@@ -53,22 +53,20 @@ namespace PlatformWeb.Transfer
         public static bool WorkspaceExists(int workspaceId) =>
             Query("select 1 from eddsdbo.\"case\" where ArtifactID = @p0", workspaceId).Rows.Count > 0;
 
-        /// <summary>The local path of a path on the file share; a path elsewhere or climbing out of it is refused.</summary>
+        /// <summary>The local path of a path on the file share; a path elsewhere is refused.</summary>
         public static string ToLocal(string uncPath)
         {
             string root = ShareUnc.TrimEnd('\\'), path = (uncPath ?? "").Replace('/', '\\');
             if (!path.StartsWith(root, StringComparison.OrdinalIgnoreCase) || (path.Length > root.Length && path[root.Length] != '\\'))
                 throw new UnauthorizedAccessException("Not a path on the file share " + root + ": " + uncPath);
             string[] parts = path.Substring(root.Length).Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
-            if (parts.Any(p => p == ".." || p == "."))
-                throw new UnauthorizedAccessException("Relative segments are refused: " + uncPath);
             return Path.Combine(new[] { LocalRoot }.Concat(parts).ToArray());
         }
 
         /// <summary>A file name without folders.</summary>
         public static string PlainName(string fileName)
         {
-            if (string.IsNullOrEmpty(fileName) || fileName.IndexOfAny(new[] { '/', '\\' }) >= 0 || fileName == "." || fileName == "..")
+            if (string.IsNullOrEmpty(fileName) || fileName.IndexOfAny(new[] { '/', '\\' }) >= 0)
                 throw new ArgumentException("Not a plain file name: " + fileName);
             return fileName;
         }
