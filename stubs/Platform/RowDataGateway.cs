@@ -473,7 +473,7 @@ namespace kCura.Data.RowDataGateway
 	/// <summary>
 	/// The PostgreSQL column type of each field type of the application's schema, as the statements expect them:
 	/// text is citext (compares case-insensitively, as SQL Server does), Yes/No (bit) is smallint (read back as
-	/// bool), dates are timestamp, single choice/object and user fields hold an artifact id. Names are created
+	/// bool), dates are timestamp, single choice/object fields hold an artifact id. Names are created
 	/// unquoted (so lower case), since the adaptation lower-cases [bracketed] names.
 	/// </summary>
 	public static class ColumnTypes
@@ -484,21 +484,16 @@ namespace kCura.Data.RowDataGateway
 			{
 				case "Fixed Length Text":
 				case "Long Text":
-				case "File":
 					return "citext";
 				case "Whole Number":
 				case "Single Choice":
 				case "Single Object":
-				case "User":
 					return "int";
 				case "Decimal":
-				case "Currency":
 					return "numeric(38,2)";
 				case "Yes/No":
-				case "Yes No":
 					return "smallint";
 				case "Date":
-				case "DateTime":
 					return "timestamp";
 				default:
 					throw new ArgumentException("No column type for field type " + fieldType, "fieldType");

@@ -28,7 +28,6 @@ namespace kCura.Data.RowDataGateway
 			code = Regex.Replace(code, @"\bwith\s*\(\s*nolock\s*\)", " ", RegexOptions.IgnoreCase);
 			code = Calls(code);
 			code = Regex.Replace(code, @"\bas\s+datetime\b", "as timestamp", RegexOptions.IgnoreCase);
-			code = Regex.Replace(code, @"\bas\s+bit\b", "as smallint", RegexOptions.IgnoreCase);
 			code = Regex.Replace(code, @"\blike(\s+" + Mark + @"\d+" + Mark + ")", "ilike$1 escape ''", RegexOptions.IgnoreCase);
 			code = Regex.Replace(code, "(" + Mark + @"\d+" + Mark + @")\s*\+", "$1 ||");
 			code = Regex.Replace(code, @"\+(\s*" + Mark + @"\d+" + Mark + ")", "||$1");
@@ -121,21 +120,12 @@ namespace kCura.Data.RowDataGateway
 				case "convert":
 					string type = args[0].Trim().ToLowerInvariant();
 					string value = args[1].Trim();
-					switch (type)
+					if (type == "bigint")
 					{
-						case "int":
-						case "bigint":
-						case "smallint":
-						case "tinyint":
-							string text = "trim(cast(" + value + " as text))";
-							return "cast(case when " + text + " = '' then '0' else " + text + " end as " + (type == "tinyint" ? "smallint" : type) + ")";
-						case "datetime":
-							return "cast(" + value + " as timestamp)";
-						case "bit":
-							return "cast(" + value + " as smallint)";
-						default:
-							return "cast(" + value + " as " + (type.Contains("char") ? "citext" : type) + ")";
+						string text = "trim(cast(" + value + " as text))";
+						return "cast(case when " + text + " = '' then '0' else " + text + " end as bigint)";
 					}
+					return "cast(" + value + " as " + type + ")";
 				case "charindex":
 					return "strpos(" + args[1] + "," + args[0] + ")";
 				case "isnull":
