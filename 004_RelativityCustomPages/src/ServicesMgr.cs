@@ -8,7 +8,7 @@ namespace Relativity.CustomPages
 	/// The services of a custom page request. A proxy of service T is the public class that implements T in T's own
 	/// assembly, made with its (ExecutionIdentity) constructor; the platform's client libraries follow that rule.
 	/// </summary>
-	internal class ServicesMgr : IServicesMgr
+	public class ServicesMgr : IServicesMgr
 	{
 		public Uri GetServicesURL()
 		{
