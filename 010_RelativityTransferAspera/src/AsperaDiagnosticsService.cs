@@ -353,14 +353,14 @@ namespace Relativity.Transfer.Aspera
 				// the first port of the configured range is tested, while the error message
 				// reports the whole range.
 				udpClient.Client.ReceiveTimeout = this.MaxTimeoutSeconds * 1000;
-				udpClient.Connect(hostName.ToString(), udpPort);
+				udpClient.Connect(hostName.DnsSafeHost, udpPort);
 
 				this.LogInformation(string.Format("Successfully verified the Aspera UDP port ['{0}'] on the '{1}' Aspera server.", udpPort, hostName));
 			}
 			catch (Exception)
 			{
 				result.IsSupported = false;
-				result.ErrorMessage = string.Format(CultureInfo.CurrentCulture, AsperaStrings.AsperaTestConnectionFailedUdpPortMessage, this.GetHostName(), this.GetUdpPortRangeString());
+				result.ErrorMessage = string.Format(CultureInfo.CurrentCulture, AsperaStrings.AsperaTestConnectionFailedUdpPortMessage, this.GetUdpPortRangeString());
 			}
 			finally
 			{
@@ -526,7 +526,7 @@ namespace Relativity.Transfer.Aspera
 				{
 					this.LogError(string.Format("Failed to perform the Aspera {0} test connection.", direction), ex);
 
-					result.ErrorMessage = string.Format(CultureInfo.CurrentCulture, AsperaStrings.AsperaTestConnectionExceptionMessage, this.GetHostName());
+					result.ErrorMessage = string.Format(CultureInfo.CurrentCulture, AsperaStrings.AsperaTestConnectionExceptionMessage, ex.GetType());
 					result.IsSupported = false;
 					return -1;
 				}

@@ -2,6 +2,7 @@ namespace Relativity.Transfer.Aspera
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Globalization;
 	using System.Linq;
 	using global::Aspera.Transfer;
 	using Resources;
@@ -256,7 +257,7 @@ namespace Relativity.Transfer.Aspera
 				{
 					// The SDK exception becomes a TransferException whose fatal flag depends on
 					// the message check in IsFatalFaspException.
-					throw new TransferException(AsperaStrings.AsperaClientFaspManagerExceptionMessage, AsperaErrorHelper.IsFatalFaspException(ex));
+					throw new TransferException(string.Format(CultureInfo.CurrentCulture, AsperaStrings.AsperaClientFaspManagerExceptionMessage, ex.Message), AsperaErrorHelper.IsFatalFaspException(ex));
 				}
 			}
 		}

@@ -62,7 +62,9 @@ namespace Aspera.Tests
 				Assert.True(sessionIssue.IsRetryable);
 
 				Assert.Contains(sessionId, proxy.GetSessionIds());
-				Assert.True(Assert.Throws<TransferException>(() => proxy.LockPersistentSession(sessionId)).Fatal);
+				TransferException locked = Assert.Throws<TransferException>(() => proxy.LockPersistentSession(sessionId));
+				Assert.True(locked.Fatal);
+				Assert.Equal(string.Format(AsperaStrings.AsperaClientFaspManagerExceptionMessage, "Transfer already completed: " + sessionId), locked.Message);
 				proxy.RemoveSession(sessionId);
 				Assert.DoesNotContain(sessionId, proxy.GetSessionIds());
 			}
@@ -116,23 +118,19 @@ namespace Aspera.Tests
 		[Fact]
 		public void DiagnosticsReportMissingAscpAndClosedSshPort()
 		{
+			// A TCP listener on loopback stands in at the SSH port, then that port is closed.
 			var listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
 			var configuration = new AsperaClientConfiguration { TcpPort = closedPort };
 			configuration.Credential = new Credential(1, "test", "Aspera", new Dictionary<string, string> { { "url", "localhost" }, { "accountName", "user" }, { "accountPassword", "secret" } });
 			var connectionInfo = new RelativityConnectionInfo(new Uri("https://localhost/"), new BasicAuthenticationCredential("user", "secret"), 1000);
 			var service = new AsperaDiagnosticsService(connectionInfo, configuration, new DiagnosticsContext(), new FileSystemService(), new NullTransferLog());
-			using (var temp = new TempDirectory())
-			{
-				temp.Create();
-				string source = Path.Combine(temp.Directory, "probe.bin");
-				File.WriteAllText(source, "x");
-				ISupportCheckResult upload = service.TestFaspUploadAsync(temp, source, "/FTA/Test", CancellationToken.None).Result;
-				Assert.False(upload.IsSupported);
-				Assert.Equal(string.Format(AsperaStrings.AsperaTestConnectionExceptionMessage, new Uri("https://localhost")), upload.ErrorMessage);
-			}
+
+			// The ascp upload fails, the SSH and UDP port checks pass: the ascp step's message stays.
+			ISupportCheckResult connectivity = service.TestConnectivityAsync("/FTA/Test", CancellationToken.None).Result;
+			listener.Stop();
+			Assert.Equal(string.Format(AsperaStrings.AsperaTestConnectionExceptionMessage, typeof(System.ComponentModel.Win32Exception)), connectivity.ErrorMessage);
 
 			ISupportCheckResult ports = service.TestPortsAsync(CancellationToken.None).Result;
 			Assert.False(ports.IsSupported);
