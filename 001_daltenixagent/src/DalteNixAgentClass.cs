@@ -550,9 +550,8 @@ namespace daltenix_agent
                                     if (f.Name == "Red Flag Type")
                                     {
                                         // A flag with no type selected makes ValueAsSingleChoice
-                                        // null. That throws, and the whole result is discarded as
-                                        // null.
-                                        RedFlagType = f.ValueAsSingleChoice.Name;
+                                        // null. It is then counted with an empty type.
+                                        RedFlagType = f.ValueAsSingleChoice?.Name ?? "";
                                     }
                                     else if (f.Name == "Evidence Reference")
                                     {
@@ -824,6 +823,7 @@ namespace daltenix_agent
             catch (Exception e)
             {
                 RaiseMessage("Unable to get pivot dates for Evidence with aritfact id: " + art.ToString() + " Error:" + e.Message, 1);
+                return;
             }
 
             try
@@ -1127,7 +1127,7 @@ namespace daltenix_agent
                 {
                     string sql = @"--GET THE EARLIEST DATA FROM OUR GLUT OF EVIDENCE
                                             with dates as (
-                                            select EvidenceReference,'Windows Directory Created' as de,WinCSCDirCreated as ts, FullPath as [path] from eddsdbo.CFDevicesDisksVolumes where EvidenceReference = @art and VolumeName like '%c%'
+                                            select EvidenceReference,'Windows Directory Created' as de,WinCSCDirCreated as ts, FullPath as [path] from eddsdbo.CFDevicesDisksVolumes where EvidenceReference = @art and (VolumeName like 'c' or VolumeName like 'c:%')
                                             union all
                                             select EvidenceReference,'MFT Created' as de,CreatedDate as ts, FullPath as [path] from eddsdbo.CFED where  FullPath like '%C\$MFT%' and EvidenceReference = @art
                                             union all
@@ -1194,7 +1194,7 @@ namespace daltenix_agent
             }
 
 
-            //No matter what errors, mark this post load analysis as completed
+            //No matter what errors in the checks, mark this post load analysis as completed
             SqlParameter a1 = new SqlParameter("@art", art);
 
             thisDBContext.ExecuteNonQuerySQLStatement("update eddsdbo.forensicviewsummary set isPostLoadAnalysisDone = 1 where artifactid = @art", new List<SqlParameter>() { a1 });
@@ -1306,7 +1306,7 @@ namespace daltenix_agent
                 // CreateMissingDevice, and that is how later runs match stored devices to fresh
                 // query rows. If any part or the date format changes, every existing device stops
                 // matching and gets recreated. DriveType is not part of the key.
-                r["Name"] = CreateMD5(r["EvidenceReferenceArtifactID"].ToString() + r["ItemName"].ToString() + r["VolumeSerial"].ToString() + r["UserID"].ToString() + ((DateTime)r["MaxDate"]).ToString("yyyy-MM-dd HH:mm:ss"));
+                r["Name"] = CreateMD5(r["EvidenceReferenceArtifactID"].ToString() + r["ItemName"].ToString() + r["VolumeSerial"].ToString() + r["UserID"].ToString() + (r["MaxDate"] == DBNull.Value ? "" : ((DateTime)r["MaxDate"]).ToString("yyyy-MM-dd HH:mm:ss")));
             }
 
             //3.Retrieve our KNOWN RDOs in the DATABASE (saved previously)       
@@ -1363,10 +1363,12 @@ namespace daltenix_agent
                 //If this row is not among the known RDOs, create it
                 if (!found)
                 {
-                    // These casts assume EvidenceReference comes back as int and MaxDate is
-                    // non-null. A null MaxDate throws here and aborts the rest of the update,
-                    // including the summary count below.
-                    CreateMissingDevice(workspace, r["Name"].ToString(), (int)r["EvidenceReferenceArtifactID"], r["ItemName"].ToString(), r["VolumeSerial"].ToString(), r["UserID"].ToString(), (DateTime)r["MaxDate"], r["DriveType"].ToString());
+                    // These casts assume EvidenceReference comes back as int. Rows with a null
+                    // MaxDate are not created.
+                    if (r["MaxDate"] != DBNull.Value)
+                    {
+                        CreateMissingDevice(workspace, r["Name"].ToString(), (int)r["EvidenceReferenceArtifactID"], r["ItemName"].ToString(), r["VolumeSerial"].ToString(), r["UserID"].ToString(), (DateTime)r["MaxDate"], r["DriveType"].ToString());
+                    }
                 }
             }
 

@@ -21,7 +21,7 @@ namespace Agent.Tests
     /// </summary>
     public class AgentTests : IDisposable
     {
-        const int Ws = 2000001, E1 = 1100001, E2 = 1100002, E3 = 1100003;
+        const int Ws = 2000001, E1 = 1100001, E2 = 1100002, E3 = 1100003, E4 = 1100004;
         readonly DalteNixAgentClass agent = new DalteNixAgentClass { Helper = new AgentHelper() };
         readonly List<string> messages = new List<string>(), errors = new List<string>();
         readonly IDBContext db;
@@ -56,7 +56,7 @@ namespace Agent.Tests
         {
             using (var c = Pg.Open(Pg.WorkspaceDatabase(Ws)))
                 Pg.Execute(c, "insert into eddsdbo.forensicviewsummary (artifactid, evidencereference, isloadingcomplete, datadate, dateacquired) values (@p0, @p1, @p2, @p3, @p4)",
-                    id, "EV" + id, loadingComplete, DateTime.Parse(dataDate), new DateTime(2024, 7, 1, 13, 45, 0));
+                    id, "EV" + id, loadingComplete, dataDate == null ? (DateTime?)null : DateTime.Parse(dataDate), new DateTime(2024, 7, 1, 13, 45, 0));
         }
 
         DataTable Sql(string sql) => db.ExecuteSqlStatementAsDataTable(sql);
@@ -130,6 +130,7 @@ namespace Agent.Tests
             Row("cflinkfiles", "evidencereference", E1, "volumeserial", "", "userid", "bob", "drivetype", "Fixed", "targetwritten", D("2024-05-02"));
             Row("forensicviewopened", "evidencereference", E1, "drivename", @"\\server\share", "userid", "bob", "drivetype", "Network", "possiblelastaccesseddate", D("2024-05-03"));
             Row("forensicviewopened", "evidencereference", E1, "drivename", "D:", "userid", "bob", "drivetype", "Fixed", "possiblelastaccesseddate", D("2024-05-03"));
+            Row("cflinkfiles", "evidencereference", E1, "volumeserial", "CCCC3333", "userid", "bob", "drivetype", "Removable");
             Row("forensicviewatriskdevices", "name", "GONE", "evidencereference", E1);
 
             Call("RecalculateMissingDevices", Ws, db);
@@ -152,6 +153,7 @@ namespace Agent.Tests
             Summary(E1, 1);
             Summary(E2, 0);
             Summary(E3, 1);
+            Summary(E4, 1, null);
             Row("cfed", "evidencereference", E1, "fullpath", @"C:\Users\bob\mail.pst", "extension", "PST", "ishidden", (short)1, "isfolder", (short)0, "maxdate", D("2024-05-01"), "userid", "bob", "maxlogicalsize", "2500000");
             Row("cfed", "evidencereference", E1, "fullpath", @"C:\Users\bob\old.ost", "extension", "ost", "ishidden", (short)1, "maxdate", D("2023-01-01"), "maxlogicalsize", "9000000");
             Row("cfed", "evidencereference", E1, "fullpath", @"C:\Users\bob\x.doc", "extension", "doc", "ishidden", (short)1, "maxdate", D("2024-06-01"), "maxlogicalsize", "900000");
@@ -166,10 +168,12 @@ namespace Agent.Tests
             Row("cfdevicesdisksvolumes", "evidencereference", E1, "filesystemstring", "ext4", "totalcapacitygb", 20, "volumename", "C", "wincscdircreated", D("2024-05-01"));
             Row("cfdevicesdisksvolumes", "evidencereference", E1, "filesystemstring", "HFS+", "totalcapacitygb", 1);
             Row("cfdevicesdisksvolumes", "evidencereference", E1, "filesystemstring", "NTFS", "totalcapacitygb", 1);
+            Row("cfdevicesdisksvolumes", "evidencereference", E1, "volumename", "Recovery", "wincscdircreated", D("2010-01-01"));
             Row("cfmounteddevices", "evidencereference", E1, "friendly", "VeraCrypt Volume", "drive", "V:");
             Row("cfregistryartefacts", "evidencereference", E1, "artefacttype", "InstallDate", "registrypath", @"HKLM\C\Windows", "value", "2024-04-20 10:00:00");
             Row("cfed", "evidencereference", E3, "filename", "FAT32", "fullpath", @"Image\D\FAT32", "createddate", D("2015-01-01"));
             Row("cfed", "evidencereference", E2, "fullpath", @"C:\a.pst", "extension", "pst", "ishidden", (short)1, "maxdate", D("2024-05-01"));
+            Row("cfed", "evidencereference", E4, "fullpath", @"C:\a.pst", "extension", "pst", "ishidden", (short)1, "maxdate", D("2024-05-01"));
 
             Call("RunPostLoadAnalysis", Ws, db, Call("CheckAndGetWorkspaceConfiguration", Ws, db));
 
@@ -187,7 +191,9 @@ namespace Agent.Tests
             var summary = Sql("select artifactid, missingdocs, missingdocsmb, ispostloadanalysisdone from eddsdbo.ForensicViewSummary order by artifactid").Rows;
             Assert.Equal(new object[] { E1, 2, 2, true }, summary[0].ItemArray);
             Assert.Equal(new object[] { E2, DBNull.Value, DBNull.Value, DBNull.Value }, summary[1].ItemArray);
-            Assert.DoesNotContain(messages, m => m.Contains("Error"));
+            // Evidence without a pivot date is left pending and gets no flags.
+            Assert.Equal(DBNull.Value, summary[3]["ispostloadanalysisdone"]);
+            Assert.StartsWith("Unable to get pivot dates for Evidence with aritfact id: " + E4, Assert.Single(messages, m => m.Contains("Error")));
         }
 
         [Fact]
@@ -212,11 +218,12 @@ namespace Agent.Tests
             db.ExecuteNonQuerySQLStatement("update eddsdbo.ForensicViewSummary set redflags = 5, profileintegrity = 5, otherflags = 5");
             foreach (var type in new[] { "Profile Integrity", "Profile Integrity", "Outlook Integrity", "System Integrity", "Data Destruction", "Collection Flags" })
                 Call("CreateRedFlag", 1, Ws, E1, type, "flag", "", "", "");
+            Row("forensicviewredflag", "evidencereference", E1);
 
             Call("RecalculateRedFlagCounts", Ws, db, new WorkspaceConfiguration());
 
             var counts = Sql("select redflags, profileintegrity, outlookintegrity, systemintegrity, otherflags from eddsdbo.ForensicViewSummary order by artifactid").Rows;
-            Assert.Equal(new object[] { 6, 2, 1, 1, 2 }, counts[0].ItemArray);
+            Assert.Equal(new object[] { 7, 2, 1, 1, 3 }, counts[0].ItemArray);
             Assert.Equal(new object[] { 0, 0, 0, 0, 0 }, counts[1].ItemArray);
         }
     }
