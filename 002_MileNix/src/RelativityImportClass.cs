@@ -181,7 +181,7 @@ namespace MileNix
                 return false;
             }
 
-            iobj.Settings.SelectedIdentifierFieldName = "Name";
+            iobj.Settings.SelectedIdentifierFieldName = IdentifierFieldName;
             iobj.Settings.IdentityFieldId = fieldArtifactId;
             iobj.Settings.CaseArtifactId = SelectedWorkspaceArtifactID;
             // Overlay only updates records that already exist, while AppendOverlay also creates
