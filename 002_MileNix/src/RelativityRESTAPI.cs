@@ -208,7 +208,7 @@ namespace MileNix
                     {
                         if (r[col.ColumnName] != null && r[col.ColumnName] != DBNull.Value)
                         {
-                            JSON += "  \"" + col.ColumnName + "\": " + r.Field<decimal>(col.ColumnName).ToString() + " ,\r\n";
+                            JSON += "  \"" + col.ColumnName + "\": " + r.Field<decimal>(col.ColumnName).ToString(System.Globalization.CultureInfo.InvariantCulture) + " ,\r\n";
                             anycolumnswithinfo = true;
                         }
                     }
