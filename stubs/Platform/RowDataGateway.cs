@@ -438,7 +438,7 @@ namespace kCura.Data.RowDataGateway
 			new Context().ExecuteNonQuerySQLStatement(
 				"CREATE TABLE IF NOT EXISTS eddsdbo.ResourceServer (ArtifactID int PRIMARY KEY, Name citext NOT NULL);" +
 				"CREATE TABLE IF NOT EXISTS eddsdbo.\"case\" (ArtifactID int PRIMARY KEY, Name citext, ServerID int NOT NULL);" +
-				"CREATE TABLE IF NOT EXISTS eddsdbo.UserCaseUser (CaseArtifactID int NOT NULL, UserArtifactID int NOT NULL, CaseUserArtifactID int NOT NULL);" +
+				"CREATE TABLE IF NOT EXISTS eddsdbo.UserCaseUser (CaseArtifactID int NOT NULL, UserArtifactID int NOT NULL, CaseUserArtifactID int NOT NULL, PreviewUserID int);" +
 				"CREATE TABLE IF NOT EXISTS eddsdbo.AuthenticationToken (Token citext PRIMARY KEY, UserID int NOT NULL, CreatedOn timestamp NOT NULL, Type citext);");
 		}
 

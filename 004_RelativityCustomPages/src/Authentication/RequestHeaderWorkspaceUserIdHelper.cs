@@ -19,7 +19,7 @@ namespace Relativity.CustomPages.Authentication
     {
         private const string _USER_CASE_USER_QUERY_TEMPLATE = @"SELECT UCU.CaseUserArtifactID
                                                                 FROM edds.eddsdbo.[UserCaseUser] UCU WITH(NOLOCK) 
-                                                                WHERE UCU.CaseArtifactID = @WorkspaceId and UCU.UserArtifactID = @UserId";
+                                                                WHERE UCU.CaseArtifactID = @WorkspaceId and UCU.{0} = @UserId";
         private readonly int _workspaceIdHeaderValue;
         private readonly bool _isPreviewUser;
         [NonSerialized]
@@ -38,7 +38,7 @@ namespace Relativity.CustomPages.Authentication
             int userArtifactId = 0;
             int adminLevelUserId = ClaimsLookUp.UserArtifactID(ClaimsPrincipal.Current.Claims);
 
-            string userQuery = string.Format(_USER_CASE_USER_QUERY_TEMPLATE, _isPreviewUser ? "[PreviewUserID]" : "[UserID]");
+            string userQuery = string.Format(_USER_CASE_USER_QUERY_TEMPLATE, _isPreviewUser ? "[PreviewUserID]" : "[UserArtifactID]");
 
             List<SqlParameter> userQueryParams = new List<SqlParameter>()
             {
