@@ -14,7 +14,7 @@ namespace DalteNix.EventHandlers
     /// </summary>
     [RunOnce(true)]
     [Description("DalteNix post install event handler to create management tables")]
-    [RunTarget(Helper.RunTargets.Instance)]
+    [RunTarget(Helper.RunTargets.Workspace)]
     [Guid("CB422AEC-1858-4639-8F35-08E630F1E6C4")]
     public class DalteNixPostInstallEventHandler : PostInstallEventHandler
     {

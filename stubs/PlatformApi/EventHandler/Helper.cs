@@ -7,7 +7,7 @@ namespace kCura.EventHandler
     /// <summary>Database contexts and services are the agent helper's; the active case is the workspace the handler runs in.</summary>
     public class Helper
     {
-        public enum RunTargets { Instance }
+        public enum RunTargets { Instance, Workspace }
 
         private readonly int _activeCaseID;
         private readonly AgentHelper _platform = new AgentHelper();
