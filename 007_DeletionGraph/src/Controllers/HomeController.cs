@@ -181,7 +181,7 @@ namespace DeletionGraph.Controllers
                                     // Rows for this source only, matched by EvidenceReference; a
                                     // source with no hidden items gets empty lists but is still
                                     // charted.
-                                    foreach (DataRow my2Row in sysDBresult.AsEnumerable().Where(myRow => myRow.Field<string>("EvidenceReference") == thisTimetable.Evidence))
+                                    foreach (DataRow my2Row in sysDBresult.AsEnumerable().Where(myRow => myRow.Field<string>("EvidenceReference") == thisTimetable.Evidence && myRow.Field<DateTime?>("date_day") != null))
                                     {
                                         thisTimetable.Date.Add(my2Row.Field<DateTime>("date_day").Date);
                                         thisTimetable.FileCount.Add(my2Row.Field<int>("total_item_count"));
