@@ -85,7 +85,7 @@ namespace Relativity.Services
 			bool isEqual = false;
 
 			// Compare integer values.
-			if (this.ID == other.ID)
+			if (this.ID != 0 && this.ID == other.ID)
 			{
 				isEqual = true;
 			}
@@ -140,7 +140,8 @@ namespace Relativity.Services
 		/// </returns>
 		public override int GetHashCode()
 		{
-			return (ID * 397) ^ (Guids != null ? Guids.GetHashCode() : 0);
+			// Instances are equal on a matching ID or on any shared guid, so no field narrows the hash.
+			return 0;
 		}
 	}
 }
