@@ -98,16 +98,10 @@ namespace Relativity.Services.Permission
 
 		public override int GetHashCode()
 		{
-			// unchecked lets the multiply by 397 wrap on overflow instead of throwing in a checked
-			// build.
-			unchecked
-			{
-				var hashCode = this.Name != null ? this.Name.GetHashCode() : 0;
-				hashCode = (hashCode * 397) ^ (this.ArtifactType != null ? this.ArtifactType.GetHashCode() : 0);
-				hashCode = (hashCode * 397) ^ this.PermissionID;
-				hashCode = (hashCode * 397) ^ (this.PermissionType != null ? this.PermissionType.GetHashCode() : 0);
-				return hashCode;
-			}
+			// Equals can match on PermissionID alone, or on ArtifactType with Name or a single
+			// PermissionType, so no field is shared by every equal pair; a constant keeps equal
+			// refs in the same bucket.
+			return 0;
 		}
 	}
 }
