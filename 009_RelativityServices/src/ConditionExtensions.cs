@@ -244,11 +244,11 @@ namespace Relativity.Services
                 if (fc.Operator == TextConditionEnum.AnyOfThese)
                 {
                     var tempList = fc.Value.Split(',');
-                    values = $"['{string.Join("','", tempList)}']";
+                    values = $"['{string.Join("','", tempList.Select(v => EscapeQueryValue(v)))}']";
                 }
                 else
                 {
-                    values = $"'{fc.Value}'";
+                    values = $"'{EscapeQueryValue(fc.Value)}'";
                 }
 
                 s = $"'{fieldIdentifier}' {op} {values}";
@@ -449,22 +449,22 @@ namespace Relativity.Services
             switch (fc.Operator)
             {
                 case UserConditionEnum.Contains:
-                    value = $"'%{fc.Value}%'";
+                    value = $"'%{EscapeQueryValue(fc.Value)}%'";
                     op = "LIKE";
 
                     break;
                 case UserConditionEnum.StartsWith:
-                    value = $"'{fc.Value}%'";
+                    value = $"'{EscapeQueryValue(fc.Value)}%'";
                     op = "LIKE";
 
                     break;
                 case UserConditionEnum.Like:
-                    value = $"'{fc.Value}'";
+                    value = $"'{EscapeQueryValue(fc.Value)}'";
                     op = "LIKE";
 
                     break;
                 case UserConditionEnum.EqualTo:
-                    value = $"'{fc.Value}'";
+                    value = $"'{EscapeQueryValue(fc.Value)}'";
                     op = "==";
 
                     break;
@@ -571,6 +571,11 @@ namespace Relativity.Services
             }
 
             return s;
+        }
+
+        private static string EscapeQueryValue(object value)
+        {
+            return Convert.ToString(value).Replace("'", "\\'");
         }
 
         private static void IsFieldValueNull(string op, object value, string fieldIdentifier)
