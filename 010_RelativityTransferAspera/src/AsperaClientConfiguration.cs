@@ -151,8 +151,8 @@ namespace Relativity.Transfer.Aspera
 		public AsperaClientConfiguration()
 		{
 			// Every constructor except the clone constructor resets all properties to their
-			// defaults, so values supplied through a dictionary or deserialization are overwritten
-			// by Initialize.
+			// defaults; the dictionary constructor then copies the supplied values back, while
+			// deserialized values are overwritten by Initialize.
 			this.Initialize();
 		}
 
@@ -165,9 +165,13 @@ namespace Relativity.Transfer.Aspera
 		public AsperaClientConfiguration(IDictionary<string, object> properties)
 			: base(properties)
 		{
-			// Initialize runs after the base constructor copies the properties, so copied keys
-			// such as aspera-host or aspera-tcp-port are reset to defaults.
+			// Initialize runs after the base constructor copies the properties, so the supplied
+			// keys such as aspera-host or aspera-tcp-port are copied again over the defaults.
 			this.Initialize();
+			foreach (KeyValuePair<string, object> pair in properties)
+			{
+				this[pair.Key] = pair.Value;
+			}
 		}
 
 		/// <summary>
