@@ -268,7 +268,7 @@ namespace Relativity.Transfer.Aspera
 			// The log directory is the temp directory because ExecProcess later reads
 			// AsperaLogFileName from that same directory. Reading the log fails if this directory
 			// and that path drift apart.
-			commandLine.AppendFormat(" -L {0}", tempDirectory.Directory);
+			commandLine.AppendFormat(" -L \"{0}\"", tempDirectory.Directory);
 			switch (path.Direction)
 			{
 				case TransferDirection.Upload:
