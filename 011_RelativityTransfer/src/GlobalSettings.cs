@@ -459,14 +459,14 @@ namespace Relativity.Transfer
             {
                 try
                 {
-                    string path = Path.GetDirectoryName(asm.CodeBase);
+                    // UriBuilder parses the URI, and UnescapeDataString turns escapes such as
+                    // %20 back into characters. UriFormatException is not an
+                    // ArgumentException, so it is not caught here.
+                    UriBuilder uri = new UriBuilder(asm.CodeBase);
+                    string path = Path.GetDirectoryName(Uri.UnescapeDataString(uri.Path));
                     if (!string.IsNullOrEmpty(path))
                     {
-                        // UriBuilder parses the URI, and UnescapeDataString turns escapes such as
-                        // %20 back into characters. UriFormatException is not an
-                        // ArgumentException, so it is not caught here.
-                        UriBuilder uri = new UriBuilder(path);
-                        return Uri.UnescapeDataString(uri.Path);
+                        return path;
                     }
                 }
                 catch (ArgumentException)
