@@ -67,8 +67,8 @@ namespace Relativity.Transfer
                         this.Log,
                         this.TimeoutSeconds,
                         this.MaxRetryAttempts);
-                    // Passes CancellationToken.None, so the token given to this method does not
-                    // cancel the request or its retries.
+                    // Passes the token given to this method, so cancelling it stops
+                    // the request and its retries.
                     string result = await client.RequestJsonPostAsync(
                                         "/relativity.rest/api/Relativity.Services.InstanceDetails.IInstanceDetailsModule/InstanceDetailsService/GetRelativityVersionAsync",
                                         null,
@@ -76,7 +76,7 @@ namespace Relativity.Transfer
                         (exception, timespan, context) => this.Log.LogError(exception, "Retry - {Timespan} - Failed to retrieve the version from the '{Host}' Relativity instance.", timespan, this.ConnectionInfo.Host),
                         (code) => "Relativiy version",
                         (code) => string.Format(CultureInfo.CurrentCulture, CoreStrings.RelativityVersionHttpPostExceptionMessage, this.ConnectionInfo.Host),
-                        CancellationToken.None).ConfigureAwait(false);
+                        token).ConfigureAwait(false);
 
                     this.Log.LogDebug("Successfully retrieved the version from the '{Host}' Relativity instance.", this.ConnectionInfo.Host);
 
