@@ -38,25 +38,27 @@ namespace Relativity.Transfer
 					.GetType("Newtonsoft.Json.JsonPropertyAttribute");
 
 			var properties =
-				typeof(T).GetProperties().Select(property => property.GetCustomAttribute(jsonPropertyType, false));
+				typeof(T).GetProperties().Select(property => property.GetCustomAttribute(jsonPropertyType, false))
+					.Where(attribute => attribute != null);
 			var fieldDtoNames = Enumerable.Empty<string>();
 
 			if (properties.Any())
 			{
-				// A property without the attribute yields null here, which makes this cast fail on
+				// Properties without the attribute were skipped above, so every entry here carries a
 				// PropertyName.
 				fieldDtoNames = properties.Select(x => ((JsonPropertyAttribute)x).PropertyName);
 			}
 
-			// Field names with no matching field are dropped, so values can come out shorter than
-			// names.
+			// Field names with no matching field are dropped, so names and values stay the same
+			// length.
+			fieldDtoNames = fieldDtoNames.Where(name => fields.Any(dto => dto.Name.Equals(name)));
 			var values = from name in fieldDtoNames
 						 select fields.FindIndex(dto => dto.Name.Equals(name)) into index
 						 where index != -1
 						 select source.Values[index];
 
-			// Zip pairs by position and stops at the shorter sequence, so a name missing from
-			// fields shifts later values onto the wrong names.
+			// Zip pairs by position; names and values were filtered alike, so each value meets its
+			// own name.
 			var result = fieldDtoNames.Zip(values, (name, value) => new KeyValuePair<string, object>(name, value))
 				.ToDictionary(pair => pair.Key, pair => pair.Value);
 			// Round-trips through JSON so the JsonProperty names map values onto T's properties.
