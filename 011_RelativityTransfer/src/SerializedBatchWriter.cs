@@ -88,7 +88,7 @@ namespace Relativity.Transfer
 
                     // Elapsed time is measured from when the storage started to now, using local
                     // time.
-                    return new SerializedPathsResult(searchContext.SearchPaths, searchStorage.SerializedPaths, searchStorage.PathErrors, true, DateTime.Now - searchStorage.StartTime);
+                    return new SerializedPathsResult(searchContext.SearchPaths, searchStorage.SerializedPaths, searchStorage.PathErrors, localPaths, DateTime.Now - searchStorage.StartTime);
 				}, token);
 		}
 	}
