@@ -489,7 +489,7 @@ namespace Relativity.Transfer
 			return Task.Run(
 				() =>
 					{
-						this.WaitAndRetryWrapperAsync(
+						return this.WaitAndRetryWrapperAsync(
 							token,
 							() => { return CoreStrings.TransferJobBaseAddPathsFailureMessage; },
 							() => { this.AddPathsHelper(paths, token); },
@@ -611,7 +611,7 @@ namespace Relativity.Transfer
 									this.ChangedTargetDataRateMbps = targetRateMbps;
 								},
 							true,
-							false);
+							false).GetAwaiter().GetResult();
 
 						return this.ChangedTargetDataRateMbps;
 					},
