@@ -79,13 +79,13 @@ namespace Relativity.Transfer
 
 			bool exists = false;
 			long generatedKey = primaryKeyGenerator.GetKey(path);
-			// When the key exists, the update delegate keeps the stored path and drops the new
+			// When the key exists, the update delegate replaces the stored path with the new
 			// one. The exists flag is set only on that branch, so the count rises only when a new
 			// key is added.
 			paths.AddOrUpdate(generatedKey, path, (long i, TransferPath transferPath) =>
 			{
 				exists = true;
-				return transferPath;
+				return path;
 			});
 
 			if (!exists)
