@@ -226,6 +226,9 @@ namespace Relativity.Transfer
             // The request reference itself is shared with the source, not copied.
             this.transferRequest = source.Request;
 			this.TransferTimeSeconds = source.TransferTimeSeconds;
+			this.TransferRateMbps = source.TransferRateMbps;
+			this.Progress = source.Progress;
+			this.Order = source.Order;
         }
 
 		/// <summary>
