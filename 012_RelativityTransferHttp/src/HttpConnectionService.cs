@@ -56,15 +56,12 @@ namespace Relativity.Transfer.Http
 		/// </summary>
 		/// <param name="token">cancellation token</param>
 		/// <returns>a future class</returns>
-		protected override Task RunPreTestsAsync(CancellationToken token)
+		protected override async Task RunPreTestsAsync(CancellationToken token)
 		{
-			// This calls the base post-test step, not the pre-test step, and does not await the
-			// task it returns.
-			base.RunPostTestsAsync(token);
+			// The base pre-test step runs first and is awaited.
+			await base.RunPreTestsAsync(token).ConfigureAwait(false);
 			// Logs in once before the upload and download tests so that they start with a session.
 			fileTransferService.Login();
-			// The work above is synchronous, so a completed task is returned.
-			return Task.FromResult(true);
 		}
 
 		/// <summary>
