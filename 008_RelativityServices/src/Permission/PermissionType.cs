@@ -252,11 +252,8 @@ namespace Relativity.Services.Permission
 
 		public override int GetHashCode()
 		{
-			unchecked
-			{
-				// e.g. ID 2 gives 2 * 397 = 794 before the XOR with the name's hash.
-				return (this.ID*397) ^ (this.Name != null ? this.Name.GetHashCode() : 0);
-			}
+			// Equal types always share the ID, while their names may differ.
+			return this.ID;
 		}
 	}
 }
