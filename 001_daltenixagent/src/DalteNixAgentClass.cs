@@ -103,11 +103,9 @@ namespace daltenix_agent
         {
             try
             {
-                string ArtifactTypeGUID = DalteNixAgentClass.RedFlagArtifactTypeGUID;
-
                 // This returns null on any query failure. Using it in the loop then throws and is
                 // caught below, so no counts are updated for the workspace.
-                Dictionary<int, List<string>> AllFlags = GetNonIgnoredFlags(workspace, ArtifactTypeGUID);
+                Dictionary<int, List<string>> AllFlags = GetNonIgnoredFlags(workspace, RedFlagArtifactTypeGUID);
 
                 // Get all evidence ids
                 List<int> ArtIDs = null;
@@ -130,7 +128,7 @@ namespace daltenix_agent
                 // Every summary row is rewritten each run. Evidence with no flags is reset to
                 // zeros, so the counts always reflect the current flag set rather than
                 // accumulating.
-                foreach (int a in ArtIDs)
+                foreach (int evidenceArtifactID in ArtIDs)
                 {
                     int ProfileIntegrity = 0;
                     int OutlookIntegrity = 0;
@@ -138,20 +136,20 @@ namespace daltenix_agent
                     int SystemIntegrity = 0;
                     int OtherFlags = 0;
 
-                    if (AllFlags.ContainsKey(a))
+                    if (AllFlags.ContainsKey(evidenceArtifactID))
                     {
-                        ProfileIntegrity = AllFlags[a].FindAll(x => x == "Profile Integrity").Count;
-                        OutlookIntegrity = AllFlags[a].FindAll(x => x == "Outlook Integrity").Count;
-                        SystemIntegrity = AllFlags[a].FindAll(x => x == "System Integrity").Count;
+                        ProfileIntegrity = AllFlags[evidenceArtifactID].FindAll(x => x == "Profile Integrity").Count;
+                        OutlookIntegrity = AllFlags[evidenceArtifactID].FindAll(x => x == "Outlook Integrity").Count;
+                        SystemIntegrity = AllFlags[evidenceArtifactID].FindAll(x => x == "System Integrity").Count;
 
                         // RedFlags is the total for the evidence, so it always equals the three
                         // integrity counts plus OtherFlags.
-                        OtherFlags = AllFlags[a].FindAll(x => x != "Profile Integrity" && x != "Outlook Integrity" && x != "System Integrity").Count;
+                        OtherFlags = AllFlags[evidenceArtifactID].FindAll(x => x != "Profile Integrity" && x != "Outlook Integrity" && x != "System Integrity").Count;
 
-                        RedFlags = AllFlags[a].Count;
+                        RedFlags = AllFlags[evidenceArtifactID].Count;
                     }
 
-                    UpdateSummaryCounts(workspace, a, ProfileIntegrity, OutlookIntegrity, SystemIntegrity, OtherFlags, RedFlags);
+                    UpdateSummaryCounts(workspace, evidenceArtifactID, ProfileIntegrity, OutlookIntegrity, SystemIntegrity, OtherFlags, RedFlags);
                 }
 
             }
@@ -247,16 +245,16 @@ namespace daltenix_agent
         {
             try
             {
-                string showCC = "0";
+                string tabVisible = "0";
                 if (wsc.ShowAdminTabs)
                 {
-                    showCC = "1";
+                    tabVisible = "1";
                 }
 
 
                 // The value can only be "0" or "1", so building it into the string does not allow
                 // arbitrary text in the statement.
-                thisDBContext.ExecuteNonQuerySQLStatement(@"update eddsdbo.tab set Visible = " + showCC + @" where [Name] in 
+                thisDBContext.ExecuteNonQuerySQLStatement(@"update eddsdbo.tab set Visible = " + tabVisible + @" where [Name] in 
 								(
 								    'CFDevicesDisksVolumes',
                                     'CFRecycleBins',
@@ -396,7 +394,7 @@ namespace daltenix_agent
             //Now get our settings into a WorkspaceConfiguration Class and return
             int mnths = 3;
             string pivot = "Data Date";
-            bool showborders = false;
+            bool showAdminTabs = false;
 
             foreach (KeyValuePair<string, string> item in Settings)
             {
@@ -425,17 +423,17 @@ namespace daltenix_agent
                         // them.
                         if (item.Value == "true")
                         {
-                            showborders = true;
+                            showAdminTabs = true;
                         }
                         else
                         {
-                            showborders = false;
+                            showAdminTabs = false;
                         }
                     }
                 }
             }
 
-            return new WorkspaceConfiguration() { RecentHistoryMonths = mnths, PivotDateSetting = pivot, ShowAdminTabs = showborders };
+            return new WorkspaceConfiguration() { RecentHistoryMonths = mnths, PivotDateSetting = pivot, ShowAdminTabs = showAdminTabs };
 
 
         }
@@ -500,7 +498,6 @@ namespace daltenix_agent
         {
             try
             {
-                string FlagTypeGuid = "A4CC21E5-A19F-4633-80D3-BEA7065F2F45";
                 string EvidenceReferenceGuid = "5AAF5BE1-8EC3-4C8E-9F69-0BE4F246AEB4";
 
                 using (IRSAPIClient proxy = Helper.GetServicesManager().CreateProxy<IRSAPIClient>(ExecutionIdentity.System))
@@ -515,7 +512,7 @@ namespace daltenix_agent
                             ArtifactTypeGuid = new Guid(ArtifactTypeGUID)
                         };
                         query.Fields.Add(new FieldValue("Name"));
-                        query.Fields.Add(new FieldValue(new Guid(FlagTypeGuid)));
+                        query.Fields.Add(new FieldValue(new Guid(RedFlagTypeFieldGuid)));
                         query.Fields.Add(new FieldValue(new Guid(EvidenceReferenceGuid)));
 
                         QueryResultSet<RDO> resultSet = new QueryResultSet<RDO>();
@@ -796,8 +793,7 @@ namespace daltenix_agent
             {
                 if (c.Artifact.Name == ChoiceName)
                 {
-                    var firstResult = c.Artifact.ArtifactID;
-                    return firstResult;
+                    return c.Artifact.ArtifactID;
                 }
             }
 
@@ -1008,43 +1004,43 @@ namespace daltenix_agent
                                 profilenames.Add(r.Field<string>("UserID"));
                             }
                         }
-                        foreach (string nme in profilenames)
+                        foreach (string profileName in profilenames)
                         {
                             // A profile's creation is taken as the earliest of its folder-creation
                             // timestamps. MaxValue is safe as the seed because the SQL only
                             // returns rows with non-null timestamps.
-                            DateTime m = DateTime.MaxValue;
+                            DateTime profileCreated = DateTime.MaxValue;
                             string txtdates = "";
                             foreach (DataRow r in retDT.Rows)
                             {
-                                if (r.Field<string>("UserID") == nme)
+                                if (r.Field<string>("UserID") == profileName)
                                 {
-                                    if (r.Field<DateTime>("ts") < m)
+                                    if (r.Field<DateTime>("ts") < profileCreated)
                                     {
-                                        m = r.Field<DateTime>("ts");
+                                        profileCreated = r.Field<DateTime>("ts");
                                     }
                                     txtdates = txtdates + "[" + r.Field<string>("de") + ": " + r.Field<DateTime>("ts").ToString("yyyy/MM/dd HH:mm:ss") + "] ";
                                 }
                             }
 
-                            txtdates = "Profile assumed created: " + m.ToString("yyyy/MM/dd HH:mm:ss") + ". Other dates: " + txtdates;
+                            txtdates = "Profile assumed created: " + profileCreated.ToString("yyyy/MM/dd HH:mm:ss") + ". Other dates: " + txtdates;
 
                             // Old and recent are tested independently. If the old cutoff is later
                             // than the recent cutoff, one profile can raise both flags.
-                            if (m < oldCutoff)
+                            if (profileCreated < oldCutoff)
                             {
                                 //older than our old datetime 
-                                CreateRedFlag(1, workspace, art, "Profile Integrity", "Old User Profile", "The user profile for " + nme + " was created prior to the 'OLD' threshold date",
-                                txtdates, nme);
+                                CreateRedFlag(1, workspace, art, "Profile Integrity", "Old User Profile", "The user profile for " + profileName + " was created prior to the 'OLD' threshold date",
+                                txtdates, profileName);
                             }
 
                             // Profiles created after the pivot date also count as recent here,
-                            // because there is no upper bound on m.
-                            if (m > recentCutoff)
+                            // because there is no upper bound on profileCreated.
+                            if (profileCreated > recentCutoff)
                             {
                                 //greater than our recent cutoff so must be recent profile
-                                CreateRedFlag(1, workspace, art, "Profile Integrity", "Recently Created User Profile", "The user profile for " + nme + " was created within the recent time period",
-                                txtdates, nme);
+                                CreateRedFlag(1, workspace, art, "Profile Integrity", "Recently Created User Profile", "The user profile for " + profileName + " was created within the recent time period",
+                                txtdates, profileName);
                             }
 
                         }
@@ -1146,33 +1142,33 @@ namespace daltenix_agent
                     {
                         // The earliest date among Windows directory, MFT, FAT and install-date
                         // records is taken as the time the volume or OS came into being.
-                        DateTime m = DateTime.MaxValue;
-                        string ts = "";
+                        DateTime earliestDate = DateTime.MaxValue;
+                        string details = "";
                         foreach (DataRow r in retDT.Rows)
                         {
                             DateTime datevalue = r.Field<DateTime>("ts");
-                            if (datevalue < m)
+                            if (datevalue < earliestDate)
                             {
-                                m = datevalue;
+                                earliestDate = datevalue;
                             }
 
-                            ts = ts + r.Field<string>("de") + ": " + datevalue.ToString("yyyy/MM/dd HH:mm:ss") + "\r\n";
+                            details = details + r.Field<string>("de") + ": " + datevalue.ToString("yyyy/MM/dd HH:mm:ss") + "\r\n";
 
-                            ts = ts + "[   " + r.Field<string>("path") + "  ]" + "\r\n";
+                            details = details + "[   " + r.Field<string>("path") + "  ]" + "\r\n";
                         }
-                        if (m > recentCutoff)
+                        if (earliestDate > recentCutoff)
                         {
                             //recent install
                             CreateRedFlag(1, workspace, art, "System Integrity", "Recently Formatted Drive", "A volume was recently formatted and/or windows was reinstalled",
-                                ts, "SYSTEM");
+                                details, "SYSTEM");
 
                         }
 
-                        if (m < oldCutoff)
+                        if (earliestDate < oldCutoff)
                         {
                             //old install
                             CreateRedFlag(1, workspace, art, "System Integrity", "Very Old Installation or Drive", "A volume was created a long time ago, or the Windows installation is very old",
-                                ts, "SYSTEM");
+                                details, "SYSTEM");
                         }
                     }
 
@@ -1195,9 +1191,9 @@ namespace daltenix_agent
 
 
             //No matter what errors in the checks, mark this post load analysis as completed
-            SqlParameter a1 = new SqlParameter("@art", art);
+            SqlParameter artPar = new SqlParameter("@art", art);
 
-            thisDBContext.ExecuteNonQuerySQLStatement("update eddsdbo.forensicviewsummary set isPostLoadAnalysisDone = 1 where artifactid = @art", new List<SqlParameter>() { a1 });
+            thisDBContext.ExecuteNonQuerySQLStatement("update eddsdbo.forensicviewsummary set isPostLoadAnalysisDone = 1 where artifactid = @art", new List<SqlParameter>() { artPar });
 
 
         }
@@ -1318,9 +1314,9 @@ namespace daltenix_agent
             foreach (DataRow r in knownRDOsDT.Rows)
             {
                 // The flag starts true and is cleared when the stored name is still present in the
-                // new query results. So "found" ends up true only when the device has dropped out
+                // new query results. So "missing" ends up true only when the device has dropped out
                 // of the current data.
-                bool found = true;
+                bool missing = true;
                 foreach (DataRow q in queryDT.Rows)
                 {
                     // Stored rows are read by the "Name" column, while the query selects "[name]".
@@ -1328,13 +1324,13 @@ namespace daltenix_agent
                     // resolve to the same column.
                     if (r["Name"].ToString() == q["Name"].ToString())
                     {
-                        found = false;
+                        missing = false;
                         break;
                     }
                 }
 
                 //If flag is set to true, it means we didnt find this row in our NEW data
-                if (found)
+                if (missing)
                 {
                     // This update sets found=1 on every run for any device no longer produced by
                     // the query. It is never reset to 0 here.

@@ -37,8 +37,7 @@ SqlParameter artpar = new SqlParameter("@art", artifact);
                                 return pivotDate.Date;
                         } else if(PivotDateSetting == "Today")
                         {
-                DateTime pivotDate = DateTime.Now;
-                                 return pivotDate.Date;
+                                 return DateTime.Now.Date;
                         }
                         else
                         {
@@ -54,8 +53,7 @@ SqlParameter artpar = new SqlParameter("@art", artifact);
                                                        System.Globalization.DateTimeStyles.RoundtripKind, out result))
                                         return result;
                                 else {
-                                        DateTime pivotDate = DateTime.Now;
-                                        return pivotDate.Date;
+                                        return DateTime.Now.Date;
                                 }
                         }
                 }
