@@ -1071,7 +1071,7 @@ namespace MileNix
         /// Calling it a second time, or after PopulateStandardColumns, finds no "EvidenceReference"
         /// column; the indexer returns null and the rename throws.
         /// </summary>
-        internal void CheckEvidenceReferenceColumns()
+        internal void RenameEvidenceReferenceColumns()
         {
             foreach (KeyValuePair<string, DataTable> currtable in DataTables)
                 currtable.Value.Columns[EvidenceReferenceColumnName].ColumnName = EvidenceReferenceColumnName_Relativity;
@@ -1132,7 +1132,7 @@ namespace MileNix
 
                 DataRow toInsert = DataTables[table].NewRow();
                 // This indexes the column by its pre-rename name "EvidenceReference". Once
-                // CheckEvidenceReferenceColumns or PopulateStandardColumns has renamed it, this
+                // RenameEvidenceReferenceColumns or PopulateStandardColumns has renamed it, this
                 // throws, and the outer catch returns false. All rows must therefore be received
                 // before either rename runs.
                 toInsert[EvidenceReferenceColumnName] = evidencedetails.EvidenceReference;

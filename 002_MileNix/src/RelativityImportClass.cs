@@ -67,11 +67,10 @@ namespace MileNix
         /// </summary>
         public bool HasAFVInstalled()
         {
-            int workspaceArtifactId = SelectedWorkspaceArtifactID;
             bool hasAFVInstalled = false;
             try
             {
-                foreach (ArtifactType at in iapi.GetUploadableArtifactTypes(workspaceArtifactId))
+                foreach (ArtifactType at in iapi.GetUploadableArtifactTypes(SelectedWorkspaceArtifactID))
                 {
                     if (at.Name == "Forensic View Summary")
                     { 
@@ -129,8 +128,7 @@ namespace MileNix
 
             DalteNixArtifactTypes.Add("CFDevicesDisksVolumes", -1);
 
-            int workspaceArtifactId = SelectedWorkspaceArtifactID;
-            IEnumerable<ArtifactType> artifactTypes = iapi.GetUploadableArtifactTypes(workspaceArtifactId);
+            IEnumerable<ArtifactType> artifactTypes = iapi.GetUploadableArtifactTypes(SelectedWorkspaceArtifactID);
             foreach (ArtifactType at in artifactTypes)
             {
                 if (DalteNixArtifactTypes.ContainsKey(at.Name))
@@ -227,7 +225,7 @@ namespace MileNix
         private void ImportJobOnComplete(JobReport jobReport)
         {
 
-            int pbr = jobReport.ErrorRowCount;
+            int errorRowCount = jobReport.ErrorRowCount;
 
             foreach (JobReport.RowError r in jobReport.ErrorRows)
             {
@@ -236,10 +234,10 @@ namespace MileNix
 
             // Any rejected row fails the whole job, even though the other rows may have been
             // written.
-            if (pbr > 0)
+            if (errorRowCount > 0)
             {
                 CurrentImportJobSuccessful = false;
-                CurrentImportJobMessage = "There were errors with " + pbr + " rows. See log for details";
+                CurrentImportJobMessage = "There were errors with " + errorRowCount + " rows. See log for details";
                 CurrentImportJobFinished = true;
             }
             else

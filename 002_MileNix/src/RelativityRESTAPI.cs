@@ -90,8 +90,7 @@ namespace MileNix
                     {
                         string Url = "Relativity.REST/Workspace/" + WorkspaceArtifactID + "/Choice/" + Choices[i].Guid;
                         JObject Results = DoRESTOperation(Url, HTTPMethod.GET);
-                        string AID = Results["Artifact ID"].ToString();
-                        Choices[i].ArtifactID = int.Parse(AID);
+                        Choices[i].ArtifactID = int.Parse(Results["Artifact ID"].ToString());
                     }
                     catch (Exception)
                     {
@@ -117,10 +116,9 @@ namespace MileNix
             {
                 // The fragment ends with ",\r\n" so it can be followed by more fields. The closing
                 // code trims that comma when this is the last field.
-                string retval = @"""" + columnname + @""": {
+                return @"""" + columnname + @""": {
                                                 ""Artifact ID"": " + ArtifactID + @"  },
 ";
-                return retval;
             }
         }
         /// <summary>
@@ -450,8 +448,7 @@ namespace MileNix
 
             try
             {
-                JObject ReturnObj = JObject.Parse(result);
-                return ReturnObj;
+                return JObject.Parse(result);
             }
             catch (Exception ex)
             {
@@ -510,8 +507,7 @@ namespace MileNix
                                 }";
                         JObject Ret = DoRESTOperation(URL, HTTPMethod.POST, CommandJSON);
 
-                        string Value = Ret["Results"].First["Value"].ToString();
-                        Results.Add(setting, Value);
+                        Results.Add(setting, Ret["Results"].First["Value"].ToString());
                     }
                     catch (Exception)
                     {
@@ -568,8 +564,7 @@ namespace MileNix
                 if (1!=Ret["TotalCount"].ToObject<int>())
                     return "";
 
-                string Value = Ret["Objects"][0]["FieldValues"][0]["Value"].ToString();
-                return Value;
+                return Ret["Objects"][0]["FieldValues"][0]["Value"].ToString();
             }
             catch (Exception)
             {
