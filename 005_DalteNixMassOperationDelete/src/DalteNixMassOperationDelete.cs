@@ -114,7 +114,7 @@ namespace DalteNixMassOperationDelete
 
             // Uses the system identity, so deletions do not depend on the rights of the user
             // running the operation.
-            using (IRSAPIClient rsapiClient = (IRSAPIClient)this.Helper.GetServicesManager().CreateProxy<IRSAPIClient>(ExecutionIdentity.System))
+            using (IRSAPIClient rsapiClient = this.Helper.GetServicesManager().CreateProxy<IRSAPIClient>(ExecutionIdentity.System))
             {
                 rsapiClient.APIOptions = new APIOptions(this.Helper.GetActiveCaseID());
                 string sqlcommand = "";

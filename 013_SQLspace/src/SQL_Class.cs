@@ -52,14 +52,10 @@ namespace SQL_space
 		{
 			try
 			{
-				SqlDataReader myReader = null;
 				SqlCommand myCommand = new SqlCommand(Query, SqlCon);
 				// The reader keeps the shared connection busy until closed, so the caller must
 				// close it before running another command.
-				myReader = myCommand.ExecuteReader();
-
-
-				return myReader;
+				return myCommand.ExecuteReader();
 			}
 			catch (Exception e)
 			{
