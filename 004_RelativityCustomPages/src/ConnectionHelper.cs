@@ -126,9 +126,9 @@ namespace Relativity.CustomPages
 		{
 			// The master context is released by the overload below, whatever the outcome.
 			IDBContext context = MasterDBConnection();
-			string uniqueSessionIDhash = HttpContext.Current.Session.SessionID;
+			string sessionId = HttpContext.Current.Session.SessionID;
 
-			return GetAuthenticationToken(context, uniqueSessionIDhash);
+			return GetAuthenticationToken(context, sessionId);
 		}
 		/// <summary>
 		/// Returns the raw GUID to the caller but stores only its SHA-1 hash over UTF-16 bytes. The

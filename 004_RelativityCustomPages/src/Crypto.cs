@@ -15,18 +15,18 @@ namespace Relativity.CustomPages
 		public static string GenerateHashForStream(Stream stream)
 		{
 			SHA1CryptoServiceProvider sha1CryptoServiceProvider = new SHA1CryptoServiceProvider();
-			string stringFromString;
+			string hashString;
 			try
 			{
 				byte[] hash = sha1CryptoServiceProvider.ComputeHash(stream);
 				stream.Close();
-				stringFromString = BitConverter.ToString(hash).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
+				hashString = BitConverter.ToString(hash).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
             }
 			catch (Exception)
 			{
-				stringFromString = "";
+				hashString = "";
 			}
-			return stringFromString;
+			return hashString;
 		}
 				
 		/// <summary>

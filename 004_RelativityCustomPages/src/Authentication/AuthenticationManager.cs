@@ -83,16 +83,16 @@ namespace Relativity.CustomPages.Authentication
         {
             List<Claim> claims;
             string authenticationType;
-            string bearerToken = request.Headers["Authorization"];
+            string authorizationHeader = request.Headers["Authorization"];
             var possibleAuthCookie = request.Cookies["RelativityAuth"];
 
             // An Authorization header takes precedence. The cookie is used only when the header is
             // absent or empty.
-            if (!string.IsNullOrEmpty(bearerToken))  // bearer token model
+            if (!string.IsNullOrEmpty(authorizationHeader))  // bearer token model
             {
                 // Takes the second space-separated part, e.g. "Bearer abc" gives "abc". A header
                 // with no space throws here, and the request ends in the error response.
-                string token = bearerToken.Split(' ')[1];
+                string token = authorizationHeader.Split(' ')[1];
 
                 if (!_tokenHelper.ValidateToken(token))
                 {

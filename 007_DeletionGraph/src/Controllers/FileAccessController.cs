@@ -27,7 +27,7 @@ namespace DeletionGraph.Controllers
                 Guid customPageTabObjectType = new Guid("F967AA99-566E-4CF6-BD8A-D46045DA561C");
                 // The user may see this page only if they have access to the tab object with this
                 // GUID in the current workspace.
-                bool customPageTabVisible = UserAccess.DoesUserHaveAccessToRdoByType(Relativity.CustomPages.ConnectionHelper.Helper().GetServicesManager(), (Relativity.API.ExecutionIdentity)0, WorkspaceId, customPageTabObjectType, "Tab");
+                bool customPageTabVisible = UserAccess.DoesUserHaveAccessToRdoByType(Relativity.CustomPages.ConnectionHelper.Helper().GetServicesManager(), Relativity.API.ExecutionIdentity.CurrentUser, WorkspaceId, customPageTabObjectType, "Tab");
                 if (!customPageTabVisible)
                     throw new UnauthorizedAccessException("You do not have permission to view this page");
             }
@@ -44,7 +44,7 @@ namespace DeletionGraph.Controllers
             }
 
             // This caps how many users, drives or extensions each evidence graph can show by name.
-            int top10 = 9;
+            int maxNamedSlices = 9;
             ViewBag.Message = "";
 
 
@@ -53,24 +53,24 @@ namespace DeletionGraph.Controllers
                 Relativity.API.IDBContext caseContext = Relativity.CustomPages.ConnectionHelper.Helper().GetDBContext(Relativity.CustomPages.ConnectionHelper.Helper().GetActiveCaseID());
                 // Because of the left join, an opened-file row with no matching summary still
                 // counts, but with null EvidenceReference and CustodianReference.
-                string driveCount = @"select s.EvidenceReference,s.CustodianReference,DriveName,count(*) as cnt from eddsdbo.ForensicViewOpened o
+                string driveCountsQuery = @"select s.EvidenceReference,s.CustodianReference,DriveName,count(*) as cnt from eddsdbo.ForensicViewOpened o
                             left join eddsdbo.ForensicViewSummary s on s.ArtifactID = o.EvidenceReference
                             group by s.EvidenceReference,s.CustodianReference,DriveName";
-                DataTable sqlresult2 = caseContext.ExecuteSqlStatementAsDataTable(driveCount);
+                DataTable driveCounts = caseContext.ExecuteSqlStatementAsDataTable(driveCountsQuery);
                 // A null user ID is grouped under 'Unknown', so every row has a name to colour.
-                string userCount = @"select s.EvidenceReference,s.CustodianReference,isnull(userid,'Unknown') as UserID,count(*) as cnt from eddsdbo.ForensicViewOpened o
+                string userCountsQuery = @"select s.EvidenceReference,s.CustodianReference,isnull(userid,'Unknown') as UserID,count(*) as cnt from eddsdbo.ForensicViewOpened o
                                             left join eddsdbo.ForensicViewSummary s on s.ArtifactID = o.EvidenceReference
                                             group by s.EvidenceReference,s.CustodianReference,isnull(userid,'Unknown')";
 
-                DataTable sqlresult3 = caseContext.ExecuteSqlStatementAsDataTable(userCount);
+                DataTable userCounts = caseContext.ExecuteSqlStatementAsDataTable(userCountsQuery);
                 // Rows with a null or empty extension are left out. The order by is overridden
                 // later, because rows are re-sorted by count in memory.
-                string extensionCount = @"select s.EvidenceReference,s.CustodianReference,isnull(Extension,'') as Extension ,count(*) as [count] 
+                string extensionCountsQuery = @"select s.EvidenceReference,s.CustodianReference,isnull(Extension,'') as Extension ,count(*) as [count] 
 	                                            from eddsdbo.CFED c
 	                                            left join EDDSDBO.ForensicViewSummary s on s.ArtifactID = c.EvidenceReference
 	                                            where isnull(Extension,'') != '' 
 	                                            group by s.EvidenceReference,s.CustodianReference,isnull(Extension,'') order by EvidenceReference,count(*) desc";
-                DataTable sqlresult4 = caseContext.ExecuteSqlStatementAsDataTable(extensionCount);
+                DataTable extensionCounts = caseContext.ExecuteSqlStatementAsDataTable(extensionCountsQuery);
 
                 List<string> Evidence = new List<string>();
                 // Drives and users share one colour map, so a given name gets the same colour in
@@ -82,7 +82,7 @@ namespace DeletionGraph.Controllers
                 // indices start again at Color[0].
                 Dictionary<string, string> ExtensionColourMap = new Dictionary<string, string>();
 
-                foreach (DataRow dr in sqlresult2.Rows)
+                foreach (DataRow dr in driveCounts.Rows)
                 {
                     if (!Evidence.Contains(dr.Field<string>("EvidenceReference")))
                         Evidence.Add(dr.Field<string>("EvidenceReference"));
@@ -92,7 +92,7 @@ namespace DeletionGraph.Controllers
                     if (!UserDriveColourMap.ContainsKey(drivename))
                         UserDriveColourMap.Add(drivename, Color[UserDriveColourMap.Count]);
                 }
-                foreach (DataRow dr in sqlresult3.Rows)
+                foreach (DataRow dr in userCounts.Rows)
                 {
                     if (!Evidence.Contains(dr.Field<string>("EvidenceReference")))
                         Evidence.Add(dr.Field<string>("EvidenceReference"));
@@ -100,7 +100,7 @@ namespace DeletionGraph.Controllers
                     if (!UserDriveColourMap.ContainsKey(username))
                         UserDriveColourMap.Add(username, Color[UserDriveColourMap.Count]);
                 }
-                foreach (DataRow dr in sqlresult4.Rows)
+                foreach (DataRow dr in extensionCounts.Rows)
                     if (!Evidence.Contains(dr.Field<string>("EvidenceReference")))
                         Evidence.Add(dr.Field<string>("EvidenceReference"));
 
@@ -108,7 +108,7 @@ namespace DeletionGraph.Controllers
 
                 // When all three queries return nothing, the loop is skipped and only the global
                 // summary, with its empty lists, is shown.
-                if (sqlresult2.Rows.Count > 0 || sqlresult3.Rows.Count > 0 || sqlresult4.Rows.Count > 0)
+                if (driveCounts.Rows.Count > 0 || userCounts.Rows.Count > 0 || extensionCounts.Rows.Count > 0)
                 {
                     // i is incremented before it is used, so evidence ids start at 2.
                     int i = 1;
@@ -118,7 +118,7 @@ namespace DeletionGraph.Controllers
                         FileAccess accessGraph = new FileAccess();
                         accessGraph.usergraph = false;
                         accessGraph.extensiongraph = false;
-                        accessGraph.drivegrapg = false;
+                        accessGraph.drivegraph = false;
                         accessGraph.Evidence = evidenceRef;
                         accessGraph.id = i;
                         accessGraph.Custodian = "";
@@ -130,7 +130,7 @@ namespace DeletionGraph.Controllers
                         // The graph flags are set whenever the whole result table has rows, even
                         // if this evidence item matched none of them. In that case its lists are
                         // empty.
-                        if (sqlresult3.Rows.Count > 0)
+                        if (userCounts.Rows.Count > 0)
                         {
                             List<string> usernames = new List<string>();
                             List<int> fileCount = new List<int>();
@@ -139,9 +139,9 @@ namespace DeletionGraph.Controllers
                             int rowcount = 0;
                             // Rows for this evidence item are ordered by count, descending, so the
                             // largest users come first.
-                            foreach (DataRow dr in sqlresult3.Select("EvidenceReference = '" + evidenceFilter + "'").OrderByDescending(r => r.Field<int>("cnt")))
+                            foreach (DataRow dr in userCounts.Select("EvidenceReference = '" + evidenceFilter + "'").OrderByDescending(r => r.Field<int>("cnt")))
                             {
-                                if (rowcount < top10)
+                                if (rowcount < maxNamedSlices)
                                 {
                                     // The colour-map keys were built with FixDriveName, so the
                                     // user ID is normalised the same way here to find its key.
@@ -164,16 +164,16 @@ namespace DeletionGraph.Controllers
                                 accessGraph.Custodian = custodianname;
                         }
 
-                        if (sqlresult2.Rows.Count > 0)
+                        if (driveCounts.Rows.Count > 0)
                         {
                             List<string> drivenames = new List<string>();
                             List<int> fileCount = new List<int>();
                             List<string> colour = new List<string>();
                             string custodianname = "";
                             int rowcount = 0;
-                            foreach (DataRow dr in sqlresult2.Select("EvidenceReference = '" + evidenceFilter + "'").OrderByDescending(r => r.Field<int>("cnt")))
+                            foreach (DataRow dr in driveCounts.Select("EvidenceReference = '" + evidenceFilter + "'").OrderByDescending(r => r.Field<int>("cnt")))
                             {
-                                if (rowcount < top10)
+                                if (rowcount < maxNamedSlices)
                                 {
                                     string drivename = FixDriveName(dr.Field<string>("DriveName"));
                                     int index = 0;
@@ -197,7 +197,7 @@ namespace DeletionGraph.Controllers
                                 }
                                 rowcount++;
                             }
-                            accessGraph.drivegrapg = true;
+                            accessGraph.drivegraph = true;
                             if (string.IsNullOrWhiteSpace(accessGraph.Custodian))
                                 accessGraph.Custodian = custodianname;
                             accessGraph.Per_Drive_FileCount = fileCount;
@@ -205,20 +205,20 @@ namespace DeletionGraph.Controllers
                             accessGraph.Per_Drive_Colours = colour;
                         }
 
-                        if (sqlresult4.Rows.Count > 0)
+                        if (extensionCounts.Rows.Count > 0)
                         {
                             List<string> extensions = new List<string>();
                             List<int> fileCount = new List<int>();
                             List<string> colour = new List<string>();
                             string custodianname = "";
                             int rowcount = 0;
-                            foreach (DataRow dr in sqlresult4.Select("EvidenceReference = '" + evidenceFilter + "'").OrderByDescending(r => r.Field<int>("count")))
+                            foreach (DataRow dr in extensionCounts.Select("EvidenceReference = '" + evidenceFilter + "'").OrderByDescending(r => r.Field<int>("count")))
                             {
                                 custodianname = dr.Field<string>("CustodianReference");
                                 // Extensions are lower-cased, so ".PDF" and ".pdf" merge into one
                                 // slice by adding their counts.
                                 string extension = dr.Field<string>("Extension").ToLower();
-                                if (rowcount < top10)
+                                if (rowcount < maxNamedSlices)
                                 {
                                     if (extensions.Contains(extension))
                                     {
@@ -289,7 +289,7 @@ namespace DeletionGraph.Controllers
                         }
                         // Only evidence items with at least one graph flag set are passed to the
                         // view.
-                        if (accessGraph.usergraph || accessGraph.drivegrapg || accessGraph.extensiongraph)
+                        if (accessGraph.usergraph || accessGraph.drivegraph || accessGraph.extensiongraph)
                             result.Add(accessGraph);
                     }
 
@@ -311,7 +311,7 @@ namespace DeletionGraph.Controllers
                     Per_User_FileCount = new List<int>(),
                     Per_User_Colours = new List<string>(),
 
-                    drivegrapg = true,
+                    drivegraph = true,
                     DriveNames = new List<string>(),
                     Per_Drive_FileCount = new List<int>(),
                     Per_Drive_Colours = new List<string>(),
@@ -324,7 +324,7 @@ namespace DeletionGraph.Controllers
 
                 // This map collects, per extension key (including "Other"), the file count summed
                 // over every evidence item.
-                Dictionary<string, int> SumOfOther = new Dictionary<string, int>();
+                Dictionary<string, int> extensionTotals = new Dictionary<string, int>();
                 foreach (FileAccess fa in result)
                 {
                     if (fa.usergraph)
@@ -360,7 +360,7 @@ namespace DeletionGraph.Controllers
                             return View(fa2);
                         }
                     }
-                    if (fa.drivegrapg)
+                    if (fa.drivegraph)
                     {
                         try
                         {
@@ -396,13 +396,13 @@ namespace DeletionGraph.Controllers
                         {
                             foreach (string s in fa.Extensions)
                             {
-                                if (!SumOfOther.ContainsKey(s))
+                                if (!extensionTotals.ContainsKey(s))
                                 {
-                                    SumOfOther.Add(s, fa.ExtensionCount[fa.Extensions.IndexOf(s)]);
+                                    extensionTotals.Add(s, fa.ExtensionCount[fa.Extensions.IndexOf(s)]);
                                 }
                                 else
                                 {
-                                    SumOfOther[s] += fa.ExtensionCount[fa.Extensions.IndexOf(s)];
+                                    extensionTotals[s] += fa.ExtensionCount[fa.Extensions.IndexOf(s)];
                                 }
                             }
                         }
@@ -423,7 +423,7 @@ namespace DeletionGraph.Controllers
                     {
                         // The top nine extensions by total across all evidence are chosen here,
                         // leaving out "Other", which is always added last as a tenth slice.
-                        top9 = SumOfOther.Where(x => x.Key != "Other").OrderByDescending(entry => entry.Value)
+                        top9 = extensionTotals.Where(x => x.Key != "Other").OrderByDescending(entry => entry.Value)
                                                                   .ToDictionary(pair => pair.Key, pair => pair.Value).Take(9);
                     }
                     catch (Exception e)
@@ -446,8 +446,8 @@ namespace DeletionGraph.Controllers
                     global.Extensions.Add("Other");
                     // The global "Other" count is the sum of the per-evidence "Other" slices. It
                     // is 0 when no evidence item had more than nine extensions.
-                    if (SumOfOther.ContainsKey("Other"))
-                        global.ExtensionCount.Add(SumOfOther["Other"]);
+                    if (extensionTotals.ContainsKey("Other"))
+                        global.ExtensionCount.Add(extensionTotals["Other"]);
                     else
                         global.ExtensionCount.Add(0);
 

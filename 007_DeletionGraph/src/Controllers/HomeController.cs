@@ -48,8 +48,7 @@ namespace DeletionGraph.Controllers
             {
                 // The heading is a marker: if nothing is appended to it, the message is cleared
                 // before rendering.
-                string errors = "Errors:<br/>";
-                ViewBag.Message = errors;
+                ViewBag.Message = "Errors:<br/>";
                 try
                 {
                     IDBContext sourceCaseContext = ConnectionHelper.Helper().GetDBContext(ConnectionHelper.Helper().GetActiveCaseID());
@@ -57,21 +56,21 @@ namespace DeletionGraph.Controllers
                     string graph_pivot_date = "Today";
 
 
-                    string sysDBquery3 = "select [SettingName],[Value] from eddsdbo.ForensicViewConfiguration where [SettingName] in ('Graph History Months','Graph Pivot Date')";
-                    var sysDBresult3 = sourceCaseContext.ExecuteSqlStatementAsDataTable(sysDBquery3);
-                    if (sysDBresult3 != null && sysDBresult3.Rows.Count > 0)
+                    string settingsQuery = "select [SettingName],[Value] from eddsdbo.ForensicViewConfiguration where [SettingName] in ('Graph History Months','Graph Pivot Date')";
+                    var settings = sourceCaseContext.ExecuteSqlStatementAsDataTable(settingsQuery);
+                    if (settings != null && settings.Rows.Count > 0)
                     {
-                        foreach (DataRow r in sysDBresult3.Rows)
+                        foreach (DataRow r in settings.Rows)
                         {
                             // Unknown or invalid setting values leave the defaults of 3 months and
                             // Today; a months value of zero, negative or non-numeric is ignored.
                             if (r.Field<string>("SettingName") == "Graph History Months")
                             {
-                                int xx = -1;
-                                int.TryParse(r.Field<string>("Value"), out xx);
-                                if (xx > 0)
+                                int configuredMonths = -1;
+                                int.TryParse(r.Field<string>("Value"), out configuredMonths);
+                                if (configuredMonths > 0)
                                 {
-                                    graph_history_months = xx;
+                                    graph_history_months = configuredMonths;
                                 }
                             }
                             else if (r.Field<string>("SettingName") == "Graph Pivot Date")
@@ -87,7 +86,7 @@ namespace DeletionGraph.Controllers
                     // One row per evidence source and calendar day of hidden items only; an item
                     // with no matching summary row still counts, grouped under a null
                     // EvidenceReference.
-                    string sysDBquery = @"select 
+                    string hiddenItemsPerDayQuery = @"select 
 	                                S.EvidenceReference,
 	                                CONVERT(date, maxdate) as date_day,
 	                                count(*) as total_item_count,
@@ -96,14 +95,14 @@ namespace DeletionGraph.Controllers
                                     left join  EDDSDBO.ForensicViewSummary s on s.ArtifactID = c.EvidenceReference
 									where isnull(isHidden,0) = 1 
                                     group by S.EvidenceReference,CONVERT(date, maxdate)";
-                    var sysDBresult = sourceCaseContext.ExecuteSqlStatementAsDataTable(sysDBquery);
+                    var hiddenItemsPerDay = sourceCaseContext.ExecuteSqlStatementAsDataTable(hiddenItemsPerDayQuery);
 
 
 
                     // One row per evidence source across all items, hidden or not, carrying
                     // custodian and the dates a pivot setting may select; ordered by custodian
                     // last name, descending.
-                    string sysDBquery2 = @"select 
+                    string evidenceSourcesQuery = @"select 
 	                                    S.EvidenceReference,
 	                                    CONVERT(date, max(maxdate)) as maxdate,
 	                                    CONVERT(date, min(maxdate)) as mindate,
@@ -118,16 +117,16 @@ namespace DeletionGraph.Controllers
                                            order by s.CustodianLastName desc
                                                      ";
 
-                    var sysDBresult2 = sourceCaseContext.ExecuteSqlStatementAsDataTable(sysDBquery2);
+                    var evidenceSources = sourceCaseContext.ExecuteSqlStatementAsDataTable(evidenceSourcesQuery);
 
 
                     List<TimeTable> allTables = new List<TimeTable>();
 
-                    if (sysDBresult2 != null && sysDBresult != null)
+                    if (evidenceSources != null && hiddenItemsPerDay != null)
                     {
                         // No evidence sources at all gives a message in place of the heading, so
                         // it is not cleared below.
-                        if (sysDBresult2.Rows.Count == 0)
+                        if (evidenceSources.Rows.Count == 0)
                         {
                             ViewBag.Message = "No graphs to show";
                             ViewData.Model = new List<TimeTable>();
@@ -136,36 +135,36 @@ namespace DeletionGraph.Controllers
                         {
                             String evidence = "";
                             String custodian = "";
-                            foreach (DataRow newRow in sysDBresult2.Rows)
+                            foreach (DataRow sourceRow in evidenceSources.Rows)
                             {
                                 // A failure here skips only this source, so the other graphs still
                                 // render.
                                 try
                                 {
                                     TimeTable thisTimetable = new TimeTable();
-                                    thisTimetable.Custodian = newRow.Field<string>("custodian_reference");
+                                    thisTimetable.Custodian = sourceRow.Field<string>("custodian_reference");
                                     custodian = thisTimetable.Custodian;
-                                    thisTimetable.Evidence = newRow.Field<string>("EvidenceReference");
+                                    thisTimetable.Evidence = sourceRow.Field<string>("EvidenceReference");
                                     evidence = thisTimetable.Evidence;
                                     // ToUpper throws when the last name is null; the catch below
                                     // then drops this source and records its error instead of
                                     // failing the page.
-                                    thisTimetable.Custodian_name = newRow.Field<string>("custodian_last_name").ToUpper() + ", " + newRow.Field<string>("custodian_first_name");
+                                    thisTimetable.Custodian_name = sourceRow.Field<string>("custodian_last_name").ToUpper() + ", " + sourceRow.Field<string>("custodian_first_name");
                                     if (graph_pivot_date == "Acquisition Date")
                                     {
-                                        thisTimetable.MaxDate = newRow.Field<DateTime>("acquisition_date").Date;
+                                        thisTimetable.MaxDate = sourceRow.Field<DateTime>("acquisition_date").Date;
                                     }
                                     else if (graph_pivot_date == "Data Date")
                                     {
-                                        thisTimetable.MaxDate = newRow.Field<DateTime>("data_date").Date;
+                                        thisTimetable.MaxDate = sourceRow.Field<DateTime>("data_date").Date;
                                     }
                                     else if (graph_pivot_date == "Today")
                                     {
                                         thisTimetable.MaxDate = DateTime.Now.Date;
                                     }
-                                    else if (DateTime.TryParseExact(graph_pivot_date, "yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind, out DateTime result1))
+                                    else if (DateTime.TryParseExact(graph_pivot_date, "yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind, out DateTime pivotDate))
                                     {
-                                        thisTimetable.MaxDate = result1;
+                                        thisTimetable.MaxDate = pivotDate;
                                     }
                                     else
                                     {
@@ -181,16 +180,16 @@ namespace DeletionGraph.Controllers
                                     // Rows for this source only, matched by EvidenceReference; a
                                     // source with no hidden items gets empty lists but is still
                                     // charted.
-                                    foreach (DataRow my2Row in sysDBresult.AsEnumerable().Where(myRow => myRow.Field<string>("EvidenceReference") == thisTimetable.Evidence && myRow.Field<DateTime?>("date_day") != null))
+                                    foreach (DataRow dayRow in hiddenItemsPerDay.AsEnumerable().Where(row => row.Field<string>("EvidenceReference") == thisTimetable.Evidence && row.Field<DateTime?>("date_day") != null))
                                     {
-                                        thisTimetable.Date.Add(my2Row.Field<DateTime>("date_day").Date);
-                                        thisTimetable.FileCount.Add(my2Row.Field<int>("total_item_count"));
-                                        var size = my2Row.Field<long?>("total_logical_size_bytes");
+                                        thisTimetable.Date.Add(dayRow.Field<DateTime>("date_day").Date);
+                                        thisTimetable.FileCount.Add(dayRow.Field<int>("total_item_count"));
+                                        var size = dayRow.Field<long?>("total_logical_size_bytes");
                                         // Bytes divided by 1000^2, so the value is in decimal
-                                        // megabytes despite the name: 2,500,000 bytes gives 2.5. A
-                                        // null sum stays null and is added as null.
-                                        var inGB = size / Math.Pow(1000, 2);
-                                        thisTimetable.SizeCount.Add(size == null ? null : (double?)Math.Round((double)inGB, 2));
+                                        // megabytes: 2,500,000 bytes gives 2.5. A null sum stays
+                                        // null and is added as null.
+                                        var sizeInMB = size / Math.Pow(1000, 2);
+                                        thisTimetable.SizeCount.Add(size == null ? null : (double?)Math.Round((double)sizeInMB, 2));
                                     }
                                     allTables.Add(thisTimetable);
                                 }

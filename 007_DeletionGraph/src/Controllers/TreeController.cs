@@ -79,7 +79,7 @@ namespace DeletionGraph.Controllers
 
             try
             {
-                Relativity.API.IDBContext eddsdbContext = ((IHelper)Relativity.CustomPages.ConnectionHelper.Helper()).GetDBContext(Relativity.CustomPages.ConnectionHelper.Helper().GetActiveCaseID());
+                Relativity.API.IDBContext eddsdbContext = Relativity.CustomPages.ConnectionHelper.Helper().GetDBContext(Relativity.CustomPages.ConnectionHelper.Helper().GetActiveCaseID());
 
                 // Only items with loading complete are listed; null names become a space so the
                 // label is never null.

@@ -23,7 +23,7 @@ namespace DeletionGraph.Controllers
         /// </summary>
         private string foldericon;
         private string fileicon;
-        private List<int> SearchHitIDs;
+        private List<int> NodeIdsToOpen;
 
             public ActionResult Index()
                 {
@@ -117,18 +117,18 @@ namespace DeletionGraph.Controllers
 
                                             IDBContext eddsDbContext = ConnectionHelper.Helper().GetDBContext(ConnectionHelper.Helper().GetActiveCaseID());
 
-                                            SqlParameter Pref = new SqlParameter("@ref", refe);
+                                            SqlParameter refParameter = new SqlParameter("@ref", refe);
 
-                                            DataTable ttests = eddsDbContext.ExecuteSqlStatementAsDataTable(@" select nodeid, parentnodeid,  nodename, haschildren,   isfolder
+                                            DataTable treeRows = eddsDbContext.ExecuteSqlStatementAsDataTable(@" select nodeid, parentnodeid,  nodename, haschildren,   isfolder
                                                                                                                 from    eddsdbo.ForensicViewTree t
                                                                                                                 left join   eddsdbo.ForensicViewSummary s on s.ArtifactID = t.EvidenceReference
-                                                                                                                where s.EvidenceReference = @ref order by nodeid asc", new List<SqlParameter>() { Pref});
+                                                                                                                where s.EvidenceReference = @ref order by nodeid asc", new List<SqlParameter>() { refParameter});
 
                                             // Rows are sorted by nodeid, so the first row must be
                                             // node 0, the evidence root. With no rows, or no root,
                                             // the evidence reference is not usable and Error190 is
                                             // returned.
-                                            if (ttests.Rows.Count == 0 || ttests.Rows[0].Field<int>("nodeid") != 0)
+                                            if (treeRows.Rows.Count == 0 || treeRows.Rows[0].Field<int>("nodeid") != 0)
                                                 {
                                                     return Json("Error190", JsonRequestBehavior.AllowGet);
                                                 }
@@ -147,7 +147,7 @@ namespace DeletionGraph.Controllers
                                                                     // An id that is a number but not in this evidence's
                                                                     // tree leaves Select empty, so [0] throws and the id
                                                                     // is skipped.
-                                                                    row = ttests.Select("nodeid = " + strid)[0];
+                                                                    row = treeRows.Select("nodeid = " + strid)[0];
                                                                 }
                                                             catch
                                                                 {
@@ -168,7 +168,7 @@ namespace DeletionGraph.Controllers
 
                                                             if (row.Field<bool>("haschildren"))
                                                                 {
-                                                                    hm.children = GetKidsOffline(hm.id, ref ttests, "", false);
+                                                                    hm.children = GetKidsOffline(hm.id, ref treeRows, "", false);
 
                                                                     // The result is keyed by node id, so a repeated id
                                                                     // in the list throws here. The outer catch turns
@@ -210,12 +210,12 @@ namespace DeletionGraph.Controllers
                                                     try
                                                         {
                                                             //get the root node - Thats the name of the evidence
-                                                            IDBContext root = ConnectionHelper.Helper().GetDBContext(ConnectionHelper.Helper().GetActiveCaseID());
+                                                            IDBContext caseDbContext = ConnectionHelper.Helper().GetDBContext(ConnectionHelper.Helper().GetActiveCaseID());
 
-                                                            SqlParameter prm51 = new SqlParameter("@ref", refe);
+                                                            SqlParameter refParameter = new SqlParameter("@ref", refe);
 
 
-                                                            DataTable t = root.ExecuteSqlStatementAsDataTable(@" select 
+                                                            DataTable t = caseDbContext.ExecuteSqlStatementAsDataTable(@" select 
                                                                                                                     nodeid,
                                                                                                                     parentnodeid,
                                                                                                                     nodename,
@@ -225,7 +225,7 @@ namespace DeletionGraph.Controllers
                                                                                                                     eddsdbo.ForensicViewTree t
                                                                                                                 left join 
                                                                                                                     eddsdbo.ForensicViewSummary s on s.ArtifactID = t.EvidenceReference
-                                                                                                                where nodeid = 0 and s.EvidenceReference = @ref", new List<SqlParameter>() { prm51 });
+                                                                                                                where nodeid = 0 and s.EvidenceReference = @ref", new List<SqlParameter>() { refParameter });
 
                                                             treenodeList hm = new treenodeList();
                                                             hm.id = 0;
@@ -256,12 +256,12 @@ namespace DeletionGraph.Controllers
                                                     try
                                                         {
                                                             //get the root node - Thats the name of the evidence
-                                                            IDBContext root = ConnectionHelper.Helper().GetDBContext(ConnectionHelper.Helper().GetActiveCaseID());
+                                                            IDBContext caseDbContext = ConnectionHelper.Helper().GetDBContext(ConnectionHelper.Helper().GetActiveCaseID());
 
-                                                            SqlParameter prm51 = new SqlParameter("@ref", refe);
+                                                            SqlParameter refParameter = new SqlParameter("@ref", refe);
 
 
-                                                            DataTable t = root.ExecuteSqlStatementAsDataTable(@" select 
+                                                            DataTable t = caseDbContext.ExecuteSqlStatementAsDataTable(@" select 
                                                                                                                     nodeid,
                                                                                                                     parentnodeid,
                                                                                                                     nodename,
@@ -271,7 +271,7 @@ namespace DeletionGraph.Controllers
                                                                                                                     eddsdbo.ForensicViewTree t
                                                                                                                 left join 
                                                                                                                     eddsdbo.ForensicViewSummary s on s.ArtifactID = t.EvidenceReference
-                                                                                                                where s.EvidenceReference = @ref order by nodeid asc", new List<SqlParameter>() { prm51 });
+                                                                                                                where s.EvidenceReference = @ref order by nodeid asc", new List<SqlParameter>() { refParameter });
 
                                                             // As in the branch above: sorting by nodeid makes
                                                             // row 0 the root only if node 0 exists. The search
@@ -295,14 +295,14 @@ namespace DeletionGraph.Controllers
                                                             hm.children = GetKidsOffline(i, ref t, str, true);
 
                                                             // The list is reset on each search before
-                                                            // GetSearchHitNodes adds to it, so earlier results
+                                                            // CollectNodesToOpen adds to it, so earlier results
                                                             // are not carried over.
-                                                            SearchHitIDs = new List<int>();
-                                                            GetSearchHitNodes(hm);
+                                                            NodeIdsToOpen = new List<int>();
+                                                            CollectNodesToOpen(hm);
 
                                                             // Only the ids on the paths to hits are returned,
                                                             // not the nodes. The client opens these ids itself.
-                                                            return Json(SearchHitIDs, JsonRequestBehavior.AllowGet);
+                                                            return Json(NodeIdsToOpen, JsonRequestBehavior.AllowGet);
 
                                                         }
                                                     catch (Exception ex)
@@ -319,8 +319,7 @@ namespace DeletionGraph.Controllers
                                                     try
                                                         {
 
-                                                            List<object> retd = GetKids(i, refe);
-                                                            return Json(retd, JsonRequestBehavior.AllowGet);
+                                                            return Json(GetKids(i, refe), JsonRequestBehavior.AllowGet);
 
                                                         }
                                                     catch
@@ -343,13 +342,13 @@ namespace DeletionGraph.Controllers
             }
 
             /// <summary>
-            /// Walks the tree after the children are built and fills SearchHitIDs with every node
+            /// Walks the tree after the children are built and fills NodeIdsToOpen with every node
             /// that has a matching descendant. Each child is visited before its own id is tested,
             /// so a hit deep down is added level by level up to the root. A matching node itself is
             /// only added if one of its own descendants also matches; the list holds the nodes to
             /// open, not the hits.
             /// </summary>
-            private void GetSearchHitNodes(treenodeListSearch thisnode)
+            private void CollectNodesToOpen(treenodeListSearch thisnode)
                 {
                     
                     // A node without children holds the bool false rather than a list. Casting
@@ -361,23 +360,23 @@ namespace DeletionGraph.Controllers
 
                     foreach (treenodeListSearch thechild in (List<treenodeListSearch>)thisnode.children)
                         {
-                            GetSearchHitNodes(thechild);
+                            CollectNodesToOpen(thechild);
 
                             if (thechild.matchessearch)
                                 {
-                                    if (!SearchHitIDs.Contains(thisnode.id))
+                                    if (!NodeIdsToOpen.Contains(thisnode.id))
                                         {
-                                            SearchHitIDs.Add(thisnode.id);
+                                            NodeIdsToOpen.Add(thisnode.id);
                                         }
                                 }
                             else
                                 {
                                     //check if a child exists - If it does then mark this as a "match node" -Who cares if it does this many times
-                                    if (SearchHitIDs.Contains(thechild.id))
+                                    if (NodeIdsToOpen.Contains(thechild.id))
                                         {
-                                            if (!SearchHitIDs.Contains(thisnode.id))
+                                            if (!NodeIdsToOpen.Contains(thisnode.id))
                                                 {
-                                                    SearchHitIDs.Add(thisnode.id);
+                                                    NodeIdsToOpen.Add(thisnode.id);
                                                 }
                                         }
                                 }
@@ -509,8 +508,8 @@ namespace DeletionGraph.Controllers
 
                     IDBContext eddsDbContext = ConnectionHelper.Helper().GetDBContext(ConnectionHelper.Helper().GetActiveCaseID());
 
-                    SqlParameter prm5 = new SqlParameter("@ref", evidenceref);
-                    SqlParameter prm2 = new SqlParameter("@parent", parentid);
+                    SqlParameter refParameter = new SqlParameter("@ref", evidenceref);
+                    SqlParameter parentParameter = new SqlParameter("@parent", parentid);
 
                     // The values are passed as SQL parameters, so ref and parent never become part
                     // of the statement text.
@@ -524,7 +523,7 @@ namespace DeletionGraph.Controllers
                                                                                     eddsdbo.ForensicViewTree t
                                                                                 left join 
                                                                                     eddsdbo.ForensicViewSummary s on s.ArtifactID = t.EvidenceReference
-                                                                                where parentnodeid = @parent and s.EvidenceReference = @ref", new List<SqlParameter>() { prm5, prm2 });
+                                                                                where parentnodeid = @parent and s.EvidenceReference = @ref", new List<SqlParameter>() { refParameter, parentParameter });
 
                     List<object> hm = new List<object>();
                     foreach (DataRow r in t.Rows)
@@ -614,7 +613,7 @@ namespace DeletionGraph.Controllers
 
     /// <summary>
     /// Node used when a whole tree is built in memory. children is either the bool false or a
-    /// List&lt;treenodeListSearch&gt;; GetSearchHitNodes depends on exactly those two types.
+    /// List&lt;treenodeListSearch&gt;; CollectNodesToOpen depends on exactly those two types.
     /// </summary>
     public class treenodeListSearch
         {

@@ -25,7 +25,7 @@ namespace DeletionGraph.Models
         public List<string> UserIDs { get; set; }
         public List<string> Extensions { get; set; }
         public Boolean usergraph { get; set; }
-        public Boolean drivegrapg { get; set; }
+        public Boolean drivegraph { get; set; }
         public Boolean extensiongraph { get; set; }
         public string Custodian_name { get; set; }
         public List<string> Per_Drive_Colours { get; set; } //Colors for each drive name
