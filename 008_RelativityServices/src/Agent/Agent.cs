@@ -18,41 +18,41 @@ namespace Relativity.Services.Agent
 			/// <summary>Gets or sets the Name for the object.</summary>
 			[DataLocation("ExtendedAgent", "Name",
 			"Name", FieldType.FixedLengthText,
-			20, "", "", "",
+			(int)ArtifactType.Agent, "", "", "",
 			"Name")]
 		public string Name { get; set; }
 			/// <summary>Gets or sets the AgentType for the object.</summary>		
 			[DataLocation("ExtendedAgent", "AgentTypeArtifactID",
 			"AgentType", FieldType.WholeNumber,
-			20, "ArtifactID", "", "",
+			(int)ArtifactType.Agent, "ArtifactID", "", "",
 			"AgentType")]
 			[DataLocation("ExtendedAgent", "AgentTypeName",
 			"AgentTypeName", FieldType.FixedLengthText,
-			20, "Name", "", "",
+			(int)ArtifactType.Agent, "Name", "", "",
 			"AgentType")]
 			[DataLocation("ArtifactGuid", "ArtifactGuid",
-			"AgentTypeGuids", 20,
+			"AgentTypeGuids", (int)ArtifactType.Agent,
 			"Guids", "ArtifactID", "ExtendedAgent",
 			"AgentTypeArtifactID", "", "",
 			"AgentType")]
 		public AgentTypeRef AgentType { get; set; }
 			/// <summary>Gets or sets the Server for the object. This typically an EntityID look-up value.</summary>			
 			[DataLocation("ExtendedAgent", "ServerArtifactID", "Server", FieldType.WholeNumber,
-			20, "ArtifactID", "", "", "Server")]
+			(int)ArtifactType.Agent, "ArtifactID", "", "", "Server")]
 			//These are where I Joined to the Resource Server Extended to get ResourceServerName
 			[DataLocation("ExtendedResourceServer", "Name", "ServerName",
-			20, "Name", "ArtifactID", "ExtendedAgent", "ServerArtifactID", "", "", "Server",
+			(int)ArtifactType.Agent, "Name", "ArtifactID", "ExtendedAgent", "ServerArtifactID", "", "", "Server",
 			RelationalTableColumnName="ArtifactID",
 			RelationalTableColumnName2="ServerArtifactID",
 			FieldType=FieldType.FixedLengthText)]
 			[DataLocation("ResourceServer", "Type", "ServerType",
-			20, "ServerType.ArtifactID", "ArtifactID", "ExtendedAgent", "ServerArtifactID", "", "", "Server",
+			(int)ArtifactType.Agent, "ServerType.ArtifactID", "ArtifactID", "ExtendedAgent", "ServerArtifactID", "", "", "Server",
 			RelationalTableColumnName="ArtifactID",
 			RelationalTableColumnName2="ServerArtifactID",
 			FieldType=FieldType.WholeNumber)]
 			//Joined the ServerType with Resource Server Extended for the name for the server type.
 			[DataLocation("ExtendedResourceServer", "Type", "ServerTypeName",
-			20, "ServerType.Name", "ArtifactID", "ExtendedAgent", "ServerArtifactID", "", "", "Server",
+			(int)ArtifactType.Agent, "ServerType.Name", "ArtifactID", "ExtendedAgent", "ServerArtifactID", "", "", "Server",
 			RelationalTableColumnName="ArtifactID",
 			RelationalTableColumnName2="ServerArtifactID",
 			FieldType=FieldType.FixedLengthText)]
@@ -62,7 +62,7 @@ namespace Relativity.Services.Agent
 			/// </summary>
 			[DataLocation("ExtendedAgent", "Enabled",
 			"Enabled", FieldType.YesNo,
-			20, "", "", "",
+			(int)ArtifactType.Agent, "", "", "",
 			"Enabled")]
 		public bool Enabled { get; set; }
 			/// <summary>
@@ -70,7 +70,7 @@ namespace Relativity.Services.Agent
 			/// </summary>
 			[DataLocation("ExtendedAgent", "Interval",
 			"Interval", FieldType.Decimal,
-			20, "", "", "",
+			(int)ArtifactType.Agent, "", "", "",
 			"Interval")]
 		public decimal Interval { get; set; }
 			/// <summary>
@@ -78,7 +78,7 @@ namespace Relativity.Services.Agent
 			/// </summary>
 			[DataLocation("ExtendedAgent", "LoggingLevel",
 			"LoggingLevel", FieldType.WholeNumber,
-			20, "", "", "",
+			(int)ArtifactType.Agent, "", "", "",
 			"LoggingLevel")]
 		public LoggingLevelEnum LoggingLevel { get; set; }
 		/// <summary>
@@ -86,11 +86,11 @@ namespace Relativity.Services.Agent
 		/// </summary>
 		[DataLocation("ExtendedAgent", "CreatedBy",
 		"SystemCreatedBy", FieldType.WholeNumber,
-		20, "ArtifactID", "", "",
+		(int)ArtifactType.Agent, "ArtifactID", "", "",
 		"SystemCreatedBy")]
 		[DataLocation("ExtendedAgent", "CreatedByName",
 		"SystemCreatedByName", FieldType.FixedLengthText,
-		20, "Name", "", "",
+		(int)ArtifactType.Agent, "Name", "", "",
 		"SystemCreatedBy")]
 		public UserRef SystemCreatedBy { get; set; }
 		/// <summary>
@@ -98,7 +98,7 @@ namespace Relativity.Services.Agent
 		/// </summary>
 		[DataLocation("ExtendedAgent", "CreatedOn",
 		"SystemCreatedOn", FieldType.Date,
-		20, "", "", "",
+		(int)ArtifactType.Agent, "", "", "",
 		"SystemCreatedOn")]
 		public System.DateTime SystemCreatedOn { get; set; }
 		/// <summary>
@@ -106,11 +106,11 @@ namespace Relativity.Services.Agent
 		/// </summary>
 		[DataLocation("ExtendedAgent", "LastModifiedBy",
 		"SystemLastModifiedBy", FieldType.WholeNumber,
-		20, "ArtifactID", "", "",
+		(int)ArtifactType.Agent, "ArtifactID", "", "",
 		"SystemLastModifiedBy")]
 		[DataLocation("ExtendedAgent", "LastModifiedByName",
 		"SystemLastModifiedByName", FieldType.FixedLengthText,
-		20, "Name", "", "",
+		(int)ArtifactType.Agent, "Name", "", "",
 		"SystemLastModifiedBy")]
 		public UserRef SystemLastModifiedBy { get; set; }
 		/// <summary>
@@ -118,20 +118,20 @@ namespace Relativity.Services.Agent
 		/// </summary>
 		[DataLocation("ExtendedAgent", "LastModifiedOn",
 		"SystemLastModifiedOn", FieldType.Date,
-		20, "", "", "",
+		(int)ArtifactType.Agent, "", "", "",
 		"SystemLastModifiedOn")]
 		public System.DateTime SystemLastModifiedOn { get; set; }
 
 		/// <summary>Gets or sets the Keywords for the object.</summary>
 		[DataLocation("ExtendedAgent", "Keywords",
 		"Keywords", FieldType.FixedLengthText,
-		20, "", "", "",
+		(int)ArtifactType.Agent, "", "", "",
 		"Keywords")]
 		public string Keywords { get; set; }
 		/// <summary>Gets or sets the Notes for the object.</summary>
 		[DataLocation("ExtendedAgent", "Notes",
 		"Notes", FieldType.LongText,
-		20, "", "", "",
+		(int)ArtifactType.Agent, "", "", "",
 		"Notes")]
 		public string Notes { get; set; }
 

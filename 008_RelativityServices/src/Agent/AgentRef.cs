@@ -31,7 +31,7 @@ namespace Relativity.Services.Agent
 			/// <summary>Gets or sets the Object ID .</summary>
 			[DataLocation("ExtendedAgent", "ArtifactID",
 			"ArtifactID", FieldType.WholeNumber,
-			20, "", "", "",
+			(int)ArtifactType.Agent, "", "", "",
 			"ArtifactID")]
 		public int ArtifactID { get; set; }
 	}

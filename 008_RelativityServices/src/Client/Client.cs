@@ -29,20 +29,20 @@ namespace Relativity.Services.Client
 			/// <summary>Gets or sets the Number for the object.</summary>
 			[DataLocation("ExtendedClient", "Number",
 			"Number", FieldType.FixedLengthText,
-			5, "", "", "",
+			(int)ArtifactType.Client, "", "", "",
 			"Number")]
 		public string Number { get; set; }
 			/// <summary>Gets or sets the Status for the object. This is typically Choice Entity.</summary>		
 			[DataLocation("ExtendedClient", "StatusCodeArtifactID",
 			"Status", FieldType.WholeNumber,
-			5, "ArtifactID", "", "",
+			(int)ArtifactType.Client, "ArtifactID", "", "",
 			"Status", FieldCodeTypeID = 5)]
 			[DataLocation("ExtendedClient", "StatusName",
 			"StatusName", FieldType.FixedLengthText,
-			5, "Name", "", "",
+			(int)ArtifactType.Client, "Name", "", "",
 			"Status")]
 			[DataLocation("ArtifactGuid", "ArtifactGuid",
-			"StatusGuids", 5,
+			"StatusGuids", (int)ArtifactType.Client,
 			"Guids", "ArtifactID", "ExtendedClient", 
 			"StatusCodeArtifactID", "", "",
 			"Status")]
@@ -52,7 +52,7 @@ namespace Relativity.Services.Client
 			/// </summary>
 			[DataLocation("ExtendedClient", "TenancyStatus",
 			"TenancyStatus", FieldType.YesNo,
-			5, "", "", "",
+			(int)ArtifactType.Client, "", "", "",
 			"TenancyStatus")]
 		public bool TenancyStatus { get; set; }
 		/// <summary>
@@ -60,11 +60,11 @@ namespace Relativity.Services.Client
 		/// </summary>
 		[DataLocation("ExtendedClient", "CreatedBy",
 		"SystemCreatedBy", FieldType.WholeNumber,
-		5, "ArtifactID", "", "",
+		(int)ArtifactType.Client, "ArtifactID", "", "",
 		"SystemCreatedBy")]
 		[DataLocation("ExtendedClient", "CreatedByName",
 		"SystemCreatedByName", FieldType.FixedLengthText,
-		5, "Name", "", "",
+		(int)ArtifactType.Client, "Name", "", "",
 		"SystemCreatedBy")]
 		public UserRef SystemCreatedBy { get; set; }
 		/// <summary>
@@ -72,7 +72,7 @@ namespace Relativity.Services.Client
 		/// </summary>
 		[DataLocation("ExtendedClient", "CreatedOn",
 		"SystemCreatedOn", FieldType.Date,
-		5, "", "", "",
+		(int)ArtifactType.Client, "", "", "",
 		"SystemCreatedOn")]
 		public System.DateTime SystemCreatedOn { get; set; }
 		/// <summary>
@@ -80,11 +80,11 @@ namespace Relativity.Services.Client
 		/// </summary>
 		[DataLocation("ExtendedClient", "LastModifiedBy",
 		"SystemLastModifiedBy", FieldType.WholeNumber,
-		5, "ArtifactID", "", "",
+		(int)ArtifactType.Client, "ArtifactID", "", "",
 		"SystemLastModifiedBy")]
 		[DataLocation("ExtendedClient", "LastModifiedByName",
 		"SystemLastModifiedByName", FieldType.FixedLengthText,
-		5, "Name", "", "",
+		(int)ArtifactType.Client, "Name", "", "",
 		"SystemLastModifiedBy")]
 		public UserRef SystemLastModifiedBy { get; set; }
 		/// <summary>
@@ -92,20 +92,20 @@ namespace Relativity.Services.Client
 		/// </summary>
 		[DataLocation("ExtendedClient", "LastModifiedOn",
 		"SystemLastModifiedOn", FieldType.Date,
-		5, "", "", "",
+		(int)ArtifactType.Client, "", "", "",
 		"SystemLastModifiedOn")]
 		public System.DateTime SystemLastModifiedOn { get; set; }
 
 		/// <summary>Gets or sets the Keywords for the object.</summary>
 		[DataLocation("ExtendedClient", "Keywords",
 		"Keywords", FieldType.FixedLengthText,
-		5, "", "", "",
+		(int)ArtifactType.Client, "", "", "",
 		"Keywords")]
 		public string Keywords { get; set; }
 		/// <summary>Gets or sets the Notes for the object.</summary>
 		[DataLocation("ExtendedClient", "Notes",
 		"Notes", FieldType.LongText,
-		5, "", "", "",
+		(int)ArtifactType.Client, "", "", "",
 		"Notes")]
 		public string Notes { get; set; }
 	}

@@ -30,13 +30,13 @@ namespace Relativity.Services.Client
 			/// <summary>Gets or sets the Object ID .</summary>
 			[DataLocation("ExtendedClient", "ArtifactID",
 			"ArtifactID", FieldType.WholeNumber,
-			5, "", "", "",
+			(int)ArtifactType.Client, "", "", "",
 			"ArtifactID")]
 		public int ArtifactID { get; set; }
 			/// <summary>Gets or sets the Name for the object.</summary>
 			[DataLocation("ExtendedClient", "Name",
 			"Name", FieldType.FixedLengthText,
-			5, "", "", "",
+			(int)ArtifactType.Client, "", "", "",
 			"Name")]
 		public string Name { get; set; }
 	}

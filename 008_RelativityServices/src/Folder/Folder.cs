@@ -11,27 +11,27 @@ namespace Relativity.Services.Folder
         /// <summary>
         /// The parent is stored only by its ArtifactID; its Name is not mapped here.
         /// </summary>
-        [DataLocation("ExtendedFolder", "ParentArtifactID", "ParentArtifactID", FieldType.WholeNumber, 9, "ArtifactID")]
+        [DataLocation("ExtendedFolder", "ParentArtifactID", "ParentArtifactID", FieldType.WholeNumber, (int)ArtifactType.Folder, "ArtifactID")]
         public FolderRef ParentFolder { get; set; }
 
-        [DataLocation("ExtendedFolder", "AccessControlListIsInherited", "AccessControlListIsInherited", FieldType.YesNo, 9)]
+        [DataLocation("ExtendedFolder", "AccessControlListIsInherited", "AccessControlListIsInherited", FieldType.YesNo, (int)ArtifactType.Folder)]
         public bool AccessControlListIsInherited { get; set; }
 
-        [DataLocation("ExtendedFolder", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, 9, "ArtifactID")]
-        [DataLocation("ExtendedFolder", "SystemCreatedBy", "SystemCreatedByName", FieldType.FixedLengthText, 9, "Name")]
+        [DataLocation("ExtendedFolder", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, (int)ArtifactType.Folder, "ArtifactID")]
+        [DataLocation("ExtendedFolder", "SystemCreatedBy", "SystemCreatedByName", FieldType.FixedLengthText, (int)ArtifactType.Folder, "Name")]
         public UserRef SystemCreatedBy { get; set; }
 
-        [DataLocation("ExtendedFolder", "SystemCreatedOn", "SystemCreatedOn", FieldType.Date, 9)]
+        [DataLocation("ExtendedFolder", "SystemCreatedOn", "SystemCreatedOn", FieldType.Date, (int)ArtifactType.Folder)]
         public DateTime SystemCreatedOn { get; set; }
 
-        [DataLocation("ExtendedFolder", "LastModifiedBy", "LastModifiedBy", FieldType.WholeNumber, 9, "ArtifactID")]
-        [DataLocation("ExtendedFolder", "SystemLastModifiedBy", "SystemLastModifiedByName", FieldType.FixedLengthText, 9, "Name")]
+        [DataLocation("ExtendedFolder", "LastModifiedBy", "LastModifiedBy", FieldType.WholeNumber, (int)ArtifactType.Folder, "ArtifactID")]
+        [DataLocation("ExtendedFolder", "SystemLastModifiedBy", "SystemLastModifiedByName", FieldType.FixedLengthText, (int)ArtifactType.Folder, "Name")]
         public UserRef SystemLastModifiedBy { get; set; }
 
-        [DataLocation("ExtendedFolder", "SystemLastModifiedOn", "SystemLastModifiedOn", FieldType.Date, 9)]
+        [DataLocation("ExtendedFolder", "SystemLastModifiedOn", "SystemLastModifiedOn", FieldType.Date, (int)ArtifactType.Folder)]
         public DateTime SystemLastModifiedOn { get; set; }
 
-        [DataLocation("ExtendedFolder", "AccessControlListID", "Permissions", FieldType.WholeNumber, 9)]
+        [DataLocation("ExtendedFolder", "AccessControlListID", "Permissions", FieldType.WholeNumber, (int)ArtifactType.Folder)]
         public Permission Permissions { get; set; }
 
         /// <summary>

@@ -18,10 +18,10 @@ namespace Relativity.Services.Folder
             ArtifactID = artifactID;
         }
 
-        [DataLocation("Folder", "ArtifactID", "ArtifactID", FieldType.WholeNumber, 9)]
+        [DataLocation("Folder", "ArtifactID", "ArtifactID", FieldType.WholeNumber, (int)ArtifactType.Folder)]
         public int ArtifactID { get; set; }
 
-        [DataLocation("Folder", "Name", "Name", FieldType.FixedLengthText, 9)]
+        [DataLocation("Folder", "Name", "Name", FieldType.FixedLengthText, (int)ArtifactType.Folder)]
         public string Name { get; set; }
     }
 }

@@ -19,45 +19,45 @@ namespace Relativity.Services.Matter
             Status = new ChoiceRef();
         }
 
-        [DataLocation("ExtendedMatter", "Number", "Number", FieldType.FixedLengthText, 6)]
+        [DataLocation("ExtendedMatter", "Number", "Number", FieldType.FixedLengthText, (int)ArtifactType.Matter)]
         public string Number { get; set; }
 
         /// <summary>
         /// Two columns fill one ref: each location names the ref member it fills last, ArtifactID
         /// from ClientArtifactID and Name from ClientName.
         /// </summary>
-        [DataLocation("ExtendedMatter", "ClientArtifactID", "Client", FieldType.WholeNumber, 6, "ArtifactID")]
-        [DataLocation("ExtendedMatter", "ClientName", "ClientName", FieldType.FixedLengthText, 6, "Name")]
+        [DataLocation("ExtendedMatter", "ClientArtifactID", "Client", FieldType.WholeNumber, (int)ArtifactType.Matter, "ArtifactID")]
+        [DataLocation("ExtendedMatter", "ClientName", "ClientName", FieldType.FixedLengthText, (int)ArtifactType.Matter, "Name")]
         public ClientRef Client { get; set; }
 
-        [DataLocation("ExtendedMatter", "StatusCodeArtifactID", "Status", FieldType.WholeNumber, 6, "ArtifactID",
+        [DataLocation("ExtendedMatter", "StatusCodeArtifactID", "Status", FieldType.WholeNumber, (int)ArtifactType.Matter, "ArtifactID",
             FieldCodeTypeID = 6)]
-        [DataLocation("ExtendedMatter", "StatusName", "StatusName", FieldType.FixedLengthText, 6, "Name")]
-        [DataLocation("ArtifactGuid", "ArtifactGuid", "StatusGuids", 6, "Guids", "ArtifactID", "ExtendedMatter", "StatusCodeArtifactID")]
+        [DataLocation("ExtendedMatter", "StatusName", "StatusName", FieldType.FixedLengthText, (int)ArtifactType.Matter, "Name")]
+        [DataLocation("ArtifactGuid", "ArtifactGuid", "StatusGuids", (int)ArtifactType.Matter, "Guids", "ArtifactID", "ExtendedMatter", "StatusCodeArtifactID")]
         public ChoiceRef Status { get; set; }
 
         /// <summary>
         /// Column names drop the System prefix the property names carry, so renaming a property
         /// does not rename its column.
         /// </summary>
-        [DataLocation("ExtendedMatter", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, 6, "ArtifactID")]
-        [DataLocation("ExtendedMatter", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, 6, "Name")]
+        [DataLocation("ExtendedMatter", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, (int)ArtifactType.Matter, "ArtifactID")]
+        [DataLocation("ExtendedMatter", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, (int)ArtifactType.Matter, "Name")]
         public UserRef SystemCreatedBy { get; set; }
 
-        [DataLocation("ExtendedMatter", "CreatedOn", "SystemCreatedOn", FieldType.Date, 6)]
+        [DataLocation("ExtendedMatter", "CreatedOn", "SystemCreatedOn", FieldType.Date, (int)ArtifactType.Matter)]
         public DateTime SystemCreatedOn { get; set; }
 
-        [DataLocation("ExtendedMatter", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, 6, "ArtifactID")]
-        [DataLocation("ExtendedMatter", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, 6, "Name")]
+        [DataLocation("ExtendedMatter", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, (int)ArtifactType.Matter, "ArtifactID")]
+        [DataLocation("ExtendedMatter", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, (int)ArtifactType.Matter, "Name")]
         public UserRef SystemLastModifiedBy { get; set; }
 
-        [DataLocation("ExtendedMatter", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, 6)]
+        [DataLocation("ExtendedMatter", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, (int)ArtifactType.Matter)]
         public DateTime SystemLastModifiedOn { get; set; }
 
-        [DataLocation("ExtendedMatter", "Keywords", "Keywords", FieldType.FixedLengthText, 6)]
+        [DataLocation("ExtendedMatter", "Keywords", "Keywords", FieldType.FixedLengthText, (int)ArtifactType.Matter)]
         public string Keywords { get; set; }
 
-        [DataLocation("ExtendedMatter", "Notes", "Notes", FieldType.LongText, 6)]
+        [DataLocation("ExtendedMatter", "Notes", "Notes", FieldType.LongText, (int)ArtifactType.Matter)]
         public string Notes { get; set; }
     }
 }

@@ -17,10 +17,10 @@ namespace Relativity.Services.Matter
 			ArtifactID = artifactID;
 		}
 
-        [DataLocation("ExtendedMatter", "ArtifactID", "ArtifactID", FieldType.WholeNumber, 6)]
+        [DataLocation("ExtendedMatter", "ArtifactID", "ArtifactID", FieldType.WholeNumber, (int)ArtifactType.Matter)]
 		public int ArtifactID { get; set; }
 
-		[DataLocation("ExtendedMatter", "Name", "Name", FieldType.FixedLengthText, 6)]
+		[DataLocation("ExtendedMatter", "Name", "Name", FieldType.FixedLengthText, (int)ArtifactType.Matter)]
 		public string Name { get; set; }
 	}
 }

@@ -23,44 +23,44 @@ namespace Relativity.Services.ResourceServer
 		/// ExtendedResourceServer and the GUIDs from ArtifactGuid. The last argument, "Status",
 		/// ties all three to this one property.
 		/// </summary>
-		[DataLocation("ResourceServer", "Status", "StatusID", FieldType.WholeNumber, 32, "ArtifactID", "", "", "Status")]
-		[DataLocation("ExtendedResourceServer", "Status", "StatusName", FieldType.FixedLengthText, 32, "Name", "", "", "Status")]
-		[DataLocation("ArtifactGuid", "ArtifactGuid", "StatusGuids", 32, "Guids", "ArtifactID", "ResourceServer", "Status", "", "", "Status")]
+		[DataLocation("ResourceServer", "Status", "StatusID", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "ArtifactID", "", "", "Status")]
+		[DataLocation("ExtendedResourceServer", "Status", "StatusName", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "Name", "", "", "Status")]
+		[DataLocation("ArtifactGuid", "ArtifactGuid", "StatusGuids", (int)ArtifactType.ResourceServer, "Guids", "ArtifactID", "ResourceServer", "Status", "", "", "Status")]
 		public ChoiceRef Status { get; set; }
 
 		/// <summary>
 		/// Unlike Status, the URL is read from ExtendedResourceServer. Other server kinds store
 		/// their path in this same URL column.
 		/// </summary>
-		[DataLocation("ExtendedResourceServer", "URL", "URL", FieldType.LongText, 32, "", "", "", "URL")]
+		[DataLocation("ExtendedResourceServer", "URL", "URL", FieldType.LongText, (int)ArtifactType.ResourceServer, "", "", "", "URL")]
 		public string URL { get; set; }
 
 		/// <summary>
 		/// The RESTAPIPort property is read from the CaatRestPort column. The column name and the
 		/// property name differ, so keep both in step when renaming.
 		/// </summary>
-		[DataLocation("ResourceServer", "CaatRestPort", "RESTAPIPort", FieldType.WholeNumber, 32, "", "", "", "RESTAPIPort")]
+		[DataLocation("ResourceServer", "CaatRestPort", "RESTAPIPort", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "RESTAPIPort")]
 		public Int32 RESTAPIPort { get; set; }
 
-		[DataLocation("ResourceServer", "CaatRestUsername", "RESTAPIUsername", FieldType.FixedLengthText, 32, "", "", "", "RESTAPIUsername")]
+		[DataLocation("ResourceServer", "CaatRestUsername", "RESTAPIUsername", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "", "", "", "RESTAPIUsername")]
 		public string RESTAPIUsername { get; set; }
 
 		/// <summary>
 		/// The password is read as plain fixed-length text, like the user name.
 		/// </summary>
-		[DataLocation("ResourceServer", "CaatRestPassword", "RESTAPIPassword", FieldType.FixedLengthText, 32, "", "", "", "RESTAPIPassword")]
+		[DataLocation("ResourceServer", "CaatRestPassword", "RESTAPIPassword", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "", "", "", "RESTAPIPassword")]
 		public string RESTAPIPassword { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "Version", "Version", FieldType.FixedLengthText, 32, "", "", "", "Version")]
+		[DataLocation("ExtendedResourceServer", "Version", "Version", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "", "", "", "Version")]
 		public string Version { get; set; }
 
 		/// <summary>
 		/// The MaximumConnectors property is read from the MaximumConnectorsPerIndex column.
 		/// </summary>
-		[DataLocation("ExtendedResourceServer", "MaximumConnectorsPerIndex", "MaximumConnectors", FieldType.WholeNumber, 32, "", "", "", "MaximumConnectors")]
+		[DataLocation("ExtendedResourceServer", "MaximumConnectorsPerIndex", "MaximumConnectors", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "MaximumConnectors")]
 		public Int32 MaximumConnectors { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "MaximumTotalConnectors", "MaximumTotalConnectors", FieldType.WholeNumber, 32, "", "", "", "MaximumTotalConnectors")]
+		[DataLocation("ExtendedResourceServer", "MaximumTotalConnectors", "MaximumTotalConnectors", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "MaximumTotalConnectors")]
 		public Int32 MaximumTotalConnectors { get; set; }
 
 		/// <summary>
@@ -69,18 +69,18 @@ namespace Relativity.Services.ResourceServer
 		/// </summary>
 		public List<ChoiceRef> AnalyticOperations { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, 32, "ArtifactID", "", "", "SystemCreatedBy")]
-		[DataLocation("ExtendedResourceServer", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, 32, "Name", "", "", "SystemCreatedBy")]
+		[DataLocation("ExtendedResourceServer", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "ArtifactID", "", "", "SystemCreatedBy")]
+		[DataLocation("ExtendedResourceServer", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "Name", "", "", "SystemCreatedBy")]
 		public UserRef SystemCreatedBy { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, 32, "ArtifactID", "", "", "SystemLastModifiedBy")]
-		[DataLocation("ExtendedResourceServer", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, 32, "Name", "", "", "SystemLastModifiedBy")]
+		[DataLocation("ExtendedResourceServer", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "ArtifactID", "", "", "SystemLastModifiedBy")]
+		[DataLocation("ExtendedResourceServer", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "Name", "", "", "SystemLastModifiedBy")]
 		public UserRef SystemLastModifiedBy { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "CreatedOn", "SystemCreatedOn", FieldType.Date, 32, "", "", "", "SystemCreatedOn")]
+		[DataLocation("ExtendedResourceServer", "CreatedOn", "SystemCreatedOn", FieldType.Date, (int)ArtifactType.ResourceServer, "", "", "", "SystemCreatedOn")]
 		public DateTime SystemCreatedOn { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, 32, "", "", "", "SystemLastModifiedOn")]
+		[DataLocation("ExtendedResourceServer", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, (int)ArtifactType.ResourceServer, "", "", "", "SystemLastModifiedOn")]
 		public DateTime SystemLastModifiedOn { get; set; }
 
 	}

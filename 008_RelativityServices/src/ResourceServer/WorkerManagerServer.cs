@@ -16,42 +16,42 @@ namespace Relativity.Services.ResourceServer
 			this.Status = new ChoiceRef();
 		}
 
-		[DataLocation("ResourceServer", "Status", "Status", FieldType.WholeNumber, 32, "ArtifactID", "", "", "Status")]
-		[DataLocation("ExtendedResourceServer", "Status", "StatusName", FieldType.FixedLengthText, 32, "Name", "", "", "Status")]
-		[DataLocation("ArtifactGuid", "ArtifactGuid", "StatusGuids", 32, "Guids", "ArtifactID", "ResourceServer", "Status", "", "", "Status")]
+		[DataLocation("ResourceServer", "Status", "Status", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "ArtifactID", "", "", "Status")]
+		[DataLocation("ExtendedResourceServer", "Status", "StatusName", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "Name", "", "", "Status")]
+		[DataLocation("ArtifactGuid", "ArtifactGuid", "StatusGuids", (int)ArtifactType.ResourceServer, "Guids", "ArtifactID", "ResourceServer", "Status", "", "", "Status")]
 		public ChoiceRef Status { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "URL", "URL", FieldType.LongText, 32, "", "", "", "URL")]
+		[DataLocation("ExtendedResourceServer", "URL", "URL", FieldType.LongText, (int)ArtifactType.ResourceServer, "", "", "", "URL")]
 		public string URL { get; set; }
 
 		/// <summary>
 		/// IsDefault is a YesNo field read from ExtendedResourceServer.
 		/// </summary>
-		[DataLocation("ExtendedResourceServer", "IsDefault", "IsDefault", FieldType.YesNo, 32, "", "", "", "IsDefault")]
+		[DataLocation("ExtendedResourceServer", "IsDefault", "IsDefault", FieldType.YesNo, (int)ArtifactType.ResourceServer, "", "", "", "IsDefault")]
 		public bool IsDefault { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "Version", "Version", FieldType.FixedLengthText, 32, "", "", "", "Version")]
+		[DataLocation("ExtendedResourceServer", "Version", "Version", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "", "", "", "Version")]
 		public string Version { get; set; }
 
 		/// <summary>
 		/// The priority fields are plain integers. No range is enforced in this class.
 		/// </summary>
-		[DataLocation("ExtendedResourceServer", "InventoryPriority", "InventoryPriority", FieldType.WholeNumber, 32, "", "", "", "InventoryPriority")]
+		[DataLocation("ExtendedResourceServer", "InventoryPriority", "InventoryPriority", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "InventoryPriority")]
 		public int InventoryPriority { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "DiscoveryPriority", "DiscoveryPriority", FieldType.WholeNumber, 32, "", "", "", "DiscoveryPriority")]
+		[DataLocation("ExtendedResourceServer", "DiscoveryPriority", "DiscoveryPriority", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "DiscoveryPriority")]
 		public int DiscoveryPriority { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "PublishPriority", "PublishPriority", FieldType.WholeNumber, 32, "", "", "", "PublishPriority")]
+		[DataLocation("ExtendedResourceServer", "PublishPriority", "PublishPriority", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "PublishPriority")]
 		public int PublishPriority { get; set; }
 
 		/// <summary>
 		/// The MassImagingPriority property is read from the ImagingPriority column.
 		/// </summary>
-		[DataLocation("ExtendedResourceServer", "ImagingPriority", "MassImagingPriority", FieldType.WholeNumber, 32, "", "", "", "MassImagingPriority")]
+		[DataLocation("ExtendedResourceServer", "ImagingPriority", "MassImagingPriority", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "MassImagingPriority")]
 		public int MassImagingPriority { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "ImageOnTheFlyPriority", "ImageOnTheFlyPriority", FieldType.WholeNumber, 32, "", "", "", "ImageOnTheFlyPriority")]
+		[DataLocation("ExtendedResourceServer", "ImageOnTheFlyPriority", "ImageOnTheFlyPriority", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "ImageOnTheFlyPriority")]
 		public int ImageOnTheFlyPriority { get; set; }
 
 		/// <summary>
@@ -59,27 +59,27 @@ namespace Relativity.Services.ResourceServer
 		/// from ExtendedResourceServer. The SingleSaveAsPDFPriority property is read from the
 		/// SaveAsPDFPriority column.
 		/// </summary>
-		[DataLocation("ResourceServer", "SaveAsPDFPriority", "SingleSaveAsPDFPriority", FieldType.WholeNumber, 32, "", "", "", "SingleSaveAsPDFPriority")]
+		[DataLocation("ResourceServer", "SaveAsPDFPriority", "SingleSaveAsPDFPriority", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "SingleSaveAsPDFPriority")]
 		public int SingleSaveAsPDFPriority { get; set; }
 
 		/// <summary>
 		/// This is the mass PDF priority, also read from ResourceServer.
 		/// </summary>
-		[DataLocation("ResourceServer", "MassSaveAsPDFPriority", "MassSaveAsPDFPriority", FieldType.WholeNumber, 32, "", "", "", "MassSaveAsPDFPriority")]
+		[DataLocation("ResourceServer", "MassSaveAsPDFPriority", "MassSaveAsPDFPriority", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "", "", "", "MassSaveAsPDFPriority")]
 		public int MassSaveAsPDFPriority { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, 32, "ArtifactID", "", "", "SystemCreatedBy")]
-		[DataLocation("ExtendedResourceServer", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, 32, "Name", "", "", "SystemCreatedBy")]
+		[DataLocation("ExtendedResourceServer", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "ArtifactID", "", "", "SystemCreatedBy")]
+		[DataLocation("ExtendedResourceServer", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "Name", "", "", "SystemCreatedBy")]
 		public UserRef SystemCreatedBy { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, 32, "ArtifactID", "", "", "SystemLastModifiedBy")]
-		[DataLocation("ExtendedResourceServer", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, 32, "Name", "", "", "SystemLastModifiedBy")]
+		[DataLocation("ExtendedResourceServer", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, (int)ArtifactType.ResourceServer, "ArtifactID", "", "", "SystemLastModifiedBy")]
+		[DataLocation("ExtendedResourceServer", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, (int)ArtifactType.ResourceServer, "Name", "", "", "SystemLastModifiedBy")]
 		public UserRef SystemLastModifiedBy { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "CreatedOn", "SystemCreatedOn", FieldType.Date, 32, "", "", "", "SystemCreatedOn")]
+		[DataLocation("ExtendedResourceServer", "CreatedOn", "SystemCreatedOn", FieldType.Date, (int)ArtifactType.ResourceServer, "", "", "", "SystemCreatedOn")]
 		public DateTime SystemCreatedOn { get; set; }
 
-		[DataLocation("ExtendedResourceServer", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, 32, "", "", "", "SystemLastModifiedOn")]
+		[DataLocation("ExtendedResourceServer", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, (int)ArtifactType.ResourceServer, "", "", "", "SystemLastModifiedOn")]
 		public DateTime SystemLastModifiedOn { get; set; }
 	}
 }

@@ -24,35 +24,35 @@ namespace Relativity.Services.Search
         /// <summary>
         /// The Parent Search Container Object
         /// </summary>
-        [DataLocation("ExtendedSearchContainer", "ParentArtifactID", "ParentSearchContainer", FieldType.WholeNumber, 26, "ArtifactID", "", "", "ParentSearchContainer")]
-        [DataLocation("ExtendedSearchContainer", "ParentName", "ParentSearchContainerName", FieldType.FixedLengthText, 26, "Name", "", "", "ParentSearchContainer")]
+        [DataLocation("ExtendedSearchContainer", "ParentArtifactID", "ParentSearchContainer", FieldType.WholeNumber, (int)ArtifactType.SearchContainer, "ArtifactID", "", "", "ParentSearchContainer")]
+        [DataLocation("ExtendedSearchContainer", "ParentName", "ParentSearchContainerName", FieldType.FixedLengthText, (int)ArtifactType.SearchContainer, "Name", "", "", "ParentSearchContainer")]
         public SearchContainerRef ParentSearchContainer { get; set; }
 
         /// <summary>
         /// Reference to the created by user.
         /// </summary>
-        [DataLocation("ExtendedSearchContainer", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, 26, "ArtifactID", "", "", "SystemCreatedBy")]
-        [DataLocation("ExtendedSearchContainer", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, 26, "Name", "", "", "SystemCreatedBy")]
+        [DataLocation("ExtendedSearchContainer", "CreatedBy", "SystemCreatedBy", FieldType.WholeNumber, (int)ArtifactType.SearchContainer, "ArtifactID", "", "", "SystemCreatedBy")]
+        [DataLocation("ExtendedSearchContainer", "CreatedByName", "SystemCreatedByName", FieldType.FixedLengthText, (int)ArtifactType.SearchContainer, "Name", "", "", "SystemCreatedBy")]
         public UserRef SystemCreatedBy { get; set; }
 
         /// <summary>
         /// Date Search Container was created.
         /// </summary>
-        [DataLocation("ExtendedSearchContainer", "CreatedOn", "SystemCreatedOn", FieldType.Date, 26, "", "", "", "SystemCreatedOn")]
+        [DataLocation("ExtendedSearchContainer", "CreatedOn", "SystemCreatedOn", FieldType.Date, (int)ArtifactType.SearchContainer, "", "", "", "SystemCreatedOn")]
         public DateTime SystemCreatedOn { get; set; }
 
         /// <summary>
         /// Last user that modified the Search Container.
         /// </summary>
-        [DataLocation("ExtendedSearchContainer", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, 26, "ArtifactID", "", "", "SystemLastModifiedBy")]
-        [DataLocation("ExtendedSearchContainer", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, 26, "Name", "", "", "SystemLastModifiedBy")]
+        [DataLocation("ExtendedSearchContainer", "LastModifiedBy", "SystemLastModifiedBy", FieldType.WholeNumber, (int)ArtifactType.SearchContainer, "ArtifactID", "", "", "SystemLastModifiedBy")]
+        [DataLocation("ExtendedSearchContainer", "LastModifiedByName", "SystemLastModifiedByName", FieldType.FixedLengthText, (int)ArtifactType.SearchContainer, "Name", "", "", "SystemLastModifiedBy")]
         public UserRef SystemLastModifiedBy { get; set; }
 
         /// <summary>
         /// Date Search Container was last modified.  
         /// Set whenever UpdateExecuteCriteria is hit or the move methods alter the DTO/View.
         /// </summary>
-        [DataLocation("ExtendedSearchContainer", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, 26, "", "", "", "SystemLastModifiedOn")]
+        [DataLocation("ExtendedSearchContainer", "LastModifiedOn", "SystemLastModifiedOn", FieldType.Date, (int)ArtifactType.SearchContainer, "", "", "", "SystemLastModifiedOn")]
         public DateTime SystemLastModifiedOn { get; set; }
     }
 }

@@ -28,13 +28,13 @@ namespace Relativity.Services.Search
         /// <summary>
         /// The Artifact ID of the Search Container.
         /// </summary>
-        [DataLocation("ExtendedSearchContainer", "ArtifactID", "ArtifactID", FieldType.WholeNumber, 26, "", "", "", "ArtifactID")]
+        [DataLocation("ExtendedSearchContainer", "ArtifactID", "ArtifactID", FieldType.WholeNumber, (int)ArtifactType.SearchContainer, "", "", "", "ArtifactID")]
         public int ArtifactID { get; set; }
 
         /// <summary>
         /// The Name of the Search Container.
         /// </summary>
-        [DataLocation("ExtendedSearchContainer", "Name", "Name", FieldType.FixedLengthText, 26, "", "", "", "Name")]
+        [DataLocation("ExtendedSearchContainer", "Name", "Name", FieldType.FixedLengthText, (int)ArtifactType.SearchContainer, "", "", "", "Name")]
         public string Name { get; set; }
     }
 }

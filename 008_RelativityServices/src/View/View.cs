@@ -21,7 +21,7 @@ namespace Relativity.Services.View
         /// <summary>
         /// Gets or sets the artifact type id, only one can be set
         /// </summary>
-        [DataLocation("ExtendedView", "ArtifactTypeID", "ArtifactTypeID", FieldType.WholeNumber, 4, "", "", "", "ArtifactTypeID")]
+        [DataLocation("ExtendedView", "ArtifactTypeID", "ArtifactTypeID", FieldType.WholeNumber, (int)ArtifactType.View, "", "", "", "ArtifactTypeID")]
         public int ArtifactTypeID { get; set; }
 
         /// <summary>
@@ -32,88 +32,88 @@ namespace Relativity.Services.View
         /// <summary>
         /// Gets or sets the owner.
         /// </summary>
-        [DataLocation("ExtendedView", "ObjectOwner", "ObjectOwner", FieldType.FixedLengthText, 4, "Name", "", "", "Owner")]
-        [DataLocation("ExtendedView", "ObjectOwnerID", "ObjectOwnerID", FieldType.WholeNumber, 4, "ArtifactID", "", "", "Owner")]
+        [DataLocation("ExtendedView", "ObjectOwner", "ObjectOwner", FieldType.FixedLengthText, (int)ArtifactType.View, "Name", "", "", "Owner")]
+        [DataLocation("ExtendedView", "ObjectOwnerID", "ObjectOwnerID", FieldType.WholeNumber, (int)ArtifactType.View, "ArtifactID", "", "", "Owner")]
         public UserRef Owner { get; set; }
 
         /// <summary>
         /// Gets or sets the order.
         /// </summary>
-        [DataLocation("ExtendedView", "Order", "Order", FieldType.WholeNumber, 4, "", "", "", "Order")]
+        [DataLocation("ExtendedView", "Order", "Order", FieldType.WholeNumber, (int)ArtifactType.View, "", "", "", "Order")]
         public int Order { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether [available in dropdown].
         /// </summary>
-        [DataLocation("ExtendedView", "AvailableInObjectTab", "AvailableInObjectTab", FieldType.YesNo, 4, "", "", "", "VisibleInDropdown")]
+        [DataLocation("ExtendedView", "AvailableInObjectTab", "AvailableInObjectTab", FieldType.YesNo, (int)ArtifactType.View, "", "", "", "VisibleInDropdown")]
         public bool VisibleInDropdown { get; set; }
 
         /// <summary>
         /// Gets or sets group identifier
         /// </summary>
-        [DataLocation("ExtendedView", "GroupDefinitionFieldArtifactID", "GroupDefinitionArtifactFriendly", FieldType.WholeNumber, 4, "", "", "", "GroupDefinitionFieldArtifactID")]
+        [DataLocation("ExtendedView", "GroupDefinitionFieldArtifactID", "GroupDefinitionArtifactFriendly", FieldType.WholeNumber, (int)ArtifactType.View, "", "", "", "GroupDefinitionFieldArtifactID")]
         public Nullable<Int32> GroupDefinitionFieldArtifactID { get; set; }
 
         /// <summary>
         /// Gets or sets the query hint(s).
         /// </summary>
-        [DataLocation("ExtendedView", "QueryHint", "QueryHint", FieldType.LongText, 4, "", "", "", "QueryHint")]
+        [DataLocation("ExtendedView", "QueryHint", "QueryHint", FieldType.LongText, (int)ArtifactType.View, "", "", "", "QueryHint")]
         public string QueryHint { get; set; }
 
         /// <summary>
         /// Gets or sets the list of Relativity applications
         /// </summary>
-        [DataLocation("ExtendedView", "RelativityApplications", "RelativityApplications", FieldType.MultipleObject, 4, "ArtifactID", "ViewArtifactID", "ApplicationArtifactID", "RelativityApplications", RelationalTableName = "ApplicationView", CustomSQLIdentifier = "GenerateSQLForRelativityApplicationsField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateRelativityApplicationsField", IsIgnoredForMasterDatabase = true)]
+        [DataLocation("ExtendedView", "RelativityApplications", "RelativityApplications", FieldType.MultipleObject, (int)ArtifactType.View, "ArtifactID", "ViewArtifactID", "ApplicationArtifactID", "RelativityApplications", RelationalTableName = "ApplicationView", CustomSQLIdentifier = "GenerateSQLForRelativityApplicationsField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateRelativityApplicationsField", IsIgnoredForMasterDatabase = true)]
         public List<RelativityApplicationRef> RelativityApplications { get; set; }
 
         /// <summary>
         /// Gets or sets criteria collection
         /// </summary>
-        [DataLocation("ExtendedView", "SearchCriteria", "SearchCriteria", FieldType.MultipleObject, 4, "", "", "", "SearchCriteria", CustomSQLIdentifier = "GenerateSQLForSearchCriteriaField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateSearchCriteriaField", IsContextNeededForCustomTranslatorIdentifier = true)]
+        [DataLocation("ExtendedView", "SearchCriteria", "SearchCriteria", FieldType.MultipleObject, (int)ArtifactType.View, "", "", "", "SearchCriteria", CustomSQLIdentifier = "GenerateSQLForSearchCriteriaField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateSearchCriteriaField", IsContextNeededForCustomTranslatorIdentifier = true)]
         public CriteriaCollection SearchCriteria { get; set; }
 
         /// <summary>
         /// Gets or sets the fields collection
         /// </summary>
-        [DataLocation("ExtendedView", "Fields", "Fields", FieldType.MultipleObject, 4, "", "", "", "Fields", CustomSQLIdentifier = "GenerateSQLForFieldsField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateFieldsField")]
+        [DataLocation("ExtendedView", "Fields", "Fields", FieldType.MultipleObject, (int)ArtifactType.View, "", "", "", "Fields", CustomSQLIdentifier = "GenerateSQLForFieldsField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateFieldsField")]
         public List<FieldRef> Fields { get; set; }
 
         /// <summary>
         /// Gets or sets the sorts collection
         /// </summary>
-        [DataLocation("ExtendedView", "Sorts", "Sorts", FieldType.MultipleObject, 4, "", "", "", "Sorts", CustomSQLIdentifier = "GenerateSQLForSortsField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateSortsField")]
+        [DataLocation("ExtendedView", "Sorts", "Sorts", FieldType.MultipleObject, (int)ArtifactType.View, "", "", "", "Sorts", CustomSQLIdentifier = "GenerateSQLForSortsField", IsContextNeededForCustomSQLIdentifier = true, CustomSQLTranslatorIdentifier = "TranslateSortsField")]
         public List<Sort> Sorts { get; set; }
 
         /// <summary>
         /// Gets or sets the name of the entity that created the item.
         /// </summary>
-        [DataLocation("ExtendedView", "CreatedBy", "CreatedBy", FieldType.WholeNumber, 4, "ArtifactID", "", "", "SystemCreatedBy")]
-        [DataLocation("ExtendedView", "CreatedByFullName", "CreatedByFullName", FieldType.FixedLengthText, 4, "Name", "", "", "SystemCreatedBy")]
+        [DataLocation("ExtendedView", "CreatedBy", "CreatedBy", FieldType.WholeNumber, (int)ArtifactType.View, "ArtifactID", "", "", "SystemCreatedBy")]
+        [DataLocation("ExtendedView", "CreatedByFullName", "CreatedByFullName", FieldType.FixedLengthText, (int)ArtifactType.View, "Name", "", "", "SystemCreatedBy")]
         public UserRef SystemCreatedBy { get; set; }
 
         /// <summary>
         /// Gets or sets the date of entry on which created.
         /// </summary>
-        [DataLocation("ExtendedView", "CreatedOn", "CreatedOn", FieldType.Date, 4, "", "", "", "SystemCreatedOn")]
+        [DataLocation("ExtendedView", "CreatedOn", "CreatedOn", FieldType.Date, (int)ArtifactType.View, "", "", "", "SystemCreatedOn")]
         public Nullable<DateTime> SystemCreatedOn { get; set; }
 
         /// <summary>
         /// Gets or sets the name of the entity that last modified the item.
         /// </summary>
-        [DataLocation("ExtendedView", "LastModifiedBy", "LastModifiedBy", FieldType.WholeNumber, 4, "ArtifactID", "", "", "SystemLastModifiedBy")]
-        [DataLocation("ExtendedView", "ModifiedByFullName", "ModifiedByFullName", FieldType.FixedLengthText, 4, "Name", "", "", "SystemLastModifiedBy")]
+        [DataLocation("ExtendedView", "LastModifiedBy", "LastModifiedBy", FieldType.WholeNumber, (int)ArtifactType.View, "ArtifactID", "", "", "SystemLastModifiedBy")]
+        [DataLocation("ExtendedView", "ModifiedByFullName", "ModifiedByFullName", FieldType.FixedLengthText, (int)ArtifactType.View, "Name", "", "", "SystemLastModifiedBy")]
         public UserRef SystemLastModifiedBy { get; set; }
 
         /// <summary>
         /// Gets or sets the date of entry on which last modified.
         /// </summary>
-        [DataLocation("ExtendedView", "LastModifiedOn", "LastModifiedOn", FieldType.Date, 4, "", "", "", "SystemLastModifiedOn")]
+        [DataLocation("ExtendedView", "LastModifiedOn", "LastModifiedOn", FieldType.Date, (int)ArtifactType.View, "", "", "", "SystemLastModifiedOn")]
         public Nullable<DateTime> SystemLastModifiedOn { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether this view is visible
         /// </summary>
-        [DataLocation("ExtendedView", "IsVisible", "IsVisible", FieldType.YesNo, 4, "", "", "", "IsVisible")]
+        [DataLocation("ExtendedView", "IsVisible", "IsVisible", FieldType.YesNo, (int)ArtifactType.View, "", "", "", "IsVisible")]
         public bool IsVisible { get; set; }
 
         /// <summary>
@@ -129,9 +129,9 @@ namespace Relativity.Services.View
         /// <summary>
         /// Gets or sets the dashboard
         /// </summary>
-        [DataLocation("ExtendedView", "DashboardArtifactID", "DashboardArtifactID", FieldType.WholeNumber, 4, "ArtifactID", "", "", "Dashboard")]
-        [DataLocation("ExtendedView", "DashboardName", "DashboardName", FieldType.FixedLengthText, 4, "Name", "", "", "Dashboard")]
-        [DataLocation("ArtifactGuid", "ArtifactGuid", "DashboardGuids", 4, "Guids", "ArtifactID", "ExtendedView", "DashboardArtifactID", "", "", "Dashboard")]
+        [DataLocation("ExtendedView", "DashboardArtifactID", "DashboardArtifactID", FieldType.WholeNumber, (int)ArtifactType.View, "ArtifactID", "", "", "Dashboard")]
+        [DataLocation("ExtendedView", "DashboardName", "DashboardName", FieldType.FixedLengthText, (int)ArtifactType.View, "Name", "", "", "Dashboard")]
+        [DataLocation("ArtifactGuid", "ArtifactGuid", "DashboardGuids", (int)ArtifactType.View, "Guids", "ArtifactID", "ExtendedView", "DashboardArtifactID", "", "", "Dashboard")]
         public DashboardRef Dashboard { get; set; }
 
         /// <summary>

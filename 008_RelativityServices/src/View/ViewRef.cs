@@ -31,19 +31,19 @@ namespace Relativity.Services.View
         /// <summary>
         /// Gets or sets  the artifact identifier of the view.
         /// </summary>
-        [DataLocation("ExtendedView", "ArtifactID", "ArtifactID", FieldType.WholeNumber, 4, "", "", "", "ArtifactID")]
+        [DataLocation("ExtendedView", "ArtifactID", "ArtifactID", FieldType.WholeNumber, (int)ArtifactType.View, "", "", "", "ArtifactID")]
         public int ArtifactID { get; set; }
 
         /// <summary>
         /// Gets or sets the name of the view
         /// </summary>
-        [DataLocation("ExtendedView", "Name", "Name", FieldType.FixedLengthText, 4, "", "", "", "Name")]
+        [DataLocation("ExtendedView", "Name", "Name", FieldType.FixedLengthText, (int)ArtifactType.View, "", "", "", "Name")]
         public string Name { get; set; }
 
         /// <summary>
         /// Gets or sets the guid of the view
         /// </summary>
-        [DataLocation("ArtifactGuid", "ArtifactGuid", "ArtifactGuid", FieldType.MultipleObject, 4, "", "", "", "Guids", MultipleObjectDataSourceJoinOn = "ArtifactID", MultipleObjectParentDataSource = "ExtendedView", MultipleObjectParentDataSourceJoinTo = "ArtifactID")]
+        [DataLocation("ArtifactGuid", "ArtifactGuid", "ArtifactGuid", FieldType.MultipleObject, (int)ArtifactType.View, "", "", "", "Guids", MultipleObjectDataSourceJoinOn = "ArtifactID", MultipleObjectParentDataSource = "ExtendedView", MultipleObjectParentDataSourceJoinTo = "ArtifactID")]
         public List<Guid> Guids { get; set; }
     }
 }
