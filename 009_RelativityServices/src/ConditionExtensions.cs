@@ -84,7 +84,7 @@ namespace Relativity.Services
             }
             else if (fc is MonthOfCondition)
             {
-                s = BuildMonthOfConditionEnum((MonthOfCondition)fc);
+                s = BuildMonthOfCondition((MonthOfCondition)fc);
             }
             else if (fc is BooleanCondition)
             {
@@ -205,7 +205,7 @@ namespace Relativity.Services
             return s;
         }
 
-        private static string BuildMonthOfConditionEnum(MonthOfCondition fc)
+        private static string BuildMonthOfCondition(MonthOfCondition fc)
         {
             string s = string.Empty;
 
@@ -243,8 +243,8 @@ namespace Relativity.Services
 
                 if (fc.Operator == TextConditionEnum.AnyOfThese)
                 {
-                    var tempList = fc.Value.Split(',');
-                    values = $"['{string.Join("','", tempList.Select(v => EscapeQueryValue(v)))}']";
+                    var listValues = fc.Value.Split(',');
+                    values = $"['{string.Join("','", listValues.Select(v => EscapeQueryValue(v)))}']";
                 }
                 else
                 {
@@ -292,9 +292,7 @@ namespace Relativity.Services
                     throw new ValidationException(string.Format("For Field '{0}' the Value must be a single DateTime object to use '{1}'.", fieldIdentifier, fc.Operator.ToString()));
                 }
 
-                string val = string.Empty;
-
-                val = fc.Value[0].ToString("yyyy-MM-ddTHH:mm:ss.ffZ");
+                string val = fc.Value[0].ToString("yyyy-MM-ddTHH:mm:ss.ffZ");
 
                 s = $"'{fieldIdentifier}' {op} {val}";
             }
@@ -317,7 +315,7 @@ namespace Relativity.Services
             {
                 if (fc.Value == null)
                 {
-                    throw new ValidationException(string.Format("A Value must be set for the Condition for Field '{0}'", ((FieldCondition)fc).Identifier));
+                    throw new ValidationException(string.Format("A Value must be set for the Condition for Field '{0}'", fc.Identifier));
                 }
 
                 if (fc.Operator == ObjectConditionEnum.AnyOfThese)
@@ -345,7 +343,7 @@ namespace Relativity.Services
 
             if (fc.Operator != ObjectsConditionEnum.IsSet && fc.Value == null)
             {
-                throw new Services.Exceptions.ValidationException(string.Format("A Value must be set for the Condition for Field '{0}'", ((FieldCondition)fc).Identifier));
+                throw new Services.Exceptions.ValidationException(string.Format("A Value must be set for the Condition for Field '{0}'", fc.Identifier));
             }
 
             switch (fc.Operator)
@@ -565,9 +563,9 @@ namespace Relativity.Services
                 string arrayPlaceholder = "['{0}']";
                 string arrayDelimiter = "','";
 
-                var tempList = value != null ? ((IList<string>)value).ToList() : new List<string>() { "" };
+                var choiceNames = value != null ? ((IList<string>)value).ToList() : new List<string>() { "" };
 
-                s = $"{string.Format(arrayPlaceholder, string.Join(arrayDelimiter, tempList))}";
+                s = $"{string.Format(arrayPlaceholder, string.Join(arrayDelimiter, choiceNames))}";
             }
 
             return s;

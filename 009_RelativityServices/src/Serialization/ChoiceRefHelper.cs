@@ -90,7 +90,7 @@ namespace Relativity.Services.Serialization
         /// </summary>
         /// <param name="value">The object or objects to deserialize.</param>
         /// <returns>The deserialized object.</returns>
-        public MultipleChoiceFieldUpdateValue DeserializeMulitChoiceFieldUpdateValue(object value)
+        public MultipleChoiceFieldUpdateValue DeserializeMultiChoiceFieldUpdateValue(object value)
         {
             // An already typed update value is returned unchanged.
             if (value is not MultipleChoiceFieldUpdateValue validValue)

@@ -29,6 +29,6 @@ namespace Relativity.Services.Serialization
 		/// </summary>
 		/// <param name="value">The object to be deserialized.</param>
 		/// <returns>A deserialized <see cref="MultipleChoiceFieldUpdateValue"/>.</returns>
-		MultipleChoiceFieldUpdateValue DeserializeMulitChoiceFieldUpdateValue(object value);
+		MultipleChoiceFieldUpdateValue DeserializeMultiChoiceFieldUpdateValue(object value);
 	}
 }

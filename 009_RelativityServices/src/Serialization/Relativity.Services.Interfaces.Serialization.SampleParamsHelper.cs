@@ -84,20 +84,20 @@ namespace Relativity.Services.Serialization {
 			}
 			// Stays Guid.Empty when neither token key is present or the value does not parse, so
 			// ExistingToken is overwritten on every call, unlike the other properties.
-			Guid g = Guid.Empty;
+			Guid existingToken = Guid.Empty;
 			if (TransformHelpers.ExpandoContainsKey(expando, "existingToken"))
 			{
-				// TryParse sets g to Guid.Empty on failure, so a malformed token gives no error.
-				Guid.TryParse(o.existingToken, out g);
+				// TryParse sets existingToken to Guid.Empty on failure, so a malformed token gives no error.
+				Guid.TryParse(o.existingToken, out existingToken);
 			}
 			else
 			{
 				if (TransformHelpers.ExpandoContainsKey(expando, "ExistingToken"))
 				{
-					Guid.TryParse(o.ExistingToken, out g);
+					Guid.TryParse(o.ExistingToken, out existingToken);
 				}
 			}
-			sample.ExistingToken = g;
+			sample.ExistingToken = existingToken;
 		}
 	}
 }

@@ -25,9 +25,7 @@ namespace Relativity.Services.Serialization
 		public RelativityObjectRef TransformForDeserialize(object data)
 		{
 			// Member access on data is bound at run time through Microsoft.CSharp.
-			dynamic relativityObjectRef = data;
-			RelativityObjectRef relativityObjectRefToPopulate = new RelativityObjectRef();
-			return PopulateRelativityObjectRef(relativityObjectRef, relativityObjectRefToPopulate);
+			return PopulateRelativityObjectRef(data, new RelativityObjectRef());
 		}
 
 		/// <inheritdoc />

@@ -18,7 +18,7 @@ namespace Relativity.Services.Serialization
 				System.String name = string.Empty;
 				if (value is ExpandoObject)
 				{
-					dynamic model = (dynamic)value;
+					dynamic model = value;
 					if (TransformHelpers.ExpandoContainsKey(model, "ArtifactID"))
 					{
 						artifactId = TransformHelpers.ObjectAsLongToInt(model.ArtifactID, "ArtifactID");

@@ -19,21 +19,20 @@ namespace Relativity.Services.Objects.Serialization
 
         public FieldRef TransformForDeserialize(dynamic data)
         {
-            dynamic expandoData = data;
             // The Security name check runs before the FieldType check, so a Security field comes
             // back as SecurityFieldRef even when FieldType is present.
-            if (TransformHelpers.ExpandoContainsKey(expandoData, "Name") && expandoData.Name.Equals("Security"))
+            if (TransformHelpers.ExpandoContainsKey(data, "Name") && data.Name.Equals("Security"))
             {
-                return PopulateFieldRef(expandoData, new SecurityFieldRef());
+                return PopulateFieldRef(data, new SecurityFieldRef());
             }
-            if (TransformHelpers.ExpandoContainsKey(expandoData, "FieldType"))
+            if (TransformHelpers.ExpandoContainsKey(data, "FieldType"))
             {
-                dynamic fieldMetadata = PopulateFieldRef(expandoData, new FieldMetadata());
+                dynamic fieldMetadata = PopulateFieldRef(data, new FieldMetadata());
                 // Matching ignores case; an unknown or missing name makes Enum.Parse throw.
-                fieldMetadata.FieldType = parseEnum<FieldType>(expandoData.FieldType);
+                fieldMetadata.FieldType = parseEnum<FieldType>(data.FieldType);
                 return fieldMetadata;
             }
-            return PopulateFieldRef(expandoData, new FieldRef());
+            return PopulateFieldRef(data, new FieldRef());
         }
 
         private T parseEnum<T>(string value)

@@ -63,13 +63,11 @@ namespace Relativity.Services.Objects.Serialization
 				value = this.TransformValue(field, obj.Value);
 			}
 
-			var deserializedValuePair = new FieldValuePair
+			return new FieldValuePair
 			{
 				Field = field,
 				Value = value
 			};
-
-			return deserializedValuePair;
 		}
 
 		private object TransformValue(FieldRef field, object value)
@@ -113,7 +111,7 @@ namespace Relativity.Services.Objects.Serialization
 						// as a plain list of choices.
 						if (dynamicValue is ExpandoObject && TransformHelpers.ExpandoContainsKey(dynamicValue, "Behavior"))
 						{
-							value = this._choiceRefHelper.DeserializeMulitChoiceFieldUpdateValue(value);
+							value = this._choiceRefHelper.DeserializeMultiChoiceFieldUpdateValue(value);
 						}
 						else
 						{

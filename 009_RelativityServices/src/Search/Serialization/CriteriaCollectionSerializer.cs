@@ -68,8 +68,7 @@ namespace Relativity.Services.Search.Serialization
 						{
 							// A nested group recurses into this method, so groups can nest to any
 							// depth.
-							var condition = TransformForDeserialize(conditionData);
-							model.Conditions.Add(condition);
+							model.Conditions.Add(TransformForDeserialize(conditionData));
 						}
 					}
 				}
@@ -245,10 +244,10 @@ namespace Relativity.Services.Search.Serialization
 			dynamic fieldData = expando;
 			// Numbers arrive as long from the loose data and are narrowed to int, with the field
 			// path used in error messages.
-			if ((bool)TransformHelpers.ExpandoContainsKey(expando, "ArtifactID")) condition.FieldIdentifier.ArtifactID = TransformHelpers.ObjectAsLongToInt(fieldData.ArtifactID, "FieldIdentifier.ArtifactID");
-			if ((bool)TransformHelpers.ExpandoContainsKey(expando, "ViewFieldID")) condition.FieldIdentifier.ViewFieldID = TransformHelpers.ObjectAsLongToInt(fieldData.ViewFieldID, "FieldIdentifier.ViewFieldID");
-			if ((bool)TransformHelpers.ExpandoContainsKey(expando, "Guids")) condition.FieldIdentifier.Guids = TransformHelpers.ObjectAsListObjectToListGuid(fieldData.Guids, "FieldIdentifier.Guids");
-			if ((bool)TransformHelpers.ExpandoContainsKey(expando, "Name")) condition.FieldIdentifier.Name = (string)fieldData.Name;
+			if (TransformHelpers.ExpandoContainsKey(expando, "ArtifactID")) condition.FieldIdentifier.ArtifactID = TransformHelpers.ObjectAsLongToInt(fieldData.ArtifactID, "FieldIdentifier.ArtifactID");
+			if (TransformHelpers.ExpandoContainsKey(expando, "ViewFieldID")) condition.FieldIdentifier.ViewFieldID = TransformHelpers.ObjectAsLongToInt(fieldData.ViewFieldID, "FieldIdentifier.ViewFieldID");
+			if (TransformHelpers.ExpandoContainsKey(expando, "Guids")) condition.FieldIdentifier.Guids = TransformHelpers.ObjectAsListObjectToListGuid(fieldData.Guids, "FieldIdentifier.Guids");
+			if (TransformHelpers.ExpandoContainsKey(expando, "Name")) condition.FieldIdentifier.Name = (string)fieldData.Name;
 		}
 
 		private object SerializeDateTimeRangeOrValue(object value)
