@@ -84,13 +84,13 @@ namespace Relativity.Transfer
 		/// </summary>
 		private static AsperaCredential CreateAsperaCredential(ITransferResult result)
 		{
-			AsperaCredential result2 = null;
+			AsperaCredential credential = null;
 			if (result.Configuration.Credential != null)
 			{
-				result2 = new AsperaCredential(result.Configuration.Credential);
+				credential = new AsperaCredential(result.Configuration.Credential);
 			}
 
-			return result2;
+			return credential;
 		}
 
 		/// <summary>
@@ -124,10 +124,10 @@ namespace Relativity.Transfer
 		/// </summary>
 		private static ITransferStatistics CreateTransferStatistics(ITransferResult result)
 		{
-			ITransferStatistics result2;
+			ITransferStatistics statistics;
 			if (result.Statistics.Count == 0)
 			{
-				result2 = new TransferStatistics(result.Request)
+				statistics = new TransferStatistics(result.Request)
 				{
 					JobErrorMessage = string.Empty,
 					JobErrorCode = 0,
@@ -138,10 +138,10 @@ namespace Relativity.Transfer
 			}
 			else
 			{
-				result2 = result.Statistics.Last();
+				statistics = result.Statistics.Last();
 			}
 
-			return result2;
+			return statistics;
 		}
 
 		/// <summary>
@@ -430,7 +430,7 @@ namespace Relativity.Transfer
 		{
 			// A workspace id of -1 has no workspace to look up, so the empty GUID is returned
 			// without a service call.
-			if (this.ServiceFactory.ConnectionInfo.WorkspaceId == -1)
+			if (this.ServiceFactory.ConnectionInfo.WorkspaceId == Workspace.AdminWorkspaceId)
 			{
 				return Guid.Empty;
 			}

@@ -540,11 +540,11 @@ namespace Relativity.Transfer
 		{
 			// Integer division: 8000 divided by the sample length gives the number of copies, so
 			// the file holds about 8000 characters plus line breaks, rounded down to whole copies.
-			var sampleTextLength = 8000 /
+			var sampleTextCopies = 8000 /
 #pragma warning disable SA1118 // Parameter must not span multiple lines
 				("Lorem ipsum dolor sit amet, consectetur adipisicing elit, sed do eiusmod tempor incididunt ut labore et dolore magna aliqua. Ut enim ad minim veniam, quis nostrud exercitation ullamco laboris nisi ut aliquip ex ea commodo consequat. Duis aute irure dolor in reprehenderit in voluptate velit esse cillum dolore eu fugiat nulla pariatur. Excepteur sint occaecat cupidatat non proident, sunt in culpa qui officia deserunt mollit anim id est laborum.").Length;
 #pragma warning restore SA1118 // Parameter must not span multiple lines
-			var text = string.Join(Environment.NewLine, Array.ConvertAll<int, string>(new int[sampleTextLength], delegate (int i)
+			var text = string.Join(Environment.NewLine, Array.ConvertAll<int, string>(new int[sampleTextCopies], delegate (int i)
 				{
 					return "Lorem ipsum dolor sit amet, consectetur adipisicing elit, sed do eiusmod tempor incididunt ut labore et dolore magna aliqua. Ut enim ad minim veniam, quis nostrud exercitation ullamco laboris nisi ut aliquip ex ea commodo consequat. Duis aute irure dolor in reprehenderit in voluptate velit esse cillum dolore eu fugiat nulla pariatur. Excepteur sint occaecat cupidatat non proident, sunt in culpa qui officia deserunt mollit anim id est laborum.";
 				}));

@@ -162,9 +162,9 @@ namespace Relativity.Transfer
 			using (MemoryCacheRepository cacheRepository = new MemoryCacheRepository(TransferCache.Default))
 			{
 				string cacheKey = CoreMemoryCacheKeys.CreateResourceServerAsperaCredentialsKey(ConnectionInfo.Host, resourceServerArtifactId);
-				AsperaCredentials credenials = cacheRepository.SelectByKey<AsperaCredentials>(cacheKey);
+				AsperaCredentials credentials = cacheRepository.SelectByKey<AsperaCredentials>(cacheKey);
 
-				if (credenials == null)
+				if (credentials == null)
 				{
 					try
 					{
@@ -195,7 +195,7 @@ namespace Relativity.Transfer
 
 						// A null response body yields null credentials, which are then neither
 						// cached nor distinguished from a failed request.
-						credenials = result == null ? null : CreateAsperaCredentials(result);
+						credentials = result == null ? null : CreateAsperaCredentials(result);
 
 						Log.LogDebug("Successfully retrieved the '{ArtifactId}' resource server Aspera credentials from the '{Host}' Relativity server",
 							resourceServerArtifactId, ConnectionInfo.Host);
@@ -214,18 +214,18 @@ namespace Relativity.Transfer
 						// and return null (typically occurs when not RelativityOne).
 						Log.LogWarning(ex,
 							"Failed to retrieve the Aspera transfer and node credentials from the resource server and suggests an unsupported version of Relativity.");
-						credenials = null;
+						credentials = null;
 					}
 				}
 
 				// A null result is never cached, so a failed or empty lookup is attempted again on
 				// the next call instead of being remembered.
-				if (credenials != null)
+				if (credentials != null)
 				{
-					cacheRepository.Upsert(cacheKey, credenials);
+					cacheRepository.Upsert(cacheKey, credentials);
 				}
 
-				return credenials;
+				return credentials;
 			}
 		}
 

@@ -36,11 +36,11 @@ namespace Relativity.Transfer
 
 			// Defaults applied on every construction path, since both shorter constructors chain
 			// here; callers override them through the setters.
-			HttpTimeoutSeconds = 300;
-			MaxHttpRetryAttempts = 5;
+			HttpTimeoutSeconds = ClientConfiguration.DefaultHttpTimeoutSeconds;
+			MaxHttpRetryAttempts = ClientConfiguration.DefaultMaxHttpRetryAttempts;
 			// Job retries are counted separately from HTTP retries, so raising one does not change
 			// the other.
-			MaxJobRetryAttempts = 3;
+			MaxJobRetryAttempts = ClientConfiguration.DefaultMaxJobRetryAttempts;
 		}
 
 		/// <summary>

@@ -45,7 +45,7 @@ namespace Relativity.Transfer
         /// <param name="connectionInfo">The connection information.</param>
         /// <param name="log">The log to pipe the events to.</param>
         public FileStorageSearch(RelativityConnectionInfo connectionInfo, ITransferLog log)
-            : this(connectionInfo, new ServiceFactory(connectionInfo, log), log, 5, DefaultCacheExpirationInSeconds)
+            : this(connectionInfo, new ServiceFactory(connectionInfo, log), log, ClientConfiguration.DefaultMaxHttpRetryAttempts, ClientConfiguration.DefaultHttpTimeoutSeconds)
         {
         }
 
@@ -72,7 +72,7 @@ namespace Relativity.Transfer
         /// <param name="serviceFactory">The service factory.</param>
         /// <param name="log">The log to pipe the events to.</param>
         internal FileStorageSearch(RelativityConnectionInfo connectionInfo, IServiceFactory serviceFactory, ITransferLog log)
-            : this(connectionInfo, serviceFactory, log, 5, DefaultCacheExpirationInSeconds)
+            : this(connectionInfo, serviceFactory, log, ClientConfiguration.DefaultMaxHttpRetryAttempts, ClientConfiguration.DefaultHttpTimeoutSeconds)
         {
         }
 
@@ -416,8 +416,7 @@ namespace Relativity.Transfer
                 .GetFileShareResourceServersAsync(resourceServers.Where(x => ResourceServerType.IsFileShareMatch(x.ResourceServerType)), token)
                 .ConfigureAwait(false);
 
-            IEnumerable<RelativityFileShare> relativityFileShares = await this.GetRelativityFileSharesAsync(fileShareResourceServers, cloudInstance, token).ConfigureAwait(false);
-            return relativityFileShares;
+            return await this.GetRelativityFileSharesAsync(fileShareResourceServers, cloudInstance, token).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -519,8 +518,7 @@ namespace Relativity.Transfer
                 .GetSqlResourceServersAsync(condition, token)
                 .ConfigureAwait(false);
 
-            IEnumerable<RelativityBulkLoadFileShare> relativityBulkLoadFileShares = await this.GetRelativityBulkLoadFileSharesAsync(sqlResourceServers, cloudInstance, token).ConfigureAwait(false);
-            return relativityBulkLoadFileShares;
+            return await this.GetRelativityBulkLoadFileSharesAsync(sqlResourceServers, cloudInstance, token).ConfigureAwait(false);
         }
 
         private async Task<IEnumerable<RelativityBulkLoadFileShare>> GetRelativityBulkLoadFileSharesAsync(

@@ -192,8 +192,7 @@ namespace Relativity.Transfer
 
 			// The lowest Number wins. A share matches if the value is a path under its base, or if
 			// its name is equal ignoring case.
-			var fileShare = BulkLoadFileShares.OrderBy(x => x.Number).ToList().FirstOrDefault(item => item.IsBaseOf(value) || string.Compare(item.Name, value, StringComparison.OrdinalIgnoreCase) == 0);
-			return fileShare;
+			return BulkLoadFileShares.OrderBy(x => x.Number).ToList().FirstOrDefault(item => item.IsBaseOf(value) || string.Compare(item.Name, value, StringComparison.OrdinalIgnoreCase) == 0);
 		}
 
 		/// <summary>

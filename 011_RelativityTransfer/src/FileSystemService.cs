@@ -18,13 +18,13 @@ namespace Relativity.Transfer
 		/// Holds Path.DirectorySeparatorChar as a string; it is set in the static constructor so
 		/// the type can use it before any instance exists.
 		/// </summary>
-		private static readonly string BackslashString;
+		private static readonly string DirectorySeparatorString;
 
 		/// <summary>
 		/// Holds Path.AltDirectorySeparatorChar, so a path that ends in a forward slash also counts
 		/// as having a trailing separator.
 		/// </summary>
-		private static readonly string BackslashAltString;
+		private static readonly string AltDirectorySeparatorString;
 		#endregion Fields
 
 		#region Methods
@@ -36,7 +36,7 @@ namespace Relativity.Transfer
 			// never becomes "C:\data\\". A null or empty path gets a single separator appended.
 			if (!PathEndsWithTrailingBackSlash(path))
 			{
-				path += FileSystemService.BackslashString;
+				path += FileSystemService.DirectorySeparatorString;
 			}
 
 			return path;
@@ -719,9 +719,9 @@ namespace Relativity.Transfer
 			// The check uses an ordinal comparison, so culture plays no part in it. The
 			// case-insensitive flag has no effect on separator characters.
 			return !string.IsNullOrEmpty(path)
-			       && (path.EndsWith(FileSystemService.BackslashString, StringComparison.OrdinalIgnoreCase)
+			       && (path.EndsWith(FileSystemService.DirectorySeparatorString, StringComparison.OrdinalIgnoreCase)
 			           || path.EndsWith(
-				           FileSystemService.BackslashAltString,
+				           FileSystemService.AltDirectorySeparatorString,
 				           StringComparison.OrdinalIgnoreCase));
 		}
 
@@ -887,8 +887,8 @@ namespace Relativity.Transfer
 		static FileSystemService()
 		{
 			// On Windows this is "\" and the alternate separator is "/".
-			FileSystemService.BackslashString = Path.DirectorySeparatorChar.ToString(CultureInfo.InvariantCulture);
-			FileSystemService.BackslashAltString = Path.AltDirectorySeparatorChar.ToString();
+			FileSystemService.DirectorySeparatorString = Path.DirectorySeparatorChar.ToString(CultureInfo.InvariantCulture);
+			FileSystemService.AltDirectorySeparatorString = Path.AltDirectorySeparatorChar.ToString();
 		}
 	}
 }

@@ -37,15 +37,15 @@ namespace Relativity.Transfer
 
 		public IEnumerator<FolderItem> GetEnumerator()
 		{
-			foreach (var folderItem in this.folderItemsToEnumerate)
+			foreach (var directoryInfo in this.folderItemsToEnumerate)
 			{
 				// Long path prefixes are stripped so reported paths keep their plain form; a root
 				// directory has no parent and gets an empty parent string.
 				yield return new FolderItem
 				{
-					FullName = folderItem.FullName.ForceRemoveLongPathPrefix(),
-					Name = folderItem.Name,
-					Parent = (folderItem.Parent?.FullName).ForceRemoveLongPathPrefix() ?? string.Empty
+					FullName = directoryInfo.FullName.ForceRemoveLongPathPrefix(),
+					Name = directoryInfo.Name,
+					Parent = (directoryInfo.Parent?.FullName).ForceRemoveLongPathPrefix() ?? string.Empty
 				};
 			}
 		}

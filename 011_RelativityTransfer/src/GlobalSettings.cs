@@ -110,7 +110,7 @@ namespace Relativity.Transfer
         public const bool DefaultValidateResolvedPaths = true;
 
         /// <summary>
-        /// Defines the memory data scope protection for the DataProtective class.
+        /// Defines the memory data scope protection for the ProtectedMemory class.
         /// <code>MemoryProtectionScope.SameProcess</code> by default.
         /// </summary>
         private const MemoryProtectionScope DefaultMemoryProtectionScope = MemoryProtectionScope.SameProcess;
@@ -348,7 +348,7 @@ namespace Relativity.Transfer
         public long MaxFilesPerBatch { get; set; }
 
         /// <summary>
-        /// Gets or sets the required memory data scope protection for the DataProtective class.
+        /// Gets or sets the required memory data scope protection for the ProtectedMemory class.
         /// The default value is <see cref="MemoryProtectionScope.SameProcess"/>.
         /// </summary>
         public MemoryProtectionScope MemoryProtectionScope { get; set; }

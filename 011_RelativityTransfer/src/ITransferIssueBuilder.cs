@@ -13,7 +13,7 @@ namespace Relativity.Transfer
 
 		ITransferIssueBuilder FromJobPath(JobTransferPath jobPath);
 
-		ITransferIssueBuilder FromPath(TransferPath jobPath);
+		ITransferIssueBuilder FromPath(TransferPath path);
 
 		ITransferIssueBuilder WithIndex(int index);
 

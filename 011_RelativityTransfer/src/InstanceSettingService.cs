@@ -27,7 +27,7 @@ namespace Relativity.Transfer
         /// Creates a new instance of <see cref="InstanceSettingService" />.
         /// </summary>
         public InstanceSettingService(RelativityConnectionInfo connectionInfo, ITransferLog transferLog)
-            : this(connectionInfo, transferLog, 5, 300.0)
+            : this(connectionInfo, transferLog, ClientConfiguration.DefaultMaxHttpRetryAttempts, ClientConfiguration.DefaultHttpTimeoutSeconds)
         {
         }
 
@@ -95,8 +95,7 @@ namespace Relativity.Transfer
         {
             // Await continuations do not resume on the caller's synchronization context, which
             // keeps blocking callers from deadlocking on a UI or ASP.NET context.
-            System.Collections.Generic.IEnumerable<InstanceSetting> i = await instanceSettingRetriever.GetAllAsync(token).ConfigureAwait(false);
-            return i;
+            return await instanceSettingRetriever.GetAllAsync(token).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -138,8 +137,7 @@ namespace Relativity.Transfer
         {
             // Section and name are passed through unchecked, so the retriever decides what happens
             // with null or empty values.
-            InstanceSetting i = await instanceSettingRetriever.GetSingleAsync(section, name, token).ConfigureAwait(false);
-            return i;
+            return await instanceSettingRetriever.GetSingleAsync(section, name, token).ConfigureAwait(false);
         }
     }
 }

@@ -39,11 +39,11 @@ namespace Relativity.Transfer
         {
             // Returns the first non-null result. A failing retriever is logged and the next one is
             // tried.
-            foreach (IInstanceSettingRetriever retriver in this.retrievers)
+            foreach (IInstanceSettingRetriever retriever in this.retrievers)
             {
                 try
                 {
-                    IEnumerable<InstanceSetting> result = await retriver.GetAllAsync(token).ConfigureAwait(false);
+                    IEnumerable<InstanceSetting> result = await retriever.GetAllAsync(token).ConfigureAwait(false);
                     if (result != null)
                     {
                         return result;
@@ -63,12 +63,12 @@ namespace Relativity.Transfer
         /// <inheritdoc />
         public async Task<InstanceSetting> GetSingleAsync(string section, string name, CancellationToken token)
         {
-            foreach (IInstanceSettingRetriever retriver in this.retrievers)
+            foreach (IInstanceSettingRetriever retriever in this.retrievers)
             {
                 try
                 {
                     // An empty result is returned as is, but null moves on to the next retriever.
-                    InstanceSetting result = await retriver.GetSingleAsync(section, name, token).ConfigureAwait(false);
+                    InstanceSetting result = await retriever.GetSingleAsync(section, name, token).ConfigureAwait(false);
                     if (result != null)
                     {
                         return result;

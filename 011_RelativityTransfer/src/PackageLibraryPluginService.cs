@@ -79,8 +79,8 @@ namespace Relativity.Transfer
 			{
 				// Only the assembly that called Search is scanned. The catalog is kept, so later
 				// calls reuse it even when they come from another assembly.
-				Assembly a = Assembly.GetCallingAssembly();
-				this.ComposablePartCatalog = new AssemblyCatalog(a);
+				Assembly callingAssembly = Assembly.GetCallingAssembly();
+				this.ComposablePartCatalog = new AssemblyCatalog(callingAssembly);
 			}
 
 			this.CompositionContainer = new CompositionContainer(this.ComposablePartCatalog);

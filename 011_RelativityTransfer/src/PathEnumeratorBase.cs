@@ -608,7 +608,7 @@ namespace Relativity.Transfer
 							files,
 							new ParallelOptions { CancellationToken = token, MaxDegreeOfParallelism = maxDegreeOfFileParallelism },
 							() => 0,
-							(fileInfo, innerLoopState, innerLocalCount) =>
+							(fileItem, innerLoopState, innerLocalCount) =>
 							{
 								if (token.IsCancellationRequested)
 								{
@@ -618,9 +618,9 @@ namespace Relativity.Transfer
 								// The original searchPath, not the current folder, is passed so
 								// the subfolder segment is computed relative to the top of the
 								// search.
-								TransferPath transferPath = CreateTransferPath(searchPath, context, searchPathFolder, fileInfo, isParentedDirectorySearch);
-								PathValidationResult validateTransferPath = this.pathValidationProvider.Validate(transferPath);
-								storage.Add(transferPath, validateTransferPath);
+								TransferPath transferPath = CreateTransferPath(searchPath, context, searchPathFolder, fileItem, isParentedDirectorySearch);
+								PathValidationResult validationResult = this.pathValidationProvider.Validate(transferPath);
+								storage.Add(transferPath, validationResult);
 
 								return 0;
 							},

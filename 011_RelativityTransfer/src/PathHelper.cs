@@ -460,8 +460,7 @@ namespace Relativity.Transfer
 
       // Null, empty and all-slash inputs all end up as "/" here, because the trimming leaves an
       // empty string before the slash is added.
-      path = $"{UnixPathSeparator}{path}";
-      return path;
+      return $"{UnixPathSeparator}{path}";
     }
 
     /// <summary>

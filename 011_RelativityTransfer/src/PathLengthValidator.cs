@@ -98,12 +98,11 @@ namespace Relativity.Transfer
 
 		private string CreateErrorMessage(string path)
 		{
-			string errorMessage = string.Format(
+			return string.Format(
 				CoreStrings.TransferPathProvidedTooLongExceptionMessage,
-				path.Truncate(200),
+				path.Truncate(PathHelper.MaxDisplayedPathLength),
 				path.Length,
 				this.clientLimits.MaxSupportedPathLength);
-			return errorMessage;
 		}
 
 		private string ResolveTargetPath(TransferPath transferPath)

@@ -424,11 +424,11 @@ namespace Relativity.Transfer
       }
     }
 
-    private void SynchBatchTotals(int nextBatchCount)
+    private void SynchBatchTotals(int totalBatchCount)
     {
       // There's no need to change the last file since it came from the generated dto.
       // Also there will not be any files to synch if the serialized batches yet.
-      if (nextBatchCount == 1)
+      if (totalBatchCount == 1)
       {
         return;
       }
@@ -453,7 +453,7 @@ namespace Relativity.Transfer
 
             // The stored batch includes the one just saved, so its file is read and written again
             // with the same count.
-            existingBatch.TotalBatchCount = nextBatchCount;
+            existingBatch.TotalBatchCount = totalBatchCount;
             Policy
               .Handle<Exception>()
               .WaitAndRetry(
@@ -472,7 +472,7 @@ namespace Relativity.Transfer
                     // Each file is read, changed and written back as a whole, so a retry starts
                     // over from the file on disk.
                     var batchInfo = this.serializer.Deserialize<SerializedPathsBatchDto>(existingBatch.File);
-                    batchInfo.TotalBatchCount = nextBatchCount;
+                    batchInfo.TotalBatchCount = totalBatchCount;
                     this.serializer.Serialize(batchInfo, existingBatch.File);
                   },
                 this.cancellationToken);

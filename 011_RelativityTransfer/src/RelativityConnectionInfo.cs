@@ -26,7 +26,7 @@ namespace Relativity.Transfer
         /// <param name="host">The initial <see cref="Host"/> property.</param>
         /// <param name="credential">The initial <see cref="Credential"/> property.</param>
         public RelativityConnectionInfo(Uri host, IHttpCredential credential)
-            : this(host, credential, -1)
+            : this(host, credential, Workspace.AdminWorkspaceId)
         {
         }
 

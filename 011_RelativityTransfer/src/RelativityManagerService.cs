@@ -109,19 +109,19 @@ namespace Relativity.Transfer
 
 		public async Task<bool> GetCloudInstanceAsync(CancellationToken token)
 		{
-			InstanceSetting instance = await GetSingleInstanceSettingAsync(
+			InstanceSetting cloudInstanceSetting = await GetSingleInstanceSettingAsync(
 											 "Relativity.Core",
 											 "CloudInstance",
 											 token)
 										 .ConfigureAwait(false);
-			if (instance == null)
+			if (cloudInstanceSetting == null)
 			{
 				return false;  // Default to false if something is wrong
 			}
 
 			// Anything but a parseable "true" in any case, including null or "yes", counts as not
 			// cloud.
-			return bool.TryParse(instance.Value, out bool cloudValue) && cloudValue;
+			return bool.TryParse(cloudInstanceSetting.Value, out bool cloudValue) && cloudValue;
 		}
 
 		protected override void Dispose(bool disposing)

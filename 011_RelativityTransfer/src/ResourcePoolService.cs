@@ -59,7 +59,7 @@ namespace Relativity.Transfer
 		/// <paramref name="connectionInfo"/> is <c>null</c> or <paramref name="log"/> is <c>null</c>.
 		/// </exception>
 		public ResourcePoolService(RelativityConnectionInfo connectionInfo, ITransferLog log)
-			: this(connectionInfo, log, 5, 300.0)
+			: this(connectionInfo, log, ClientConfiguration.DefaultMaxHttpRetryAttempts, ClientConfiguration.DefaultHttpTimeoutSeconds)
 		{
 		}
 

@@ -42,10 +42,10 @@ namespace Relativity.Transfer
 
 			try
 			{
-				string upstreamIdString = matches[0].Groups[1].Value;
+				string shareNumberText = matches[0].Groups[1].Value;
 				// An empty first capture group yields share number 1. Non-numeric or out-of-range
 				// digits end in the ArgumentException below, with the cause as inner exception.
-				return string.IsNullOrEmpty(upstreamIdString) ? 1 : Convert.ToInt32(upstreamIdString);
+				return string.IsNullOrEmpty(shareNumberText) ? 1 : Convert.ToInt32(shareNumberText);
 			}
 			catch (Exception ex)
 			{

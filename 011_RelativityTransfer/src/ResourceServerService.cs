@@ -44,7 +44,7 @@ namespace Relativity.Transfer
 		///     The log instance to write logs to whenever transfer-client events occur.
 		/// </param>
 		public ResourceServerService(RelativityConnectionInfo connectionInfo, ITransferLog log)
-			: this(connectionInfo, log, 5, 300d)
+			: this(connectionInfo, log, ClientConfiguration.DefaultMaxHttpRetryAttempts, ClientConfiguration.DefaultHttpTimeoutSeconds)
 		{
 		}
 

@@ -26,7 +26,7 @@ namespace Relativity.Transfer
         /// <param name="connectionInfo">The connection information.</param>
         /// <param name="transferLog">The transfer log.</param>
         public RestApiInstanceSettingsRetriever(RelativityConnectionInfo connectionInfo, ITransferLog transferLog)
-        : this(connectionInfo, transferLog, 5, 300)
+        : this(connectionInfo, transferLog, ClientConfiguration.DefaultMaxHttpRetryAttempts, ClientConfiguration.DefaultHttpTimeoutSeconds)
         {
         }
 

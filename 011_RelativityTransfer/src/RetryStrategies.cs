@@ -11,8 +11,7 @@ namespace Relativity.Transfer
 		public static IRetryStrategy CreateExpBackoffStrategy()
 		{
 			// A new instance is returned on each call, so callers never share strategy state.
-			var result = new RetryExpBackoffStrategy();
-			return result;
+			return new RetryExpBackoffStrategy();
 		}
 
 		/// <summary>
@@ -22,8 +21,7 @@ namespace Relativity.Transfer
 		public static IRetryStrategy CreateFixedTimeStrategy(double seconds)
 		{
 			// The seconds value is passed through without validation.
-			var result = new RetryFixedTimeStrategy(seconds);
-			return result;
+			return new RetryFixedTimeStrategy(seconds);
 		}
 	}
 }

@@ -100,8 +100,7 @@ namespace Relativity.Transfer
 			if (string.IsNullOrEmpty(value))
 			{
 				// A null or empty value becomes one all-zero block.
-				var emptyEntyArray = new byte[blockSize];
-				return emptyEntyArray;
+				return new byte[blockSize];
 			}
 
 			// Always adds at least one zero byte: 5 chars give 16 bytes, 16 chars give 32, so a

@@ -36,29 +36,29 @@ namespace Relativity.Transfer
 
 			// Materialized once so that counting, sorting and the sums below all see the same
 			// items, even if the source is a lazy query.
-			List<SerializedBatch> temp = batches.ToList();
+			List<SerializedBatch> batchList = batches.ToList();
 			LocalPaths = localPaths;
 			// Batches are exposed in ascending batch number order no matter how the caller
 			// supplied them.
-			Batches = temp.OrderBy(x => x.BatchNumber).ToList();
-			foreach (SerializedBatch add in Batches)
+			Batches = batchList.OrderBy(x => x.BatchNumber).ToList();
+			foreach (SerializedBatch batch in Batches)
 			{
 				// Every batch is stamped with the total count, so a batch can report its position,
 				// e.g. batch 2 of 5.
-				add.TotalBatchCount = temp.Count;
+				batch.TotalBatchCount = batchList.Count;
 			}
 
 			// Min and Max throw on an empty sequence, so with no batches all totals and id bounds
 			// stay at zero.
-			if (temp.Count > 0)
+			if (batchList.Count > 0)
 			{
-				TotalByteCount = temp.Sum(x => x.TotalByteCount);
-				TotalDirectoryCount = temp.Sum(x => x.TotalDirectoryCount);
-				TotalFileCount = temp.Sum(x => x.TotalFileCount);
+				TotalByteCount = batchList.Sum(x => x.TotalByteCount);
+				TotalDirectoryCount = batchList.Sum(x => x.TotalDirectoryCount);
+				TotalFileCount = batchList.Sum(x => x.TotalFileCount);
 				// The id range spans every batch; batches holding ids 1-100 and 101-250 give 1 and
 				// 250.
-				MinSourcePathId = temp.Min(x => x.MinSourcePathId);
-				MaxSoucePathId = temp.Max(x => x.MaxSourcePathId);
+				MinSourcePathId = batchList.Min(x => x.MinSourcePathId);
+				MaxSoucePathId = batchList.Max(x => x.MaxSourcePathId);
 			}
 		}
 

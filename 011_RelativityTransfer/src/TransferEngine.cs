@@ -41,8 +41,8 @@ namespace Relativity.Transfer
         private TransferStatus status;
         private bool disposed;
         private string errorMessage;
-        private bool startJobStatus;
-        private bool stopJobStatus;
+        private bool startJobWaited;
+        private bool stopJobWaited;
 
         private readonly IPathStatusChecker pathStatusChecker;
         #endregion
@@ -189,38 +189,38 @@ namespace Relativity.Transfer
             }
         }
 
-        private bool StartJobStatus
+        private bool StartJobWaited
         {
             get
             {
                 lock (SyncRoot)
                 {
-                    return startJobStatus;
+                    return startJobWaited;
                 }
             }
             set
             {
                 lock (SyncRoot)
                 {
-                    startJobStatus = value;
+                    startJobWaited = value;
                 }
             }
         }
 
-        private bool StopJobStatus
+        private bool StopJobWaited
         {
             get
             {
                 lock (SyncRoot)
                 {
-                    return stopJobStatus;
+                    return stopJobWaited;
                 }
             }
             set
             {
                 lock (SyncRoot)
                 {
-                    stopJobStatus = value;
+                    stopJobWaited = value;
                 }
             }
         }
@@ -278,8 +278,8 @@ namespace Relativity.Transfer
             // or Stop would return without waiting.
             startJobWaitHandle.Reset();
             stopJobWaitHandle.Reset();
-            StartJobStatus = false;
-            StopJobStatus = false;
+            StartJobWaited = false;
+            StopJobWaited = false;
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Relativity.Transfer
                             {
                                 state.Stop();
                             }
-                            var tpr = new TransferPathResult
+                            var pathResult = new TransferPathResult
                             {
                                 Path = path,
                                 Status = TransferPathStatus.Started,
@@ -340,7 +340,7 @@ namespace Relativity.Transfer
                             };
                             // A path already known to the job service keeps its saved record, so
                             // its retry count carries across attempts.
-                            var jobTransferPath = jobService.GetJobTransferPath(tpr.Path);
+                            var jobTransferPath = jobService.GetJobTransferPath(pathResult.Path);
                             if (jobTransferPath == null)
                             {
                                 jobTransferPath = new JobTransferPath {Path = path, Status = TransferPathStatus.Started};
@@ -348,26 +348,26 @@ namespace Relativity.Transfer
                             }
                             try
                             {
-                                tpr = command.Execute(path, token);
-                                UpdateJobTransferPath(jobTransferPath, tpr);
+                                pathResult = command.Execute(path, token);
+                                UpdateJobTransferPath(jobTransferPath, pathResult);
                                 // Assigned from many threads without synchronization; the job end
                                 // time is whichever path wrote it last.
-                                jobCompleteTimestamp = tpr.EndTime;
+                                jobCompleteTimestamp = pathResult.EndTime;
                             }
                             catch (OperationCanceledException)
                             {
-                                tpr.Status = TransferPathStatus.Canceled;
-                                tpr.EndTime = DateTime.Now;
-                                UpdateJobTransferPath(jobTransferPath, tpr);
+                                pathResult.Status = TransferPathStatus.Canceled;
+                                pathResult.EndTime = DateTime.Now;
+                                UpdateJobTransferPath(jobTransferPath, pathResult);
                                 // Rethrowing ends the whole parallel loop; the outer handler then
                                 // marks the job Canceled.
                                 throw;
                             }
                             catch (AggregateException aex)
                             {
-                                tpr.Status = TransferPathStatus.Failed;
-                                tpr.EndTime = DateTime.Now;
-                                UpdateJobTransferPath(jobTransferPath, tpr);
+                                pathResult.Status = TransferPathStatus.Failed;
+                                pathResult.EndTime = DateTime.Now;
+                                UpdateJobTransferPath(jobTransferPath, pathResult);
                                 log.LogTransferError(aex, request, "Failed to transfer the '{SourcePath}' file.", path.SourcePath);
                                 // Throwing the flattened copy loses this catch's stack, but the
                                 // outer handler flattens again either way.
@@ -378,18 +378,18 @@ namespace Relativity.Transfer
                                 jobCompleteTimestamp = DateTime.Now;
                                 // The exception's fatal flag decides whether the path counts as
                                 // Fatal or merely Failed.
-                                tpr.Status = tex.Fatal ? TransferPathStatus.Fatal : TransferPathStatus.Failed;
-                                tpr.EndTime = jobCompleteTimestamp;
-                                UpdateJobTransferPath(jobTransferPath, tpr);
+                                pathResult.Status = tex.Fatal ? TransferPathStatus.Fatal : TransferPathStatus.Failed;
+                                pathResult.EndTime = jobCompleteTimestamp;
+                                UpdateJobTransferPath(jobTransferPath, pathResult);
                                 log.LogTransferError(tex, request, "Failed to transfer the '{SourcePath}' file.", path.SourcePath);
                                 throw;
                             }
                             catch (Exception ex)
                             {
                                 jobCompleteTimestamp = DateTime.Now;
-                                tpr.Status = TransferPathStatus.Failed;
-                                tpr.EndTime = jobCompleteTimestamp;
-                                UpdateJobTransferPath(jobTransferPath, tpr);
+                                pathResult.Status = TransferPathStatus.Failed;
+                                pathResult.EndTime = jobCompleteTimestamp;
+                                UpdateJobTransferPath(jobTransferPath, pathResult);
                                 log.LogTransferError(ex, request, "Failed to transfer the '{SourcePath}' file.", path.SourcePath);
                                 throw;
                             }
@@ -599,7 +599,7 @@ namespace Relativity.Transfer
         {
             // The first wait marks the handle consumed, so later calls return at once until Clear
             // resets the flag.
-            if (StartJobStatus)
+            if (StartJobWaited)
             {
                 return;
             }
@@ -607,20 +607,20 @@ namespace Relativity.Transfer
             // The result is ignored: a timeout or cancellation is treated the same as a real start
             // signal.
             WaitHandle.WaitAny(new[] {token.WaitHandle, startJobWaitHandle}, timeout);
-            StartJobStatus = true;
+            StartJobWaited = true;
             log.LogTransferInformation(request, "Received the transfer engine start job wait handle.");
         }
 
         private void WaitStopJob(CancellationToken token, TimeSpan timeout)
         {
-            if (StopJobStatus)
+            if (StopJobWaited)
             {
                 return;
             }
             log.LogTransferInformation(request, "Waiting for the transfer engine stop job wait handle.");
             // A timeout here returns while the worker may still be running.
             WaitHandle.WaitAny(new[] {token.WaitHandle, stopJobWaitHandle}, timeout);
-            StopJobStatus = true;
+            StopJobWaited = true;
             log.LogTransferInformation(request, "Received the transfer engine stop job wait handle.");
         }
         #endregion

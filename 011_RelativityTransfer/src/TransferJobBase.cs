@@ -25,7 +25,7 @@ namespace Relativity.Transfer
 		/// <summary>
 		/// Start timeout used when the caller gives none.
 		/// </summary>
-		private static readonly TimeSpan DefaultJobStartTime = TimeSpan.FromMinutes(5.0);
+		private static readonly TimeSpan DefaultJobStartTimeout = TimeSpan.FromMinutes(5.0);
 
 		private readonly int maxJobRetryAttempts;
 		private readonly bool validateSourcePaths;
@@ -878,7 +878,7 @@ namespace Relativity.Transfer
 		/// Starts the transfer job client.
 		/// </summary>
 		/// <param name="token">The cancellation token.</param>
-		public Task StartAsync(CancellationToken token) => this.StartAsync(TransferJobBase.DefaultJobStartTime, token);
+		public Task StartAsync(CancellationToken token) => this.StartAsync(TransferJobBase.DefaultJobStartTimeout, token);
 
 		/// <summary>
 		/// Start the transfer job client.
@@ -1652,7 +1652,7 @@ namespace Relativity.Transfer
 		{
 			this.LogLocalDriveInformation();
 
-			this.SubmitTransferResultMetricsAsync(result, token);
+			this.SubmitTransferResultMetrics(result, token);
 		}
 
 		private void LogLocalDriveInformation()
@@ -1675,7 +1675,7 @@ namespace Relativity.Transfer
 			"Microsoft.Design",
 			"CA1031:DoNotCatchGeneralExceptionTypes",
 			Justification = "Submitting APM metrics is a fire and forget operation.")]
-		private void SubmitTransferResultMetricsAsync(ITransferResult result, CancellationToken token)
+		private void SubmitTransferResultMetrics(ITransferResult result, CancellationToken token)
 		{
 			if (!this.Request.SubmitApmMetrics)
 			{

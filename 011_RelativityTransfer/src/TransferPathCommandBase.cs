@@ -176,7 +176,7 @@ namespace Relativity.Transfer
 					// 16 KiB.
 					this.fileSystemChunkSize = this.Configuration.FileSystemChunkSize > 0 
 						? this.Configuration.FileSystemChunkSize 
-						: 16384;
+						: ClientConfiguration.DefaultFileSystemChunkSize;
 				}
 
 				return this.fileSystemChunkSize.Value;

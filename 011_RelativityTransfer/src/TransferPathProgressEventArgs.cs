@@ -28,7 +28,7 @@ namespace Relativity.Transfer
         /// <param name="completed">
         ///     The path finished.
         /// </param>
-        public TransferPathProgressEventArgs(ITransferRequest request, TransferPath path, string targetFile, TransferPathStatus status, bool completed) : this(request, path, targetFile, status, completed, (DateTime?) null, (DateTime?) null, 0, string.Empty)
+        public TransferPathProgressEventArgs(ITransferRequest request, TransferPath path, string targetFile, TransferPathStatus status, bool completed) : this(request, path, targetFile, status, completed, null, null, 0, string.Empty)
         {
         }
 

@@ -633,12 +633,12 @@ namespace Relativity.Transfer
 
 			lock (SyncRoot)
 			{
-				foreach (ITransferIssue temp in issues)
+				foreach (ITransferIssue sourceIssue in issues)
 				{
 					this.issueIndex = this.issueIndex + 1;
 					// A new TransferIssue is built from each entry and the index is set on that
 					// new object, so the caller's instances keep their own Index values.
-					TransferIssue issue = new TransferIssue(temp) { Index = this.issueIndex };
+					TransferIssue issue = new TransferIssue(sourceIssue) { Index = this.issueIndex };
 					this.registeredTransferIssues.Add(issue);
 				}
 			}

@@ -71,7 +71,7 @@ namespace Relativity.Transfer
 		/// <summary>
 		/// Contains a reference to the number of transfer attempts.
 		/// </summary>
-		private int retryCount;
+		private int retryAttempt;
 
 		/// <summary>
 		/// Contains a reference to transfer start time.
@@ -496,12 +496,12 @@ namespace Relativity.Transfer
 		/// </summary>
 		public int RetryAttempt
 		{
-			// The value is zero on the first try and is stored in the retryCount field.
+			// The value is zero on the first try and is stored in the retryAttempt field.
 			get
 			{
 				lock (SyncRoot)
 				{
-					return this.retryCount;
+					return this.retryAttempt;
 				}
 			}
 
@@ -509,7 +509,7 @@ namespace Relativity.Transfer
 			{
 				lock (SyncRoot)
 				{
-					this.retryCount = value;
+					this.retryAttempt = value;
 				}
 			}
 		}

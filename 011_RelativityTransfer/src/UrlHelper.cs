@@ -27,8 +27,7 @@ namespace Relativity.Transfer
 
             string fullUri = $"{url.ToString().TrimEnd('/')}/";
             // Value must be relative; an absolute value throws when the Uri is built.
-            var newUri = new Uri(new Uri(fullUri), new Uri(value, UriKind.Relative));
-            return newUri;
+            return new Uri(new Uri(fullUri), new Uri(value, UriKind.Relative));
         }
     }
 }

@@ -198,7 +198,7 @@ namespace Relativity.Transfer
 		{
 			// Accepts positive identifiers and the single value -1. Zero and every other negative
 			// value are rejected before any request is made.
-			if (workspaceId < 1 && workspaceId != -1)
+			if (workspaceId < 1 && workspaceId != Workspace.AdminWorkspaceId)
 			{
 				throw new ArgumentOutOfRangeException(nameof(workspaceId));
 			}
@@ -252,7 +252,7 @@ namespace Relativity.Transfer
 		/// <exception cref="System.ArgumentOutOfRangeException">The <paramref name="workspaceId" /> must be larger than 0 or -1.</exception>
 		public Task<BcpStorageReport> GetBcpShareStorageReportAsync(int workspaceId, CancellationToken token)
 		{
-			if (workspaceId < 1 && workspaceId != -1)
+			if (workspaceId < 1 && workspaceId != Workspace.AdminWorkspaceId)
 			{
 				throw new ArgumentOutOfRangeException(nameof(workspaceId));
 			}
@@ -285,30 +285,30 @@ namespace Relativity.Transfer
 						var convertedResults = report.ToDictionary(line => line[0], line => line[1]);
 						// Labels that are absent leave their properties at default values. Labels
 						// are matched exactly and case-sensitively.
-						var results = new BcpStorageReport();
+						var storageReport = new BcpStorageReport();
 						if (convertedResults.ContainsKey("Drive Name"))
 						{
-							results.DriveName = convertedResults["Drive Name"];
+							storageReport.DriveName = convertedResults["Drive Name"];
 						}
 
 						if (convertedResults.ContainsKey("Free Space"))
 						{
 							// The "Free Space" row maps to TotalAvailableBytes. Any value that
 							// cannot be parsed becomes 0 rather than failing the report.
-							results.TotalAvailableBytes = this.TryGetStorageReportBytes(convertedResults["Free Space"]);
+							storageReport.TotalAvailableBytes = this.TryGetStorageReportBytes(convertedResults["Free Space"]);
 						}
 
 						if (convertedResults.ContainsKey("Used Space"))
 						{
-							results.TotalUsedBytes = this.TryGetStorageReportBytes(convertedResults["Used Space"]);
+							storageReport.TotalUsedBytes = this.TryGetStorageReportBytes(convertedResults["Used Space"]);
 						}
 
 						if (convertedResults.ContainsKey("Total Space"))
 						{
-							results.TotalBytes = this.TryGetStorageReportBytes(convertedResults["Total Space"]);
+							storageReport.TotalBytes = this.TryGetStorageReportBytes(convertedResults["Total Space"]);
 						}
 
-						return results;
+						return storageReport;
 					}, token);
 		}
 
@@ -323,7 +323,7 @@ namespace Relativity.Transfer
 		/// <exception cref="System.ArgumentOutOfRangeException">The <paramref name="workspaceId" /> must be larger than 0 or -1.</exception>
 		public Task<bool> ValidateBcpShareAsync(int workspaceId, CancellationToken token)
 		{
-			if (workspaceId < 1 && workspaceId != -1)
+			if (workspaceId < 1 && workspaceId != Workspace.AdminWorkspaceId)
 			{
 				throw new ArgumentOutOfRangeException(nameof(workspaceId));
 			}
@@ -466,8 +466,7 @@ namespace Relativity.Transfer
 			{
 				// Expects text such as "512 MB". The " MB" suffix is stripped and the number is
 				// parsed with the current culture, then read as megabytes and converted to bytes.
-				var temp = ByteSize.FromMegaBytes(Convert.ToDouble(value.Replace(" MB", string.Empty)));
-				return Convert.ToInt64(temp.Bytes);
+				return Convert.ToInt64(ByteSize.FromMegaBytes(Convert.ToDouble(value.Replace(" MB", string.Empty))).Bytes);
 			}
 			catch (Exception exception)
 			{

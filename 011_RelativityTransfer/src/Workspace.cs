@@ -43,7 +43,7 @@ namespace Relativity.Transfer {
 				// carry over to later reads. The UNC path and download URL are empty strings
 				// rather than null, Guids holds one Guid.Empty entry, and both SQL servers stay
 				// null from the constructor.
-				var workspace = new Workspace {
+				return new Workspace {
 					ArtifactId = AdminWorkspaceId,
 					DefaultFileShare = null,
 					DefaultFileShareUncPath = string.Empty,
@@ -53,8 +53,6 @@ namespace Relativity.Transfer {
 					Name = CoreStrings.WorkspaceAdminName,
 					SqlResourceServers = new List<SqlResourceServer>()
 				};
-
-				return workspace;
 			}
 		}
 

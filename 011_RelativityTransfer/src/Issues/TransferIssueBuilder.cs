@@ -55,9 +55,9 @@ namespace Relativity.Transfer.Issues
 		/// <summary>
 		/// Unlike FromJobPath this does no null check, so a null path is stored as is.
 		/// </summary>
-		public ITransferIssueBuilder FromPath(TransferPath jobPath)
+		public ITransferIssueBuilder FromPath(TransferPath path)
 		{
-			this.TransferIssue.Path = jobPath;
+			this.TransferIssue.Path = path;
 
 			return this;
 		}

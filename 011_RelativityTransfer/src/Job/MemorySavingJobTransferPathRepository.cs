@@ -14,7 +14,7 @@ namespace Relativity.Transfer.Job
         /// Successful paths are deleted from the inner store and kept only as running totals, which
         /// saves memory.
         /// </summary>
-        private readonly IJobTransferPathRepository transferPathRepository;
+        private readonly IJobTransferPathRepository jobTransferPathRepository;
         /// <summary>
         /// These counters are updated with Interlocked, so concurrent Upsert calls do not lose
         /// increments.
@@ -33,7 +33,7 @@ namespace Relativity.Transfer.Job
         /// <param name="jobTransferPathRepository">The repository for storing job transfer paths.</param>
         public MemorySavingJobTransferPathRepository(IJobTransferPathRepository jobTransferPathRepository)
         {
-            this.transferPathRepository = jobTransferPathRepository;
+            this.jobTransferPathRepository = jobTransferPathRepository;
         }
 
         #endregion //Constructors
@@ -50,7 +50,7 @@ namespace Relativity.Transfer.Job
         public long SuccessfullyTransferredRequestedBytes => Interlocked.Read(ref this.successfullyTransferredRequestedBytes);
 
         /// <inheritdoc />
-        public long Count => this.transferPathRepository.Count + this.SuccessfullyTransferredFiles;
+        public long Count => this.jobTransferPathRepository.Count + this.SuccessfullyTransferredFiles;
 
         #endregion //Properties
 
@@ -59,37 +59,37 @@ namespace Relativity.Transfer.Job
         /// <inheritdoc />
         public void Clear()
         {
-            this.transferPathRepository.Clear();
+            this.jobTransferPathRepository.Clear();
         }
 
         /// <inheritdoc />
         public void Delete(JobTransferPath path)
         {
-            this.transferPathRepository.Delete(path);
+            this.jobTransferPathRepository.Delete(path);
         }
 
         /// <inheritdoc />
         public void Delete(TransferPath path)
         {
-            this.transferPathRepository.Delete(path);
+            this.jobTransferPathRepository.Delete(path);
         }
 
         /// <inheritdoc />
         public JobTransferPath SelectByKey(TransferPath path)
         {
-            return this.transferPathRepository.SelectByKey(path);
+            return this.jobTransferPathRepository.SelectByKey(path);
         }
 
         /// <inheritdoc />
         public JobTransferPath SelectByKey(string path)
         {
-            return this.transferPathRepository.SelectByKey(path);
+            return this.jobTransferPathRepository.SelectByKey(path);
         }
 
         /// <inheritdoc />
         public System.Collections.Generic.ICollection<JobTransferPath> SelectAll()
         {
-            return this.transferPathRepository.SelectAll();
+            return this.jobTransferPathRepository.SelectAll();
         }
 
         /// <inheritdoc />
@@ -98,7 +98,7 @@ namespace Relativity.Transfer.Job
             // Existence is checked before the upsert, because afterwards the path would always
             // exist.
             var pathExist = this.Exists(path);
-            this.transferPathRepository.Upsert(path);
+            this.jobTransferPathRepository.Upsert(path);
             if (pathExist == false)
             {
                 // A new path's index is the count just after insertion; for example 3 stored plus
@@ -109,7 +109,7 @@ namespace Relativity.Transfer.Job
             // A successful path leaves the store and only its bytes and a file count remain.
             if (path.Status == TransferPathStatus.Successful)
             {
-                this.transferPathRepository.Delete(path);
+                this.jobTransferPathRepository.Delete(path);
 
                 Interlocked.Add(ref this.successfullyTransferredBytes, path.BytesTransferred);
                 Interlocked.Increment(ref this.successfullyTransferredFiles);
@@ -122,7 +122,7 @@ namespace Relativity.Transfer.Job
         /// <inheritdoc />
         public bool Exists(JobTransferPath jobPath)
         {
-            return this.transferPathRepository.Exists(jobPath);
+            return this.jobTransferPathRepository.Exists(jobPath);
         }
 
         #endregion //Methods

@@ -82,18 +82,18 @@ namespace Relativity.Transfer.Job
         }
 
         /// <summary>
-        /// Converts MBps to Bps.
+        /// Converts Mbps to Bps.
         /// </summary>
-        /// <param name="transferRateMBps">MBps value to convert.</param>
+        /// <param name="transferRateMbps">Mbps value to convert.</param>
         /// <returns>The Bps value.</returns>
-        private static double ConvertMbpsToBps(double transferRateMBps)
+        private static double ConvertMbpsToBps(double transferRateMbps)
         {
             // Megabits are divided by 8 to get megabytes, then multiplied by 1,048,576; for
             // example 8 Mbps gives 1,048,576 bytes per second.
-            var rateMbps = transferRateMBps / 8;
+            var rateMBps = transferRateMbps / 8;
 
             // Bytes to MB = 1,048,576
-            return rateMbps * 1048576; // bytes per second
+            return rateMBps * 1048576; // bytes per second
         }
 
         /// <summary>

@@ -47,22 +47,22 @@ namespace Relativity.Transfer.Job
         {
             // The result is a copy built from the previous statistics, with totals overwritten by
             // a fresh calculation over the paths.
-            var suspended = new TransferStatistics(previousStatistics);
+            var statistics = new TransferStatistics(previousStatistics);
             var totals = this.totalsCalculator.Calculate();
-            suspended.AssignTotals(totals);
+            statistics.AssignTotals(totals);
             // Time accumulates across all saved runs plus the current one.
-            suspended.TransferTimeSeconds = previousStatistics.TransferTimeSeconds + this.savedStatistics.Sum(x => x.TransferTimeSeconds);
+            statistics.TransferTimeSeconds = previousStatistics.TransferTimeSeconds + this.savedStatistics.Sum(x => x.TransferTimeSeconds);
             // Without directories the start time comes from a saved run when one exists;
             // ConcurrentBag has no order, so it need not be the earliest.
-            suspended.StartTime = totals.HasDirectories ? previousStatistics.StartTime : (this.savedStatistics.FirstOrDefault() ?? previousStatistics).StartTime;
-            suspended.Progress = CalculateProgress(suspended);
-            suspended.AverageTransferRateMbps = TransferHelper.CalculateTransferRateMbps(suspended.TotalTransferredBytes, suspended.TransferTimeSeconds);
-            suspended.TransferRateMbps = this.CalculateTransferRate(suspended);
+            statistics.StartTime = totals.HasDirectories ? previousStatistics.StartTime : (this.savedStatistics.FirstOrDefault() ?? previousStatistics).StartTime;
+            statistics.Progress = CalculateProgress(statistics);
+            statistics.AverageTransferRateMbps = TransferHelper.CalculateTransferRateMbps(statistics.TotalTransferredBytes, statistics.TransferTimeSeconds);
+            statistics.TransferRateMbps = this.CalculateTransferRate(statistics);
             // The last values are kept so the next call can compute the rate over the interval
             // between calls.
-            this.lastTransferTimeSeconds = suspended.TransferTimeSeconds;
-            this.lastTotalTransferredBytes = suspended.TotalTransferredBytes;
-            return suspended;
+            this.lastTransferTimeSeconds = statistics.TransferTimeSeconds;
+            this.lastTotalTransferredBytes = statistics.TotalTransferredBytes;
+            return statistics;
         }
 
         /// <inheritdoc />
@@ -99,13 +99,13 @@ namespace Relativity.Transfer.Job
 
         private double CalculateTransferRate(ITransferStatistics copy)
         {
-            var speedBytes = copy.TotalTransferredBytes - this.lastTotalTransferredBytes;
-            var speedSeconds = copy.TransferTimeSeconds - this.lastTransferTimeSeconds;
+            var intervalBytes = copy.TotalTransferredBytes - this.lastTotalTransferredBytes;
+            var intervalSeconds = copy.TransferTimeSeconds - this.lastTransferTimeSeconds;
 
             // The interval rate is used only after a baseline exists and both the byte and time
             // differences are positive; otherwise the overall average is returned.
-            return this.lastTotalTransferredBytes > 0 && speedBytes > 0 && speedSeconds > 0
-                ? TransferHelper.CalculateTransferRateMbps(speedBytes, speedSeconds)
+            return this.lastTotalTransferredBytes > 0 && intervalBytes > 0 && intervalSeconds > 0
+                ? TransferHelper.CalculateTransferRateMbps(intervalBytes, intervalSeconds)
                 : copy.AverageTransferRateMbps;
         }
 

@@ -34,8 +34,8 @@ namespace Relativity.Transfer.Validator
 			var max = this.instanceSettings.GetMaxAllowedTargetDataRateMbpsAsync().Result;
 			if (max != null && targetRateMbps > max)
 			{
-				var messagePart = string.Format(CultureInfo.CurrentCulture, CoreStrings.TargetDataRateOverMaxAllowedValueExceptionMessage, max);
-				this.logger.LogWarning(messagePart);
+				var message = string.Format(CultureInfo.CurrentCulture, CoreStrings.TargetDataRateOverMaxAllowedValueExceptionMessage, max);
+				this.logger.LogWarning(message);
 				return max.Value;
 			}
 

@@ -49,8 +49,8 @@ namespace Relativity.Transfer.Validator
 				// it can not be lower than minimum rate or transferring will never get a chance to start
 				if (minRateMbps > max)
 				{
-					var messagePart = string.Format(CultureInfo.CurrentCulture, CoreStrings.MinDataRateOverMaxAllowedValueExceptionMessage, max);
-					throw new ArgumentOutOfRangeException(messagePart);
+					var message = string.Format(CultureInfo.CurrentCulture, CoreStrings.MinDataRateOverMaxAllowedValueExceptionMessage, max);
+					throw new ArgumentOutOfRangeException(message);
 				}
 			}
 			else
