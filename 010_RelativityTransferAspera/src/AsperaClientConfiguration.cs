@@ -588,10 +588,10 @@ namespace Relativity.Transfer.Aspera
 		/// Gets or sets a value indicating whether the current transfer will use Stable or Experimental version of ascp.exe.
 		/// The default is <see cref="AscpVersion.Stable"/>.
 		/// </summary>
-		[ConfigurationDocAttribute("ascp-version", "Dictates should Ascp be used in Stable or Experimental version", AscpVersion.Stable)]
+		[ConfigurationDocAttribute("ascp-version", "Dictates should Ascp be used in Stable or Experimental version", DefaultAscpVersion)]
 		public AscpVersion AscpClientVersion
 		{
-			get { return DictionaryExtensions.GetEnumValue<AscpVersion>(this, "ascp-version", AscpVersion.Stable); }
+			get { return DictionaryExtensions.GetEnumValue<AscpVersion>(this, "ascp-version", DefaultAscpVersion); }
 			// The enum is stored as is rather than as a string, unlike the other settings.
 			set { this["ascp-version"] = value; }
 		}
@@ -599,7 +599,7 @@ namespace Relativity.Transfer.Aspera
 		/// <summary>
 		/// Gets or sets a value indicating whether Ascp4 is used instead of Ascp.
 		/// </summary>
-		[ConfigurationDocAttribute("use-ascp4", "Dictates should Ascp or Ascp4 be used", false)]
+		[ConfigurationDocAttribute("use-ascp4", "Dictates should Ascp or Ascp4 be used", DefaultUseAscp4)]
 		public bool UseAscp4
 		{
 			get

@@ -22,7 +22,7 @@ namespace Relativity.Transfer.Aspera
 		{
 			// We must limit our paths to 470 characters since we don't want to think uploading fails when the length must be recalculated with the Aspera doc root.
 			// Aspera limit - Aspera doc root buffer = Aspera max to use in our recalculation logic.
-			this.MaxSupportedPathLength = 470;
+			this.MaxSupportedPathLength = AsperaMaxSupportedPathLength - AsperaDocRootBufferLength;
 		}
 	}
 }

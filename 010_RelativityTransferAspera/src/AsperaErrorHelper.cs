@@ -23,28 +23,28 @@ namespace Relativity.Transfer.Aspera
 		/// </summary>
 		/// <param name="error">The error code to check.</param>
 		/// <returns>True if the code is valid; otherwise false.</returns>
-		public static bool IsValidErrorCode(int error) => error > 0 && error <= 57;
+		public static bool IsValidErrorCode(int error) => error > AsperaErrorCodes.NoError && error <= AsperaErrorCodes.UndefinedError;
 
 		/// <summary>
 		/// Indicates if the error code indicates a file not found error.
 		/// </summary>
 		/// <param name="error">The error code to check.</param>
 		/// <returns>True if the code indicates a file not found; otherwise false.</returns>
-		public static bool IsFileNotFoundErrorCode(int error) => error == 4;
+		public static bool IsFileNotFoundErrorCode(int error) => error == AsperaErrorCodes.NoSuchFileError;
 
 		/// <summary>
 		/// Indicates if the error code indicates a file permissions error.
 		/// </summary>
 		/// <param name="error">The error code to check.</param>
 		/// <returns>True if the code indicates a permissions issue; otherwise false.</returns>
-		public static bool IsFilePermissionsErrorCode(int error) => error == 5;
+		public static bool IsFilePermissionsErrorCode(int error) => error == AsperaErrorCodes.NoPermissionsError;
 
 		/// <summary>
 		/// Indicates if the error code indicates a bad path error.
 		/// </summary>
 		/// <param name="error">The error code to check.</param>
 		/// <returns>True if the code indicates a bad path; otherwise false.</returns>
-		public static bool IsBadPathErrorCode(int error) => error == 41;
+		public static bool IsBadPathErrorCode(int error) => error == AsperaErrorCodes.BadPathError;
 
 		/// <summary>
 		/// Indicates if the error code indicates a license error.

@@ -355,7 +355,7 @@ namespace Relativity.Transfer.Http
 					})
 				.ExecuteAsync(ct =>
 					{
-						Task t = Task.Factory.FromAsync((callback, stateObject) => this.ServiceInstance.BeginRemoveFill(workspaceId, targetPath, fileGuid.ToString(), callback, stateObject), this.ServiceInstance.EndRemoveFill, null);
+						Task t = Task.Factory.FromAsync((callback, stateObject) => this.ServiceInstance.BeginRemoveFill(workspaceId, targetPath, fileGuid, callback, stateObject), this.ServiceInstance.EndRemoveFill, null);
 						t.Wait(token);
 						return t;
 					}, token);

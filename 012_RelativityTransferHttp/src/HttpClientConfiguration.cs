@@ -64,7 +64,7 @@ namespace Relativity.Transfer.Http
 		{
 			// A missing key reads as true. The setter stores the string form, the same form
 			// Initialize writes into defaults.
-			get { return this.GetBooleanValue("http-create-directories", true); }
+			get { return this.GetBooleanValue("http-create-directories", DefaultCreateDirectories); }
 			set { this["http-create-directories"] = value.ToString(); }
 		}
 

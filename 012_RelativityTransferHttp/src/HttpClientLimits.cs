@@ -5,7 +5,7 @@ namespace Relativity.Transfer.Http
 		/// <summary>
 		/// 259 is the supported max path length. Then, we should remove 36 symbols that our plugin added to each path, and 1 symbol for extra backslash for the directory path
 		/// </summary>
-		private const int HttpMaxSupportedPathLength = 259 - HttpTransferFileNameLength - 1;
+		private const int HttpMaxSupportedPathLength = 259 - HttpTransferFileNameLength - AddedFilePathBackslash;
 		private const int HttpTransferFileNameLength = 36;
 		private const int AddedFilePathBackslash = 1;
 		public HttpClientLimits()

@@ -111,7 +111,7 @@ namespace Relativity.Transfer.Http
 			// The key must match HttpTransferPathData.HttpTransferPathDataKey, or GetData returns
 			// null and the download rejects the path. The -1 ids are set for the connection check.
 			transferPath.AddData(
-				"HttpTransferPathData",
+				HttpTransferPathData.HttpTransferPathDataKey,
 				new HttpTransferPathData
 				{
 					ExportType = ExportType.NativeFile,

@@ -112,8 +112,7 @@ namespace Relativity.Transfer.Http
 			}
 
 			// For example, a 404 response gives 404 instead of the HResult.
-			code = (int)httpWebResponse.StatusCode;
-            return code;
+			return (int)httpWebResponse.StatusCode;
         }
 
         #endregion

@@ -6,7 +6,7 @@ namespace Relativity.Transfer.Http
     using System.Threading.Tasks;
 
     /// <summary>
-    /// Interface for RWxFileTransferService which contains the functionality for uploading and downloading large files
+    /// Interface for SoapFileTransferService which contains the functionality for uploading and downloading large files
     /// in Relativity for a workspace.
     /// </summary>
     internal interface ISoapFileTransferService : IDisposable

@@ -110,7 +110,7 @@ namespace Relativity.Transfer.Http
 			this.logger = log;
 			// A chunk size of zero or less from configuration falls back to 102400 bytes, so every
 			// loop below always has a positive chunk size.
-			this.chunkSize = configuration.HttpChunkSize > 0 ? configuration.HttpChunkSize : 102400;
+			this.chunkSize = configuration.HttpChunkSize > 0 ? configuration.HttpChunkSize : ClientConfiguration.DefaultHttpChunkSize;
 			this.createDirectories = configuration.CreateDirectories;
 		}
 
@@ -221,11 +221,9 @@ namespace Relativity.Transfer.Http
 						return result;
 					}
 
-					int chunkNumber = i;
-
 					// FileData sets readLength to the count actually read, so progress and byte
 					// totals follow real reads, not requested sizes.
-					var fileData = this.FileData(sourceStream, chunkNumber, ref readLength);
+					var fileData = this.FileData(sourceStream, i, ref readLength);
 
 					// Initializes the first part of the file.
 					if (i == 0)
@@ -399,7 +397,7 @@ namespace Relativity.Transfer.Http
 				{
 					if (this.userManagerService != null)
 					{
-						((IDisposable)this.userManagerService).Dispose();
+						this.userManagerService.Dispose();
 					}
 
 					if (this.fileIoService != null)
