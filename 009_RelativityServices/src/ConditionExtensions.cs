@@ -349,7 +349,7 @@ namespace Relativity.Services
             switch (fc.Operator)
             {
                 case ObjectsConditionEnum.AnyOfThese:
-                    op = "CONTAINS";
+                    op = "INTERSECTS";
 
                     s = $"[{string.Join(",", fc.Value)}]";
 

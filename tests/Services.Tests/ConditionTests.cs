@@ -38,7 +38,7 @@ namespace Services.Tests
 			new object[] { new ObjectCondition("O", ObjectConditionEnum.EqualTo, 7), "'O' == OBJECT 7" },
 			new object[] { new ObjectCondition("O", ObjectConditionEnum.AnyOfThese, new[] { 7, 8 }), "'O' IN OBJECT [7,8]" },
 			new object[] { new ObjectsCondition("M", ObjectsConditionEnum.EqualTo, new[] { 7, 8 }), "'M' INTERSECTS MULTIOBJECT [7,8]" },
-			new object[] { new ObjectsCondition("M", ObjectsConditionEnum.AnyOfThese, new[] { 7 }), "'M' CONTAINS MULTIOBJECT [7]" },
+			new object[] { new ObjectsCondition("M", ObjectsConditionEnum.AnyOfThese, new[] { 7 }), "'M' INTERSECTS MULTIOBJECT [7]" },
 			new object[] { new ObjectsCondition("M", ObjectsConditionEnum.IsSet), "'M' IsSet" },
 			new object[] { new SingleChoiceCondition("S", SingleChoiceConditionEnum.AnyOfThese, new[] { 3, 4 }), "'S' IN CHOICE [3,4]" },
 			new object[] { new SingleChoiceCondition(G, SingleChoiceConditionEnum.AnyOfThese, new[] { G }), $"'{G}' IN CHOICE [{G}]" },
