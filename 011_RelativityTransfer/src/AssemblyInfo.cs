@@ -36,5 +36,6 @@ using System.Security;
 [assembly:InternalsVisibleTo("Relativity.Transfer.Client.Http")]
 [assembly:InternalsVisibleTo("Relativity.Transfer.Client.Aspera")]
 [assembly:InternalsVisibleTo("Aspera.Tests")]
+[assembly:InternalsVisibleTo("Http.Tests")]
 
 [assembly:CLSCompliant(false)]

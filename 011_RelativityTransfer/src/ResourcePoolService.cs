@@ -281,6 +281,13 @@ namespace Relativity.Transfer
 				items.Add(CreateResourceServer(pool, item));
 			}
 
+			// A condition keeps only the pool's servers that the resource server query returns for it.
+			if (condition != null)
+			{
+				var matching = await new ResourceServerService(connectionInfo, transferLog, MaxRetryAttempts, TimeoutSeconds).GetResourceServersAsync(condition, token).ConfigureAwait(false);
+				items.RemoveAll(x => matching.All(m => m.ArtifactId != x.ArtifactId));
+			}
+
 			transferLog.LogDebug("Successfully retrieved {ResourcePoolCount} within the '{ResourcePool}' from the '{Host}' Relativity server.", items.Count, pool.Name, connectionInfo.Host);
 
 			return items;

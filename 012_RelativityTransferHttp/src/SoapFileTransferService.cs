@@ -318,7 +318,7 @@ namespace Relativity.Transfer.Http
 				return result;
 			}
 
-			var targetFileName = path.TargetFileName ?? path.SourcePath;
+			var targetFileName = path.TargetFileName ?? this.fileSystemService.GetFileName(path.SourcePath);
 			var targetFile = Path.Combine(path.TargetPath, targetFileName);
 			// The target folder is created only when CreateDirectories is enabled. Otherwise the
 			// folder has to exist already.

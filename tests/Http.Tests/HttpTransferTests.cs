@@ -117,10 +117,28 @@ namespace Http.Tests
                     Assert.Equal(1, up.TotalTransferredFiles);
                     Assert.Contains(up.Issues, i => i.Path?.SourcePath == missing);
 
-                    ITransferResult down = Run(client, TransferRequest.ForDownloadJob(local), Download("present", "back"), Download("nothing-here", "nothing"));
+                    // Without a target name the file takes the name of its rooted source path.
+                    TransferPath unnamed = Download("present", null);
+                    unnamed.SourcePath = Path.Combine(local, "elsewhere", "unnamed");
+                    ITransferResult down = Run(client, TransferRequest.ForDownloadJob(local), Download("present", "back"), Download("nothing-here", "nothing"), unnamed);
                     Assert.Equal("here", File.ReadAllText(Path.Combine(local, "back")));
+                    Assert.Equal("here", File.ReadAllText(Path.Combine(local, "unnamed")));
                     Assert.Contains(down.Issues, i => i.Path?.SourcePath == "nothing-here");
                 }
+            });
+        }
+
+        [Fact]
+        public void APoolsResourceServersAreNarrowedByTheCondition()
+        {
+            InWorkspace(6000104, (local, remote) =>
+            {
+                IResourcePoolService service = new ServiceFactory(new RelativityConnectionInfo(Web, new BasicAuthenticationCredential(User, Password), 6000104), new NullTransferLog()).CreateResourcePoolService();
+                ResourcePool pool = service.GetResourcePoolsAsync(CancellationToken.None).GetAwaiter().GetResult().First();
+                ResourceServer[] all = service.GetResourceServersAsync(pool, CancellationToken.None).GetAwaiter().GetResult().ToArray();
+                Assert.True(all.Length > 1);
+                ResourceServer only = Assert.Single(service.GetResourceServersAsync(pool, $"'Name' == '{all[1].Name}'", CancellationToken.None).GetAwaiter().GetResult());
+                Assert.Equal(all[1].ArtifactId, only.ArtifactId);
             });
         }
 
