@@ -150,9 +150,9 @@ namespace Relativity.Transfer.Aspera
 		/// </summary>
 		public AsperaClientConfiguration()
 		{
-			// Every constructor except the clone constructor resets all properties to their
-			// defaults; the dictionary constructor then copies the supplied values back, while
-			// deserialized values are overwritten by Initialize.
+			// Every constructor except the clone and deserialization constructors resets all
+			// properties to their defaults; the dictionary constructor then copies the supplied
+			// values back.
 			this.Initialize();
 		}
 
@@ -208,9 +208,8 @@ namespace Relativity.Transfer.Aspera
 		protected AsperaClientConfiguration(SerializationInfo info, StreamingContext context)
 			: base(info, context)
 		{
-			// The deserialized values are overwritten by Initialize as well, so a round trip
-			// through serialization restores the defaults, not the stored values.
-			this.Initialize();
+			// The stored values are restored by the base dictionary after construction, so
+			// Initialize is not run here: its entries would be left behind beside them.
 		}
 
 		/// <summary>

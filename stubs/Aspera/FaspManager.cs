@@ -216,7 +216,7 @@ namespace Aspera.Transfer
 					}
 
 					File.Copy(source, destination, true);
-					file.state = FileState.FILE_STATE_TRANSFERRED;
+					file.state = FileState.FILE_STATE_DONE;
 					return;
 				}
 				catch (UnauthorizedAccessException ex)

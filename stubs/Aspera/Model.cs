@@ -30,7 +30,6 @@ namespace Aspera.Transfer
 
 	public enum FileState
 	{
-		FILE_STATE_TRANSFERRED,
 		FILE_STATE_DONE,
 		FILE_STATE_SKIPPED,
 		FILE_STATE_IGNORED,

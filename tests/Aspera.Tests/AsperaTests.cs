@@ -93,6 +93,13 @@ namespace Aspera.Tests
 				configuration.WriteThreadCount = 5;
 				new AsperaConfBuilder(paths).Build(configuration);
 				Assert.Contains("<write_threads>5</write_threads>", File.ReadAllText(paths.AsperaConfigFile));
+
+				// A serialized configuration comes back with the same settings and nothing else.
+				var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				var stream = new MemoryStream();
+				formatter.Serialize(stream, configuration);
+				stream.Position = 0;
+				Assert.Equal(configuration, (AsperaClientConfiguration)formatter.Deserialize(stream));
 			}
 		}
 

@@ -36,10 +36,8 @@ namespace Relativity.Transfer.Aspera.Paths
 			switch (statistics.state)
 			{
 				case FileState.FILE_STATE_DONE:
-					// Files that were chosen to be transferred, but were not transferred because they were already found on the destination, 
-					// in the same state as on the source. If a file was attempted to be transferred, and fasp was unable to transfer it, 
-					// the state will not be matched.
-					return TransferPathStatus.Skipped;
+					// Files that were transferred to the destination.
+					return TransferPathStatus.Successful;
 
 				case FileState.FILE_STATE_SKIPPED:
 					// Files that were chosen to be transferred, but were skipped because they were excluded 
