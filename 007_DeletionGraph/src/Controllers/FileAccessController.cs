@@ -76,7 +76,7 @@ namespace DeletionGraph.Controllers
                 // Drives and users share one colour map, so a given name gets the same colour in
                 // every evidence graph and in the global graph. Each new key takes the colour at
                 // position Count, which means the first key seen gets Color[0], the second gets
-                // Color[1], and so on.
+                // Color[1], and so on, starting again at Color[0] once the list is used up.
                 Dictionary<string, string> UserDriveColourMap = new Dictionary<string, string>();
                 // Extension colours are assigned the same way but from a separate map, so their
                 // indices start again at Color[0].
@@ -90,7 +90,7 @@ namespace DeletionGraph.Controllers
                     // share one key and one colour.
                     string drivename = FixDriveName(dr.Field<string>("DriveName"));
                     if (!UserDriveColourMap.ContainsKey(drivename))
-                        UserDriveColourMap.Add(drivename, Color[UserDriveColourMap.Count]);
+                        UserDriveColourMap.Add(drivename, Color[UserDriveColourMap.Count % Color.Count]);
                 }
                 foreach (DataRow dr in userCounts.Rows)
                 {
@@ -98,7 +98,7 @@ namespace DeletionGraph.Controllers
                         Evidence.Add(dr.Field<string>("EvidenceReference"));
                     string username = FixDriveName(dr.Field<string>("UserID"));
                     if (!UserDriveColourMap.ContainsKey(username))
-                        UserDriveColourMap.Add(username, Color[UserDriveColourMap.Count]);
+                        UserDriveColourMap.Add(username, Color[UserDriveColourMap.Count % Color.Count]);
                 }
                 foreach (DataRow dr in extensionCounts.Rows)
                     if (!Evidence.Contains(dr.Field<string>("EvidenceReference")))
@@ -231,7 +231,7 @@ namespace DeletionGraph.Controllers
                                             extensions.Add(extension);
                                             fileCount.Add(dr.Field<int>("count"));
                                             if (!ExtensionColourMap.ContainsKey(extension))
-                                                ExtensionColourMap.Add(extension, Color[ExtensionColourMap.Count]);
+                                                ExtensionColourMap.Add(extension, Color[ExtensionColourMap.Count % Color.Count]);
                                             colour.Add(ExtensionColourMap[extension]);
                                         }
                                         catch (Exception e)
@@ -249,8 +249,8 @@ namespace DeletionGraph.Controllers
                                 else
                                 {
                                     // Only the first nine rows (0 to 8) get their own slice. Row 9
-                                    // opens the "Other" slot, which becomes index 9 of fileCount.
-                                    // Every later row adds into that slot. The rows arrive sorted
+                                    // opens the "Other" slot after them in fileCount. Every later
+                                    // row adds into that slot. The rows arrive sorted
                                     // by count descending, so "Other" holds the smallest
                                     // extensions.
                                     if (rowcount == 9)
@@ -260,7 +260,7 @@ namespace DeletionGraph.Controllers
                                             extensions.Add("Other");
                                             fileCount.Add(dr.Field<int>("count"));
                                             if (!ExtensionColourMap.ContainsKey("Other"))
-                                                ExtensionColourMap.Add("Other", Color[ExtensionColourMap.Count]);
+                                                ExtensionColourMap.Add("Other", Color[ExtensionColourMap.Count % Color.Count]);
                                             colour.Add(ExtensionColourMap["Other"]);
 
                                         }
@@ -274,7 +274,7 @@ namespace DeletionGraph.Controllers
                                     }
                                     else
                                     {
-                                        fileCount[9] += dr.Field<int>("count");
+                                        fileCount[extensions.IndexOf("Other")] += dr.Field<int>("count");
                                     }
                                 }
                                 rowcount++;
@@ -438,7 +438,7 @@ namespace DeletionGraph.Controllers
                         global.Extensions.Add(record.Key);
                         global.ExtensionCount.Add(record.Value);
                         if (!ExtensionColourMap.ContainsKey(record.Key))
-                            ExtensionColourMap.Add(record.Key, Color[ExtensionColourMap.Count]);
+                            ExtensionColourMap.Add(record.Key, Color[ExtensionColourMap.Count % Color.Count]);
                         global.Extension_Colours.Add(ExtensionColourMap[record.Key]);
                     }
                     // "Other" is appended to the global extension list whether or not any evidence
@@ -454,7 +454,7 @@ namespace DeletionGraph.Controllers
                     try
                     {
                         if (!ExtensionColourMap.ContainsKey("Other"))
-                            ExtensionColourMap.Add("Other", Color[ExtensionColourMap.Count]);
+                            ExtensionColourMap.Add("Other", Color[ExtensionColourMap.Count % Color.Count]);
                         global.Extension_Colours.Add(ExtensionColourMap["Other"]);
                     }
                     catch (Exception e)
